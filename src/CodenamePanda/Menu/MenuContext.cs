@@ -1,0 +1,136 @@
+using UnityEngine;
+using strange.extensions.dispatcher.eventdispatcher.api;
+using strange.extensions.dispatcher.eventdispatcher.impl;
+using strange.extensions.context.api;
+using strange.extensions.context.impl;
+using strange.extensions.mediation.api;
+using strange.extensions.mediation.impl;
+using strange.extensions.command.api;
+using strange.extensions.command.impl;
+using strange.extensions.implicitBind.impl;
+
+namespace CodenamePanda.Menu
+{
+	/// <summary>
+	/// Sets up the menu scene's commands, mediators and, when it is the first context created, the
+	/// models and signals shared with the game context.
+	/// </summary>
+	public class MenuContext : SignalContext
+	{
+
+		public MenuContext(MonoBehaviour view) : base(view)
+		{
+
+		}
+
+		public MenuContext(MonoBehaviour view, ContextStartupFlags flags) : base(view, flags)
+		{
+
+		}
+
+		protected override void mapBindings()
+		{
+			// The base call has to run first so the signal-based command binder exists before the
+			// bindings below use it.
+			base.mapBindings ();
+
+			// Commands
+			commandBinder.Bind<StartSignal>().To<MenuStartCommand>();
+			commandBinder.Bind<PlaceLevelMarksSignal>().To<PlaceLevelMarksCommand>();
+
+			// Mediation Bindings
+			mediationBinder.Bind<GameMenuInterfaceView>().To<GameMenuInterfaceMediator>();
+			mediationBinder.Bind<LevelSelectorView>().To<LevelSelectorMediator>();
+			mediationBinder.Bind<WorldWrapperView>().To<WorldWrapperMediator>();
+			mediationBinder.Bind<LevelSelectorGUI>().To<LevelSelectorGUIMediator>();
+			mediationBinder.Bind<EveryplayControl.EveryplayView>().To<EveryplayControl.EveryplayMediator>();
+
+			// Shared bindings for both MenuContext and GameContext
+			if(Context.firstContext == this)
+			{
+				// Models
+				injectionBinder.Bind<ICommonConfig>().To<CommonConfig>().CrossContext().ToSingleton();
+				// Only ICommonConfig is cross-context; these singletons belong to this context
+				// alone.
+				injectionBinder.Bind<IGameModel>().To<GameModel>().ToSingleton();
+				injectionBinder.Bind<IPlayerModel>().To<PlayerModel>().ToSingleton();
+				injectionBinder.Bind<IRoutineRunner>().To<RoutineRunner>().ToSingleton();
+				injectionBinder.Bind<ILevelData>().To<LevelData>().ToSingleton();
+				injectionBinder.Bind<ICollectablesModel>().To<CollectablesModel>().ToSingleton();
+
+				// Signal bindings
+				injectionBinder.Bind<GameInputSignal>().ToSingleton();
+				injectionBinder.Bind<GlobalStartGameSignal>().ToSingleton();
+				injectionBinder.Bind<GlobalQuitToMenuSignal>().ToSingleton();
+				injectionBinder.Bind<GlobalPauseGameSignal>().ToSingleton();
+				injectionBinder.Bind<GlobalUnpauseGameSignal>().ToSingleton();
+				injectionBinder.Bind<GlobalRestartGameSignal>().ToSingleton();
+				injectionBinder.Bind<GlobalChangeCameraSignal>().ToSingleton();
+				injectionBinder.Bind<GlobalPlaceBombSignal>().ToSingleton();
+				injectionBinder.Bind<GlobalDetonateBombsSignal>().ToSingleton();
+				injectionBinder.Bind<GlobalDestroyPlayerSignal>().ToSingleton();
+				injectionBinder.Bind<GlobalSetShieldSignal>().ToSingleton();
+				injectionBinder.Bind<IScreenUtil>().To<ScreenUtil>().ToSingleton();
+				injectionBinder.Bind<GlobalUIStatusSignal>().ToSingleton();
+				injectionBinder.Bind<GameWorldLevelSignal>().ToSingleton();
+			}
+		}
+
+		/// <summary>
+		/// Runs after all bindings are mapped, so the camera bound here can be injected into
+		/// anything created later.
+		/// </summary>
+		protected override void postBindings ()
+		{
+			// Disabled so this scene's listener does not compete with another active
+			// AudioListener; throws if the context view has none.
+			AudioListener audioListener = (contextView as GameObject).GetComponentInChildren<AudioListener>();
+			audioListener.enabled = false;
+			
+			// Shadows and effects stay on only for NVIDIA Tegra GPUs and the listed device
+			// identifiers; every other device gets both turned off.
+			if (!(SystemInfo.graphicsDeviceVendor == "NVIDIA Corporation" && SystemInfo.graphicsDeviceName == "NVIDIA Tegra") 
+			    && !(SystemInfo.deviceUniqueIdentifier == "b30f361970512b02c07c0b6159583a91") 
+			    && !(SystemInfo.deviceUniqueIdentifier == "d0f8c88883cdf014c5cb252cbaf61da2")
+			    && !(SystemInfo.deviceUniqueIdentifier == "1b021fc52e8d898e40f44deb913491978da37430")
+			    && !(SystemInfo.deviceUniqueIdentifier == "a7d031b6b2d0802d530a44c4c6b40406"))
+			{
+				// Remove shadows
+				Light[] lights = FindObjectsOfType<Light>();
+				foreach (Light light in lights)
+				{
+					light.shadows = LightShadows.None;
+				}
+				
+				// Remove particle systems
+				GameObject[] specialEffects = GameObject.FindGameObjectsWithTag("SpecialEffect");
+				foreach(GameObject specialEffect in specialEffects)
+				{
+					// Turn off all special effects
+					specialEffect.SetActive(false);
+				}
+			}
+			
+			// This model loses shadows even if it passed the check above, but its effects are left
+			// as they are.
+			if (SystemInfo.deviceModel == "Google ADT-1")
+			{
+				// Remove shadows
+				Light[] lights = FindObjectsOfType<Light>();
+				foreach (Light light in lights)
+				{
+					light.shadows = LightShadows.None;
+				}
+			}
+			
+			Camera camera = (contextView as GameObject).GetComponentInChildren<Camera>();
+			// Fail early, because mediators that inject the named menu camera cannot work without
+			// it.
+			if(camera == null)
+			{
+				throw new System.Exception("GameContext couldn't find the game camera");
+			}
+			injectionBinder.Bind<Camera>().ToValue(camera).ToName(CodenamePandaElement.MENU_CAMERA);
+		}
+	}
+}

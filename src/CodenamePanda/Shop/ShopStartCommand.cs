@@ -1,0 +1,10 @@
+using UnityEngine;
+using strange.extensions.command.impl;
+
+namespace CodenamePanda.Shop {
+	public class ShopStartCommand : Command {
+		
+		public override void Execute() {		
+		}
+	}
+}
