@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 
-using CodenamePanda.UI.UIView;
+using static CodenamePanda.UI.UIView;
 
 namespace CodenamePanda.Main {
 	/// <summary>

@@ -57,7 +57,8 @@ namespace CodenamePanda.Main {
 		}
 		
 		
-		private void Awake() {
+		protected override void Awake() {
+			base.Awake();
 			DontDestroyOnLoad(transform.gameObject);
 		}
 		

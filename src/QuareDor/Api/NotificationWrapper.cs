@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System;
 using CNode.CNode;
 
-namespace QuareDor.Api
+namespace CodenamePanda.Api
 {
 
     public class NotificationWrapper : MonoBehaviour

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using QuareDor.Api;
+using CodenamePanda.Api;
 
-namespace QuareDor.Game
+namespace CodenamePanda.Game
 {
     public class CameraView : strange.extensions.mediation.impl.View
     {
@@ -80,7 +80,7 @@ namespace QuareDor.Game
             // init background music
             GameObject backgroundAudioObject = GameObject.FindGameObjectWithTag("BGM");
 
-            bgm = backgroundAudioObject.GetComponent<QuareDor.Main.bgm>();
+            bgm = backgroundAudioObject.GetComponent<CodenamePanda.Main.bgm>();
             bgm.audioBGM.clip = Resources.Load("sounds/041275512-china") as AudioClip;
             bgm.audioBGM.loop = true;
             bgm.audioBGM.volume = 0.5f;

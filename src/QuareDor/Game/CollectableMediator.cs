@@ -1,9 +1,9 @@
 using System;
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using QuareDor.Api;
+using CodenamePanda.Api;
 
-namespace QuareDor.Game
+namespace CodenamePanda.Game
 {
     public class CollectableMediator : Mediator
     {

@@ -1,11 +1,11 @@
-using QuareDor.UI;
-using QuareDor.Api;
+using CodenamePanda.UI;
+using CodenamePanda.Api;
 using System;
 using UnityEngine;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 
-namespace QuareDor.Game
+namespace CodenamePanda.Game
 {
     /// <summary>
     /// Raises collectItemSignal when the player touches the item and shows the tnt, detonator or

@@ -1,7 +1,7 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
 
-namespace QuareDor.Game
+namespace CodenamePanda.Game
 {
 	/// <summary>
 	/// Hands the injected models to DataView, because the view itself only receives its signals by

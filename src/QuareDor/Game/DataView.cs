@@ -1,10 +1,10 @@
 using System;
 using UnityEngine;
 using System.Text;
-using QuareDor.Api;
+using CodenamePanda.Api;
 using strange.extensions.mediation.impl;
 
-namespace QuareDor.Game
+namespace CodenamePanda.Game
 {
     public class DataView : View
     {

@@ -2,9 +2,9 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using QuareDor.Api;
+using CodenamePanda.Api;
 
-namespace QuareDor.Game
+namespace CodenamePanda.Game
 {
     public class DestroyableCubeMediator : Mediator
     {

@@ -2,7 +2,7 @@ using strange.extensions.mediation.impl;
 using UnityEngine;
 using strange.extensions.signal.impl;
 
-namespace QuareDor.Game
+namespace CodenamePanda.Game
 {
     /// <summary>
     /// HP is the number of explosion hits needed; count tracks hits so far and is advanced by the

@@ -2,9 +2,9 @@ using System.Collections;
 using UnityEngine;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
-using QuareDor.Api;
+using CodenamePanda.Api;
 
-namespace QuareDor.Game
+namespace CodenamePanda.Game
 {
     public class GameMediator : Mediator
     {

@@ -2,7 +2,7 @@ using UnityEngine;
 using strange.extensions.mediation.impl;
 using TouchScript.Gestures;
 
-namespace QuareDor.UI
+namespace CodenamePanda.UI
 {
 	/// <summary>
 	/// Positions, wires and drives the in-game touch buttons, and maps gamepad presses and the

@@ -3,7 +3,7 @@ using strange.extensions.mediation.impl;
 using Facebook;
 using System.Collections;
 
-namespace QuareDor.UI
+namespace CodenamePanda.UI
 {
 	/// <summary>
 	/// Turns UIView button actions into global game signals and UI state changes, and handles

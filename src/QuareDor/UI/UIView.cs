@@ -3,7 +3,7 @@ using UnityEngine;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 
-namespace QuareDor.UI
+namespace CodenamePanda.UI
 {
 	/// <summary>
 	/// Draws the immediate-mode GUI for menu and pause states and reports button presses through

@@ -1,8 +1,8 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using QuareDor.Api;
+using CodenamePanda.Api;
 
-namespace QuareDor.UI
+namespace CodenamePanda.UI
 {
 	/// <summary>
 	/// Drives the popup view: reacts to popup buttons and UI state changes with pause, unpause,

@@ -3,10 +3,10 @@ using strange.extensions.signal.impl;
 
 using CodenamePanda.UI;
 
-namespace CodenamePanda.Main {
+namespace CodenamePanda {
 	/// <summary>
 	/// Signal carrying the UIState to switch to.
 	/// </summary>
-	public class ChangeUIStateSignal : Signal<UIState> {}
+	public class GlobalUIStatusSignal : Signal<UIState> {}
 	
 }

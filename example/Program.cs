@@ -1,0 +1,87 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+
+namespace Example
+{
+	/// <summary>
+	/// The start: plays the engine's part. Loads MainScene, then reads one command a line from
+	/// standard input and runs frames; at the end of input it exits.
+	/// </summary>
+	public static class Program
+	{
+		private const string Help = "commands: frames N | wait SECONDS | click X Y | tap X Y | press KEY | hold KEY | release KEY | screen | quit";
+
+		public static void Main(string[] args)
+		{
+			Scenes.Register();
+			Engine.SceneLoaded += (name, additive) => Console.WriteLine("Scene loaded: " + name + (additive ? " (additive)" : ""));
+			Engine.Start("MainScene");
+			Engine.FrameDone += PrintLanguage;
+			Engine.Step();
+			string line;
+			while ((line = Console.ReadLine()) != null)
+			{
+				string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				if (words.Length == 0) continue;
+				if (words[0] == "quit") break;
+				if (!Run(words)) Console.WriteLine(Help);
+			}
+		}
+
+		private static string language;
+
+		private static void PrintLanguage()
+		{
+			if (!SmartLocalization.LanguageManager.HasInstance || SmartLocalization.LanguageManager.Instance.LoadedLanguage == language) return;
+			language = SmartLocalization.LanguageManager.Instance.LoadedLanguage;
+			Console.WriteLine("Language: " + language);
+		}
+
+		private static float Number(string s)
+		{
+			return float.Parse(s, CultureInfo.InvariantCulture);
+		}
+
+		private static bool Run(string[] words)
+		{
+			KeyCode key;
+			switch (words[0])
+			{
+			case "frames":
+				for (int i = 0; i < (int)Number(words[1]); i++) Engine.Step();
+				return true;
+			case "wait":
+				Engine.Run(Number(words[1]));
+				return true;
+			case "click":
+				Input.SetMouse(new Vector2(Number(words[1]), Number(words[2])));
+				Input.SetKey(KeyCode.Mouse0, true);
+				Engine.Step();
+				Input.SetKey(KeyCode.Mouse0, false);
+				Engine.Step();
+				return true;
+			case "tap":
+				Vector2 point = new Vector2(Number(words[1]), Number(words[2]));
+				Input.AddTouch(point, TouchPhase.Began);
+				Engine.Step();
+				Input.AddTouch(point, TouchPhase.Ended);
+				Engine.Step();
+				return true;
+			case "press":
+			case "hold":
+			case "release":
+				if (words.Length < 2 || !Enum.TryParse(words[1], true, out key)) return false;
+				Input.SetKey(key, words[0] != "release");
+				Engine.Step();
+				if (words[0] == "press") { Input.SetKey(key, false); Engine.Step(); }
+				return true;
+			case "screen":
+				Console.Write(GUI.ScreenText());
+				return true;
+			default:
+				return false;
+			}
+		}
+	}
+}

@@ -1,0 +1,23 @@
+namespace CodenamePanda.Api
+{
+	/// <summary>
+	/// The level chosen for the current run and what the preparation bought for it.
+	/// </summary>
+	public static class GameWorldLevel
+	{
+		/// <summary>Path of the level file, "folder/file".</summary>
+		public static string value;
+		/// <summary>World and level index, "W-L".</summary>
+		public static string currentWorldLevel = "0-0";
+		public static World currentWorld;
+		public static Level currentLevel;
+		public static int hp = 3;
+		public static int power = 1;
+		public static int wincon;
+		public static int enemyCounter;
+		public static int pandaKidCounter;
+		/// <summary>The bought boosts: bomb, flame, speed.</summary>
+		public static bool[] increasedPowerups = new bool[3];
+		public static bool showad;
+	}
+}

@@ -1,0 +1,18 @@
+// Stand-in for the Google Play Games plugin: the platform can be activated; nobody is signed in.
+namespace GooglePlayGames {
+	public class PlayGamesPlatform {
+		public static PlayGamesPlatform Instance { get; private set; }
+		public static bool DebugLogEnabled { get; set; }
+
+		public static PlayGamesPlatform Activate() {
+			if (Instance == null) Instance = new PlayGamesPlatform();
+			return Instance;
+		}
+
+		public bool IsAuthenticated() { return false; }
+	}
+}
+
+namespace GooglePlayGames.BasicApi {
+	public enum ResponseStatus { Success = 1, SuccessWithStale = 2, LicenseCheckFailed = -1, InternalError = -2, NotAuthorized = -3, VersionUpdateRequired = -4, Timeout = -5 }
+}

@@ -1,0 +1,42 @@
+// Stand-ins for Unity's rendering and audio components (Unity engine). Nothing is drawn or played:
+// the components keep what the game sets on them.
+namespace UnityEngine {
+	public class Camera : Behaviour {
+		public static Camera main { get { GameObject go = GameObject.FindGameObjectWithTag("MainCamera"); return go != null ? go.GetComponent<Camera>() : null; } }
+		public float fieldOfView = 60f;
+		public float orthographicSize = 5f;
+		public bool orthographic;
+		public float depth;
+		public Color backgroundColor;
+		public Rect rect = new Rect(0, 0, 1, 1);
+		public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
+		public int pixelWidth { get { return Screen.width; } }
+		public int pixelHeight { get { return Screen.height; } }
+	}
+
+	public class AudioListener : Behaviour {
+		public static float volume = 1f;
+		public static bool pause;
+	}
+
+	public class AudioSource : Behaviour {
+		public AudioClip clip;
+		public float volume = 1f;
+		public bool loop;
+		public bool mute;
+		public bool playOnAwake = true;
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+		public void Pause() { isPlaying = false; }
+		public void PlayOneShot(AudioClip oneShot) {}
+		public void PlayOneShot(AudioClip oneShot, float volumeScale) {}
+	}
+
+	/// <summary>The legacy GUI texture component: keeps its texture.</summary>
+	public class GUITexture : Behaviour {
+		public Texture texture;
+		public Color color = Color.white;
+		public Rect pixelInset;
+	}
+}
