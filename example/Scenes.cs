@@ -1,6 +1,7 @@
 using UnityEngine;
 using CodenamePanda.Main;
 using CodenamePanda.Loading;
+using CodenamePanda.Shop;
 
 namespace Example
 {
@@ -18,6 +19,7 @@ namespace Example
 			Engine.RegisterScene("LoadingScene", LoadingScene);
 			Engine.RegisterScene("LevelSelectorScene", () => {});
 			Engine.RegisterScene("MenuScene", () => {});
+			Engine.RegisterScene("ShopScene", ShopScene);
 		}
 
 		private static GameObject Child(GameObject parent, string name)
@@ -56,6 +58,15 @@ namespace Example
 			new GameObject("LoadingLogo").AddComponent<GUITexture>();
 			new GameObject("Loading").AddComponent<GUITexture>();
 			new GameObject("LoadingRoot").AddComponent<LoadingRoot>();
+		}
+
+		private static void ShopScene()
+		{
+			GameObject root = new GameObject("ShopRoot");
+			GameObject camera = Child(root, "Camera");
+			camera.AddComponent<Camera>();
+			camera.AddComponent<AudioListener>();
+			root.AddComponent<ShopRoot>();
 		}
 	}
 }

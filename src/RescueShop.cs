@@ -135,7 +135,7 @@ public class RescueShop : MonoBehaviour, IStoreListener
             // The non-consumable item has been successfully purchased, grant this item to the player.
             EncryptedPlayerPrefs.SetInt("adFree", 1);
             var dbs = new SqliteDatabase("config.db");
-            var queryS = "UPDATE 'player' SET noads='" + (AnoCrypt.Encrypt(1.ToString()) ?? "").Replace("'", "''") + "' WHERE level_completed != \"\"";
+            var queryS = "UPDATE 'player' SET noads='" + (new AnoCrypt().Encrypt(1.ToString()) ?? "").Replace("'", "''") + "' WHERE level_completed != \"\"";
             dbs.ExecuteNonQuery(queryS);
         }
         // Or ... an unknown product has been purchased by this user.

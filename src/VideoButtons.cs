@@ -49,7 +49,7 @@ public class VideoButtons : MonoBehaviour {
             SqliteDatabase dbConnection = new SqliteDatabase("config.db");
             // The whole new total is stored encrypted. Doubling single quotes keeps the ciphertext
             // inside the SQL string literal.
-            string query = "UPDATE 'player' SET gold='" + SelroLix.Encrypt(view.commonConfig.playerGold.ToString()).Replace("'", "''")  + "' WHERE level_completed != \"\"";
+            string query = "UPDATE 'player' SET gold='" + new AnoCrypt().Encrypt(view.commonConfig.playerGold.ToString()).Replace("'", "''")  + "' WHERE level_completed != \"\"";
             dbConnection.ExecuteNonQuery(query);
             // These static fields carry the prize across the quit so the menu can show it.
             GameWorldLevel.videoPrize = 500;
@@ -65,7 +65,7 @@ public class VideoButtons : MonoBehaviour {
         {
             view.commonConfig.playerDiamonds += 5;
             SqliteDatabase dbConnection = new SqliteDatabase("config.db");
-            string query = "UPDATE 'player' SET diamond='" + SelroLix.Encrypt(view.commonConfig.playerDiamonds.ToString()).Replace("'", "''") + "' WHERE level_completed != \"\"";
+            string query = "UPDATE 'player' SET diamond='" + new AnoCrypt().Encrypt(view.commonConfig.playerDiamonds.ToString()).Replace("'", "''") + "' WHERE level_completed != \"\"";
             dbConnection.ExecuteNonQuery(query);
             GameWorldLevel.videoPrize = 5;
             GameWorldLevel.videoPrizeCurrency = Currency.Diamond;

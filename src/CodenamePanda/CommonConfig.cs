@@ -22,7 +22,7 @@ namespace CodenamePanda
 		{
 			TextAsset textAsset = Resources.Load("commonConfig") as TextAsset;
 
-			var encrypt = new Jalvivio.Security.ElradexCrypt();
+			var encrypt = new Jalvivio.Security.AnoCrypt();
 			string textData = textAsset.text;
 			var decrypted = encrypt.Decrypt(textData);
 			var json = JSONNode.Parse(decrypted);
@@ -156,7 +156,7 @@ namespace CodenamePanda
 
 					TextAsset textAsset = Resources.Load("worlds/" + world.folder + "/" + level.file) as TextAsset;
 
-					var encrypt = new Jalvivio.Security.ElradexCrypt();
+					var encrypt = new Jalvivio.Security.AnoCrypt();
 					string textData = textAsset.text;
 					var decrypted = encrypt.Decrypt(textData);
 					var json = JSONNode.Parse(decrypted);

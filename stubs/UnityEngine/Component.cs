@@ -13,6 +13,7 @@ namespace UnityEngine {
 		public Component GetComponent(string type) { return gameObjectRef.GetComponent(type); }
 		public T[] GetComponents<T>() { return gameObjectRef.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return gameObjectRef.GetComponentInChildren<T>(); }
+		public Component GetComponentInChildren(System.Type type) { return gameObjectRef.GetComponentInChildren(type); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObjectRef.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return gameObjectRef.GetComponentInParent<T>(); }
 		public bool CompareTag(string t) { return gameObjectRef.tag == t; }

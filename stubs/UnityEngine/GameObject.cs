@@ -66,6 +66,8 @@ namespace UnityEngine {
 
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
 
+		public Component GetComponentInChildren(Type type) { return GetComponentsInChildren<Component>(false).FirstOrDefault(c => type.IsInstanceOfType(c)); }
+
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) {
 			List<T> found = new List<T>();
 			Collect(transform, includeInactive, found);

@@ -268,7 +268,7 @@ namespace CodenamePanda.Menu
                 SqliteDatabase db = new SqliteDatabase ("config.db");
 				// Encrypted values are quote-doubled so they can sit inside single-quoted SQL
 				// literals.
-				string sql = "UPDATE 'player' SET gold='" + AnoCrypt.Encrypt (commonConfig.playerGold.ToString ()).Replace ("'", "''") + "', diamond='" + AnoCrypt.Encrypt (commonConfig.playerDiamonds.ToString ()).Replace ("'", "''") + "' WHERE level_completed != \"\"";
+				string sql = "UPDATE 'player' SET gold='" + new AnoCrypt().Encrypt(commonConfig.playerGold.ToString ()).Replace ("'", "''") + "', diamond='" + new AnoCrypt().Encrypt(commonConfig.playerDiamonds.ToString ()).Replace ("'", "''") + "' WHERE level_completed != \"\"";
 
                 db.ExecuteNonQuery(sql);
 

@@ -117,7 +117,7 @@ namespace CodenamePanda.UI
 
             commonConfig.playerDiamonds -= price;
             var dbs = new SqliteDatabase("config.db");
-            var queryS = "UPDATE 'player' SET diamond='" + (AnoCrypt.Encrypt(commonConfig.playerDiamonds.ToString()) ?? "").Replace("'", "''") + "' WHERE level_completed != \"\"";
+            var queryS = "UPDATE 'player' SET diamond='" + (new AnoCrypt().Encrypt(commonConfig.playerDiamonds.ToString()) ?? "").Replace("'", "''") + "' WHERE level_completed != \"\"";
             dbs.ExecuteNonQuery(queryS);
 
             shuffleEvents = shuffles * 2 + 3;
