@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using CodenamePanda.UI.UIView;
+using static CodenamePanda.UI.UIView;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 using CodenamePanda;
