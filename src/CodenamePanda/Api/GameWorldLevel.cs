@@ -1,3 +1,5 @@
+using Assets.CodenamePanda.Scripts.API;
+
 namespace CodenamePanda.Api
 {
 	/// <summary>
@@ -19,5 +21,9 @@ namespace CodenamePanda.Api
 		/// <summary>The bought boosts: bomb, flame, speed.</summary>
 		public static bool[] increasedPowerups = new bool[3];
 		public static bool showad;
+		/// <summary>The reward of a watched video, to be shown in the menu.</summary>
+		public static int videoPrize;
+		public static Currency videoPrizeCurrency;
+		public static bool showVideoPrize;
 	}
 }
