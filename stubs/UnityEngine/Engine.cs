@@ -75,7 +75,6 @@ namespace UnityEngine {
 			RunCoroutines(true);
 			ProcessDestroys();
 			ProcessSceneLoads();
-			Input.EndFrame();
 			if (FrameDone != null) FrameDone();
 		}
 
@@ -364,7 +363,6 @@ namespace UnityEngine {
 			map[source.transform] = copy.transform;
 			copy.tag = source.tag;
 			copy.layer = source.layer;
-			copy.keepOnLoad = false;
 			if (!source.activeSelf) copy.SetActive(false);
 			copy.transform.localPosition = source.transform.localPosition;
 			copy.transform.localRotation = source.transform.localRotation;

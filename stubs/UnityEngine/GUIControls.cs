@@ -16,8 +16,7 @@ namespace UnityEngine {
 		public GUIStyle() {}
 		public GUIStyle(GUIStyle other) { if (other != null) { fontSize = other.fontSize; wordWrap = other.wordWrap; alignment = other.alignment; font = other.font; } }
 		public static implicit operator GUIStyle(string name) { return new GUIStyle(); }
-		public Vector2 CalcSize(GUIContent content) { return new Vector2(8 * Name(content).Length, 20); }
-		private static string Name(GUIContent c) { return c == null || c.text == null ? "" : c.text; }
+		public Vector2 CalcSize(GUIContent content) { return new Vector2(8 * (content == null || content.text == null ? 0 : content.text.Length), 20); }
 	}
 
 	public class GUIStyleState {

@@ -79,8 +79,6 @@ namespace UnityEngine {
 			pendingTouches.Clear();
 		}
 
-		internal static void EndFrame() {}
-
 		internal static void Reset() {
 			held.Clear(); previous.Clear(); pending.Clear(); axes.Clear(); buttons.Clear(); previousButtons.Clear();
 			pendingButtons.Clear(); pendingTouches.Clear(); frameTouches = new Touch[0]; pendingMouse = Vector3.zero;
