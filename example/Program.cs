@@ -1,6 +1,8 @@
 using System;
 using System.Globalization;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 namespace Example
 {
@@ -10,7 +12,7 @@ namespace Example
 	/// </summary>
 	public static class Program
 	{
-		private const string Help = "commands: frames N | wait SECONDS | click X Y | tap X Y | press KEY | hold KEY | release KEY | screen | quit";
+		private const string Help = "commands: frames N | wait SECONDS | click X Y | tap X Y | tap NAME | press KEY | hold KEY | release KEY | screen | quit";
 
 		public static void Main(string[] args)
 		{
@@ -43,6 +45,30 @@ namespace Example
 			return float.Parse(s, CultureInfo.InvariantCulture);
 		}
 
+		/// <summary>
+		/// A tap on the active object of that name, as the event system hands it on: a uGUI
+		/// button is clicked, a toggle flips, and an object with an enabled collider gets the
+		/// pointer click and OnMouseDown. Then a frame runs.
+		/// </summary>
+		public static bool Tap(string name)
+		{
+			GameObject target = GameObject.Find(name);
+			if (target == null) return false;
+			Button button = target.GetComponent<Button>();
+			Toggle toggle = target.GetComponent<Toggle>();
+			Collider collider = target.GetComponent<Collider>();
+			if (button != null && button.interactable) button.onClick.Invoke();
+			if (toggle != null && toggle.interactable) toggle.isOn = !toggle.isOn;
+			if (collider == null || collider.enabled)
+			{
+				foreach (IPointerClickHandler handler in target.GetComponents<IPointerClickHandler>())
+					if (((Behaviour)handler).isActiveAndEnabled) handler.OnPointerClick(new PointerEventData(EventSystem.current));
+				if (collider != null) target.SendMessage("OnMouseDown");
+			}
+			Engine.Step();
+			return true;
+		}
+
 		private static bool Run(string[] words)
 		{
 			KeyCode key;
@@ -62,6 +88,7 @@ namespace Example
 				Engine.Step();
 				return true;
 			case "tap":
+				if (words.Length == 2) return Tap(words[1]);
 				Vector2 point = new Vector2(Number(words[1]), Number(words[2]));
 				Input.AddTouch(point, TouchPhase.Began);
 				Engine.Step();
@@ -78,6 +105,9 @@ namespace Example
 				return true;
 			case "screen":
 				Console.Write(GUI.ScreenText());
+				foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>()) Console.WriteLine("Text " + text.name + " \"" + text.text + "\"");
+				foreach (Selectable selectable in UnityEngine.Object.FindObjectsOfType<Selectable>())
+					Console.WriteLine(selectable.GetType().Name + " " + selectable.name + (selectable is Toggle ? (((Toggle)selectable).isOn ? " [x]" : " [ ]") : "") + (selectable.interactable ? "" : " (disabled)"));
 				return true;
 			default:
 				return false;

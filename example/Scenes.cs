@@ -2,6 +2,11 @@ using UnityEngine;
 using CodenamePanda.Main;
 using CodenamePanda.Loading;
 using CodenamePanda.Shop;
+using CodenamePanda.Menu;
+using CodenamePanda.EveryplayControl;
+using Jalvivio.UI;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 namespace Example
 {
@@ -17,8 +22,10 @@ namespace Example
 			Engine.RegisterScene("MainScene", MainScene);
 			Engine.RegisterScene("LogoScene", LogoScene);
 			Engine.RegisterScene("LoadingScene", LoadingScene);
-			Engine.RegisterScene("LevelSelectorScene", () => {});
-			Engine.RegisterScene("MenuScene", () => {});
+			Engine.RegisterScene("LevelSelectorScene", LevelSelectorScene);
+			Engine.RegisterScene("MenuScene", MenuScene);
+			Engine.RegisterScene("StoryboardScene", () => {});
+			Engine.RegisterScene("BossFightScene", () => {});
 			Engine.RegisterScene("ShopScene", ShopScene);
 		}
 
@@ -58,6 +65,126 @@ namespace Example
 			new GameObject("LoadingLogo").AddComponent<GUITexture>();
 			new GameObject("Loading").AddComponent<GUITexture>();
 			new GameObject("LoadingRoot").AddComponent<LoadingRoot>();
+		}
+
+		/// <summary>Blank textures, named after their fields, for the art that the inspector sets.</summary>
+		private static T Art<T>(T component) where T : Component
+		{
+			foreach (System.Reflection.FieldInfo field in typeof(T).GetFields())
+				if (field.FieldType == typeof(Texture2D) && field.GetValue(component) == null) field.SetValue(component, new Texture2D { name = field.Name });
+			return component;
+		}
+
+		private static T Component<T>(GameObject parent, string name) where T : Component
+		{
+			return Child(parent, name).AddComponent<T>();
+		}
+
+		private static Button Button(GameObject parent, string name, params UnityEngine.Events.UnityAction[] onClick)
+		{
+			Button button = Component<Button>(parent, name);
+			foreach (UnityEngine.Events.UnityAction action in onClick) button.onClick.AddListener(action);
+			return button;
+		}
+
+		/// <summary>The world map with its level marks, the side panel and the preparation popup.</summary>
+		private static void LevelSelectorScene()
+		{
+			GameObject root = new GameObject("MenuRoot");
+			GameObject camera = Child(root, "Camera");
+			camera.tag = "MainCamera";
+			camera.transform.position = new Vector3(0, 10, -5);
+			camera.AddComponent<Camera>();
+			camera.AddComponent<AudioListener>();
+			camera.AddComponent<SmoothMousePan>();
+			root.AddComponent<MenuRoot>();
+			new GameObject("EventSystem").AddComponent<EventSystem>();
+			new GameObject("GAv3") { tag = "GAv3" }.AddComponent<GoogleAnalyticsV3>();
+			Component<EveryplayView>(new GameObject("EveryplayObj") { tag = "EveryplayObj" }, "Everyplay");
+			new GameObject("Arrow");
+
+			GameObject selector = Child(root, "LevelSelector");
+			selector.tag = "LevelSelector";
+			LevelSelectorGUI sidePanel = Art(Component<LevelSelectorGUI>(selector, "SidePanel"));
+			sidePanel.ui = Component<UIControllerScript>(selector, "MapButton");
+			sidePanel.ui.button = Component<Button>(selector, "Map");
+
+			PreparationPopup popup = PreparationPopupObject(selector, sidePanel);
+			Material unlocked = new Material { name = "unlocked" };
+			for (int w = 0; w < 5; w++)
+			{
+				WorldWrapperView world = Component<WorldWrapperView>(selector, "World" + w);
+				world.WorldID = w;
+				world.unlockedMaterial = unlocked;
+				for (int l = 0; l < 10; l++)
+				{
+					GameObject mark = Child(world.gameObject, "Level" + w + "-" + l);
+					mark.tag = "LEVEL_MARK";
+					mark.transform.position = new Vector3(l % 2, 0, w * 10 + l);
+					mark.AddComponent<MeshRenderer>();
+					mark.AddComponent<BoxCollider>().enabled = false;
+					LevelSelectorView view = mark.AddComponent<LevelSelectorView>();
+					view.enabled = false;
+					view.WorldID = w;
+					view.levelID = l;
+					view.preparationPopup = popup;
+					if (w == 0 && (l == 1 || l == 3)) Art(mark.AddComponent<MenuTutorialView>()).forHealth = l == 1;
+					if (w == 0 && l == 0)
+					{
+						GameObject unlocker = Child(selector, "Unlocker");
+						unlocker.AddComponent<BoxCollider>();
+						unlocker.AddComponent<MeshRenderer>();
+						Art(unlocker.AddComponent<UnlockerView>()).worldView = world;
+					}
+				}
+			}
+		}
+
+		private static PreparationPopup PreparationPopupObject(GameObject parent, LevelSelectorGUI sidePanel)
+		{
+			GameObject popupObject = Child(parent, "PreparationPopup");
+			popupObject.SetActive(false);
+			popupObject.AddComponent<AudioSource>();
+			PreparationPopup popup = popupObject.AddComponent<PreparationPopup>();
+			popup.otherPopups = new GameObject[0];
+			popup.hearts = new Image[4];
+			popup.powers = new Image[4];
+			for (int i = 0; i < 4; i++)
+			{
+				popup.hearts[i] = Component<Image>(popupObject, "Heart" + i);
+				popup.powers[i] = Component<Image>(popupObject, "Power" + i);
+			}
+			popup.HeartEmpty = new Sprite { name = "HeartEmpty" };
+			popup.HeartFull = new Sprite { name = "HeartFull" };
+			popup.PowerEmpty = new Sprite { name = "PowerEmpty" };
+			popup.PowerFull = new Sprite { name = "PowerFull" };
+			popup.levelName = Component<Text>(popupObject, "LevelName");
+			popup.priceGold = Component<Text>(popupObject, "PriceGold");
+			popup.priceGold.gameObject.AddComponent<Animator>();
+			popup.priceDiamonds = Component<Text>(popupObject, "PriceDiamonds");
+			popup.priceDiamonds.gameObject.AddComponent<Animator>();
+			popup.plusOneBombToggle = Component<Toggle>(popupObject, "PlusOneBomb");
+			popup.plusOneBombToggle.onValueChanged.AddListener(on => { popup.plusOneBomb = on; popup.UpdatePrice(); });
+			popup.plusOneFlameToggle = Component<Toggle>(popupObject, "PlusOneFlame");
+			popup.plusOneFlameToggle.onValueChanged.AddListener(on => { popup.plusOneFlame = on; popup.UpdatePrice(); });
+			popup.plusOneSpeedToggle = Component<Toggle>(popupObject, "PlusOneSpeed");
+			popup.plusOneSpeedToggle.onValueChanged.AddListener(on => { popup.plusOneSpeed = on; popup.UpdatePrice(); });
+			Button(popupObject, "PlusPower", popup.PlusPower, popup.UpdatePrice, () => popup.UpdateHelper(sidePanel));
+			Button(popupObject, "MinusPower", popup.MinusPower, popup.UpdatePrice, () => popup.UpdateHelper(sidePanel));
+			Button(popupObject, "PlusHealth", popup.PlusHealth, popup.UpdatePrice);
+			Button(popupObject, "MinusHealth", popup.MinusHealth, popup.UpdatePrice);
+			popup.playButton = Button(popupObject, "Play", popup.Play).gameObject;
+			Button(popupObject, "Shop", popup.OpenShop);
+			Button(popupObject, "Close", () => popup.Close(Camera.main.GetComponent<SmoothMousePan>()), () => sidePanel.CloseOverview());
+			return popup;
+		}
+
+		/// <summary>The tap-to-start cover over the menu.</summary>
+		private static void MenuScene()
+		{
+			GameObject cover = new GameObject("MenuContext");
+			cover.AddComponent<MenuTaptoStart>();
+			Art(cover.AddComponent<ButtonEffect_clickable>());
 		}
 
 		private static void ShopScene()

@@ -2,7 +2,6 @@ using UnityEngine;
 using CodenamePanda.Menu;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
-using strange.extensions.implicitBind.impl;
 using CodenamePanda.Api;
 
 /// <summary>

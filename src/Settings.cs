@@ -62,7 +62,7 @@ public class Settings : View
 	    gameLights = FindObjectsOfType<Light>();
 	    specials = GameObject.FindGameObjectsWithTag("SpecialEffect");
 
-	    LanguageApi.Localize();
+	    new LanguageApi().Localize();
 
 		ingameLanguage = LanguageManager.Instance.LoadedLanguage;
 

@@ -37,3 +37,8 @@ CREATE TABLE `items` (
 	`shield` INTEGER NOT NULL DEFAULT 0,
 	`tnt` INTEGER NOT NULL DEFAULT 0
 );
+CREATE TABLE `tutorials` (
+	`level` TEXT,
+	`wasShown` INTEGER DEFAULT '0'
+);
+INSERT INTO `tutorials` (`level`, `wasShown`) VALUES ('0-0', 0), ('0-1', 0), ('0-3', 0), ('0-4', 0), ('0-5', 0), ('0-9', 0), ('tnt', 0), ('detonator', 0), ('shield', 0), ('health', 0), ('power', 0);

@@ -10,6 +10,14 @@ namespace GooglePlayGames {
 		}
 
 		public bool IsAuthenticated() { return false; }
+		/// <summary>Sign-in needs the device's games service; here it fails and the player stays signed out.</summary>
+		public void Authenticate() {}
+		public string PlayerName { get { return string.Empty; } }
+		public void SignOut() {}
+		public void ShowAchievementsUI() {}
+		public void ShowLeaderboardUI() {}
+		public void IncrementAchievement(string id, int steps) {}
+		public void ReportScore(long score, string board) {}
 	}
 }
 

@@ -5,6 +5,8 @@ namespace UnityEngine {
 
 		public GameObject gameObject { get { return gameObjectRef; } }
 		public Transform transform { get { return gameObjectRef.transform; } }
+		public Renderer renderer { get { return gameObjectRef.renderer; } }
+		public Collider collider { get { return gameObjectRef.collider; } }
 		public string tag { get { return gameObjectRef.tag; } set { gameObjectRef.tag = value; } }
 		public override string name { get { return gameObjectRef.name; } set { gameObjectRef.name = value; } }
 

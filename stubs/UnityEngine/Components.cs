@@ -12,6 +12,9 @@ namespace UnityEngine {
 		public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
 		public int pixelWidth { get { return Screen.width; } }
 		public int pixelHeight { get { return Screen.height; } }
+		/// <summary>A ray from the camera along its forward direction (no perspective is projected).</summary>
+		public Ray ViewportPointToRay(Vector3 position) { return new Ray(transform.position, transform.rotation * Vector3.forward); }
+		public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(position); }
 	}
 
 	public class AudioListener : Behaviour {

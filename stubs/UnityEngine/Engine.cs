@@ -48,6 +48,7 @@ namespace UnityEngine {
 			pendingWake.Clear(); loadedScenes.Clear(); deferDepth = 0; templateDepth = 0; loadedSceneName = null;
 			Time.ResetClock();
 			Input.Reset();
+			Physics.Reset();
 			GUI.ResetScreen();
 			Resources.ClearCache();
 			PlayerPrefs.Reload();
@@ -66,6 +67,7 @@ namespace UnityEngine {
 			foreach (MonoBehaviour mb in behaviours.ToList()) {
 				if (Live(mb) && !mb.started) { mb.started = true; Invoke(mb, "Start", null); }
 			}
+			Physics.Simulate();
 			Call("Update");
 			RunCoroutines(false);
 			Call("LateUpdate");

@@ -10,7 +10,9 @@ namespace UnityEngine {
 		public TextAnchor alignment;
 		public FontStyle fontStyle;
 		public Font font;
-		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState();
+		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState(), focused = new GUIStyleState();
+		public GUIStyleState onNormal = new GUIStyleState(), onHover = new GUIStyleState(), onActive = new GUIStyleState(), onFocused = new GUIStyleState();
+		public TextClipping clipping;
 		public RectOffset padding = new RectOffset(), margin = new RectOffset(), border = new RectOffset();
 		public float fixedWidth, fixedHeight;
 		public GUIStyle() {}
@@ -32,22 +34,28 @@ namespace UnityEngine {
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
+	public enum TextClipping { Overflow, Clip }
+
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 
 	public class GUISkin : Object {
-		public GUIStyle box = new GUIStyle(), button = new GUIStyle(), label = new GUIStyle(), toggle = new GUIStyle(), window = new GUIStyle(), textField = new GUIStyle();
+		public GUIStyle box = new GUIStyle(), button = new GUIStyle(), label = new GUIStyle(), toggle = new GUIStyle(), window = new GUIStyle(), textField = new GUIStyle(), textArea = new GUIStyle();
 		public Font font;
 	}
 
 	public static partial class GUI {
 		public delegate void WindowFunction(int id);
 
-		public static GUISkin skin = new GUISkin();
+		private static GUISkin currentSkin;
+		private static string focusedControl = "";
+		/// <summary>Set to null, the skin is the default one again.</summary>
+		public static GUISkin skin { get { return currentSkin ?? (currentSkin = new GUISkin()); } set { currentSkin = value; } }
 
-		public static bool Button(Rect position, string text) { return Clicked(Record("Button", position, text)); }
-		public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, text); }
+		/// <summary>A button with no text is recorded by its style's background art.</summary>
+		public static bool Button(Rect position, string text) { return Button(position, text, skin.button); }
+		public static bool Button(Rect position, string text, GUIStyle style) { return Clicked(Record("Button", position, string.IsNullOrEmpty(text) && style != null ? Name(style.normal.background) : text)); }
 		public static bool Button(Rect position, Texture image) { return Clicked(Record("Button", position, Name(image))); }
 		public static bool Button(Rect position, Texture image, GUIStyle style) { return Button(position, image); }
 		public static bool Button(Rect position, GUIContent content) { return Clicked(Record("Button", position, Name(content))); }
@@ -85,11 +93,13 @@ namespace UnityEngine {
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text, GUIStyle style) { return Window(id, clientRect, func, text); }
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, GUIContent content) { return Window(id, clientRect, func, Name(content)); }
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, GUIContent content, GUIStyle style) { return Window(id, clientRect, func, Name(content)); }
+		public static Rect ModalWindow(int id, Rect clientRect, WindowFunction func, string text) { return Window(id, clientRect, func, text); }
 		public static void DragWindow() {}
 		public static void DragWindow(Rect position) {}
 		public static void BringWindowToFront(int windowID) {}
 		public static void FocusWindow(int windowID) {}
-		public static void FocusControl(string name) {}
+		public static void FocusControl(string name) { focusedControl = name; }
+		public static string GetNameOfFocusedControl() { return focusedControl; }
 		public static void SetNextControlName(string name) {}
 
 		private static readonly Stack<Rect> groups = new Stack<Rect>();
@@ -140,11 +150,14 @@ namespace UnityEngine {
 		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.Button(Next(options), text); }
 		public static bool Button(Texture image, params GUILayoutOption[] options) { return GUI.Button(Next(options), image); }
 		public static bool Button(Texture image, GUIStyle style, params GUILayoutOption[] options) { return GUI.Button(Next(options), image); }
+		public static bool Button(GUIContent content, params GUILayoutOption[] options) { return GUI.Button(Next(options), content); }
 		public static bool Button(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { return GUI.Button(Next(options), content); }
 		public static void Label(string text, params GUILayoutOption[] options) { GUI.Label(Next(options), text); }
 		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Label(Next(options), text); }
 		public static void Label(Texture image, params GUILayoutOption[] options) { GUI.Label(Next(options), image); }
 		public static void Label(Texture image, GUIStyle style, params GUILayoutOption[] options) { GUI.Label(Next(options), image); }
+		public static void Label(GUIContent content, params GUILayoutOption[] options) { GUI.Label(Next(options), content); }
+		public static void Label(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { GUI.Label(Next(options), content); }
 		public static void Box(string text, params GUILayoutOption[] options) { GUI.Box(Next(options), text); }
 		public static void Box(Texture image, params GUILayoutOption[] options) { GUI.Box(Next(options), image); }
 		public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return GUI.Toggle(Next(options), value, text); }

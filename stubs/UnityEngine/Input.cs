@@ -33,6 +33,7 @@ namespace UnityEngine {
 		private static Touch[] frameTouches = new Touch[0];
 		private static Vector3 pendingMouse;
 
+		private static string[] joystickNames = new string[0];
 		public static bool multiTouchEnabled = true;
 		public static bool simulateMouseWithTouches = true;
 		public static Vector3 mousePosition { get; private set; }
@@ -53,13 +54,14 @@ namespace UnityEngine {
 		public static bool GetButton(string buttonName) { return buttons.Contains(buttonName); }
 		public static bool GetButtonDown(string buttonName) { return buttons.Contains(buttonName) && !previousButtons.Contains(buttonName); }
 		public static bool GetButtonUp(string buttonName) { return !buttons.Contains(buttonName) && previousButtons.Contains(buttonName); }
-		public static string[] GetJoystickNames() { return new string[0]; }
+		public static string[] GetJoystickNames() { return (string[])joystickNames.Clone(); }
 
 		// The host's side of the device.
 
 		public static void SetKey(KeyCode key, bool down) { if (down) pending.Add(key); else pending.Remove(key); }
 		public static void SetButton(string name, bool down) { if (down) pendingButtons.Add(name); else pendingButtons.Remove(name); }
 		public static void SetAxis(string name, float value) { axes[name] = value; }
+		public static void SetJoystickNames(params string[] names) { joystickNames = names; }
 
 		/// <summary>Moves the mouse to a point in GUI coordinates (origin top left).</summary>
 		public static void SetMouse(Vector2 guiPoint) { pendingMouse = new Vector3(guiPoint.x, Screen.height - guiPoint.y, 0); }
@@ -81,7 +83,7 @@ namespace UnityEngine {
 
 		internal static void Reset() {
 			held.Clear(); previous.Clear(); pending.Clear(); axes.Clear(); buttons.Clear(); previousButtons.Clear();
-			pendingButtons.Clear(); pendingTouches.Clear(); frameTouches = new Touch[0]; pendingMouse = Vector3.zero;
+			pendingButtons.Clear(); pendingTouches.Clear(); frameTouches = new Touch[0]; pendingMouse = Vector3.zero; joystickNames = new string[0];
 		}
 	}
 }

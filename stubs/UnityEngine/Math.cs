@@ -42,6 +42,11 @@ namespace UnityEngine {
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
+		/// <summary>Moves toward the target; the speed follows from the smooth time, without overshoot.</summary>
+		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed, float deltaTime) {
+			currentVelocity = (target - current) / Mathf.Max(smoothTime, 1e-4f);
+			return MoveTowards(current, target, Mathf.Min(currentVelocity.magnitude, maxSpeed) * deltaTime);
+		}
 		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDelta) {
 			Vector3 d = target - current;
 			float m = d.magnitude;
@@ -115,6 +120,13 @@ namespace UnityEngine {
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
 		public static Color grey { get { return gray; } }
 		public static Color clear { get { return new Color(0, 0, 0, 0); } }
+	}
+
+	public struct Color32 {
+		public byte r, g, b, a;
+		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
+		public static implicit operator Color32(Color c) { return new Color32((byte)(c.r * 255), (byte)(c.g * 255), (byte)(c.b * 255), (byte)(c.a * 255)); }
 	}
 
 	public struct Rect {

@@ -33,6 +33,7 @@ namespace UnityEngine {
 		public static void Destroy(Object obj) { Engine.QueueDestroy(obj, 0f); }
 
 		public static void Destroy(Object obj, float t) { Engine.QueueDestroy(obj, t); }
+		public static void DestroyObject(Object obj) { Destroy(obj); }
 
 		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 
@@ -70,7 +71,10 @@ namespace UnityEngine {
 				if (type.IsAssignableFrom(typeof(GameObject))) found.Add(go);
 				foreach (Component c in go.components) if (type.IsInstanceOfType(c)) found.Add(c);
 			}
-			return found.ToArray();
+			// An array of the asked type, so that callers can cast it as they do in Unity.
+			Object[] typed = (Object[])Array.CreateInstance(typeof(Object).IsAssignableFrom(type) ? type : typeof(Object), found.Count);
+			found.CopyTo(typed);
+			return typed;
 		}
 	}
 }

@@ -94,3 +94,9 @@ namespace UnityEngine {
 		public Material(Material source) { name = source.name; mainTexture = source.mainTexture; color = source.color; }
 	}
 }
+
+namespace UnityEngine {
+	public class Sprite : Art {
+		public Texture2D texture { get { return new Texture2D { name = name }; } }
+	}
+}

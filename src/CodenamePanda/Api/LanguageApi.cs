@@ -1,3 +1,7 @@
+using System;
+using SmartLocalization;
+using UnityEngine;
+
 namespace CodenamePanda.Api
 {
 	/// <summary>
@@ -5,11 +9,30 @@ namespace CodenamePanda.Api
 	/// </summary>
 	public class LanguageApi
 	{
+		internal static readonly string[] names = { "Slovak", "Japanese", "Chinese", "English", "Spanish", "German", "French", "Portuguese" };
+		private static readonly string[] codes = { "sk-rSK", "ja-rJP", "zh-rCN", "en", "es", "de", "fr", "pt-rBR" };
+
 		public string getLanguage()
 		{
 			SqliteDatabase sql = new SqliteDatabase("config.db");
 			DataTable dataTable = sql.ExecuteQuery("SELECT language FROM settings LIMIT 1");
 			return dataTable.Rows.Count > 0 ? (string)dataTable.Rows[0]["language"] : "None";
+		}
+
+		/// <summary>
+		/// Switches the texts to the stored language; with none stored, to the system language
+		/// (English when the game has no texts for it), which is then stored.
+		/// </summary>
+		public void Localize()
+		{
+			string language = getLanguage();
+			if (language == "None" || language == "ENG")
+			{
+				language = Array.IndexOf(names, Application.systemLanguage.ToString()) >= 0 ? Application.systemLanguage.ToString() : "English";
+				setLanguage(language);
+			}
+			int index = Array.IndexOf(names, language);
+			LanguageManager.Instance.ChangeLanguage(index >= 0 ? codes[index] : "en");
 		}
 
 		public void setLanguage(string language)

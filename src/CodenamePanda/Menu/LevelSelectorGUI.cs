@@ -160,7 +160,8 @@ namespace CodenamePanda.Menu
         private string ingameLanguage = String.Empty;
         GoogleAnalyticsV3 googleAnalytics;
 
-        void Awake() {
+        protected override void Awake() {
+            base.Awake();
         }
 
         void OnEnable(){
@@ -1134,6 +1135,23 @@ namespace CodenamePanda.Menu
                 // both lists together, as OnGUI does, before calling again.
                 enemyImages.Add((Texture2D) Resources.Load("Menu/images/helper/npc/" + enemy));
             }
+        }
+
+        /// <summary>Shows the help of the chosen level: its score and enemies are loaded afresh.</summary>
+        public void OpenOverview(World world, Level level) {
+            displayScore = -1;
+            enemies.Clear();
+            enemyImages.Clear();
+        }
+
+        /// <summary>Leaves the level help for the logo.</summary>
+        public void CloseOverview() {
+            GameWorldLevel.currentWorldLevel = String.Empty;
+        }
+
+        /// <summary>The enemy hit counts follow the power tier chosen in the preparation popup.</summary>
+        public void UpdateList(int currentPower) {
+            currentPowerModifier = currentPower - 1;
         }
 
         private void setGold(Int32 amount) {

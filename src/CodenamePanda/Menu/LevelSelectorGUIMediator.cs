@@ -1,13 +1,10 @@
 using UnityEngine;
-using strange.extensions.dispatcher.eventdispatcher.api;
-using strange.extensions.dispatcher.eventdispatcher.impl;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using strange.extensions.mediation.api;
 using strange.extensions.mediation.impl;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
-using strange.extensions.implicitBind.impl;
 
 namespace CodenamePanda.Menu
 {

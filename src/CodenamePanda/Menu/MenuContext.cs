@@ -1,13 +1,10 @@
 using UnityEngine;
-using strange.extensions.dispatcher.eventdispatcher.api;
-using strange.extensions.dispatcher.eventdispatcher.impl;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using strange.extensions.mediation.api;
 using strange.extensions.mediation.impl;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
-using strange.extensions.implicitBind.impl;
 
 namespace CodenamePanda.Menu
 {
@@ -96,7 +93,7 @@ namespace CodenamePanda.Menu
 			    && !(SystemInfo.deviceUniqueIdentifier == "a7d031b6b2d0802d530a44c4c6b40406"))
 			{
 				// Remove shadows
-				Light[] lights = FindObjectsOfType<Light>();
+				Light[] lights = Object.FindObjectsOfType<Light>();
 				foreach (Light light in lights)
 				{
 					light.shadows = LightShadows.None;
@@ -116,7 +113,7 @@ namespace CodenamePanda.Menu
 			if (SystemInfo.deviceModel == "Google ADT-1")
 			{
 				// Remove shadows
-				Light[] lights = FindObjectsOfType<Light>();
+				Light[] lights = Object.FindObjectsOfType<Light>();
 				foreach (Light light in lights)
 				{
 					light.shadows = LightShadows.None;

@@ -84,12 +84,15 @@ namespace CodenamePanda.Menu
         /// </summary>
         public void Open(World w, Level l, GameWorldLevelSignal signal)
         {
-            LanguageApi.Localize();
+            new LanguageApi().Localize();
             plusOneBombToggle.isOn = false;
             plusOneFlameToggle.isOn = false;
             plusOneSpeedToggle.isOn = false;
             currentHealth = 1;
             currentPower = 1;
+            // Activated first, so that a popup that starts hidden is injected before the price
+            // reads commonConfig.
+            gameObject.SetActive(true);
             // Runs before lvl is assigned; it only reads currentHealth, currentPower and the boost
             // flags, which are already reset here.
             UpdatePrice();
@@ -148,7 +151,6 @@ namespace CodenamePanda.Menu
 
             hearts[0].sprite = HeartFull;
 
-            gameObject.SetActive(true);
             // Selection moves to Play so controller input lands there; Revert in Close restores
             // the previous selection.
             Singleton<EventSystemSelectedSwitch>.Instance.SwitchTo(playButton);

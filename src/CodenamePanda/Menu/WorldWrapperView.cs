@@ -111,8 +111,8 @@ namespace CodenamePanda.Menu {
 
 		}
 
-		void OnDestroy() {
-			
+		protected override void OnDestroy() {
+			base.OnDestroy();
 		}
 		
 	}

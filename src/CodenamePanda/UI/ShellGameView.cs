@@ -251,7 +251,7 @@ namespace CodenamePanda.UI
         }
         private void Localize()
         {
-            LanguageApi.Localize();
+            new LanguageApi().Localize();
 
             title.text = LanguageManager.Instance.GetTextValue("HeroPanda.lottery");
             shuffle.text = LanguageManager.Instance.GetTextValue("HeroPanda.shuffle");

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 [AddComponentMenu("Jalvivio/Camera-Control/Smooth Mouse Pan")]
-public class MousePanning : MonoBehaviour
+public class SmoothMousePan : MonoBehaviour
 {
     public float TouchIgnoreZoneWidth = 0.25f;
 

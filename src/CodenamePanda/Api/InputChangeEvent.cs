@@ -1,0 +1,10 @@
+namespace CodenamePanda.Api
+{
+	/// <summary>
+	/// Raised when the player switches to another kind of input.
+	/// </summary>
+	public class InputChangeEvent
+	{
+		public InputMethod inputMethod;
+	}
+}

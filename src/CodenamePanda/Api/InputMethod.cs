@@ -1,0 +1,10 @@
+namespace CodenamePanda.Api
+{
+	public enum InputMethod
+	{
+		TOUCH,
+		CONTROLLER,
+		KEYBOARD,
+		MOUSEKEYBOARD,
+	}
+}

@@ -1,0 +1,13 @@
+// Stand-ins for uGUI's layout components (Unity engine): they keep what the game sets.
+namespace UnityEngine {
+	public class RectTransform : Component {
+		public Vector2 anchoredPosition;
+		public Vector2 sizeDelta;
+	}
+
+	public class CanvasGroup : Component {
+		public float alpha = 1f;
+		public bool interactable = true;
+		public bool blocksRaycasts = true;
+	}
+}
