@@ -1,0 +1,117 @@
+using System.Linq;
+using CodenamePanda;
+using CodenamePanda.Api;
+using CodenamePanda.Menu;
+using Jalvivio.Security;
+using strange.extensions.context.impl;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class MenuTests : GameFixture
+	{
+		private ICommonConfig StartMenu()
+		{
+			Engine.Start("MainScene");
+			Engine.Run(5f);
+			Input.SetMouse(new Vector2(600, 400));
+			Input.SetKey(KeyCode.Mouse0, true);
+			Engine.Step();
+			Input.SetKey(KeyCode.Mouse0, false);
+			Engine.Step();
+			Engine.Step();
+			return ((MVCSContext)Context.firstContext).injectionBinder.GetInstance<ICommonConfig>();
+		}
+
+		private static bool Unlocked(string mark)
+		{
+			return GameObject.Find(mark).GetComponent<LevelSelectorView>().isUnlocked;
+		}
+
+		[Fact]
+		public void TapToStartShowsTheMapWithTheFirstLevelOpenAndTheSidePanel()
+		{
+			StartMenu();
+			Assert.Null(GameObject.Find("MenuContext"));
+			Assert.True(Unlocked("Level0-0"));
+			Assert.False(Unlocked("Level0-1"));
+			string screen = GUI.ScreenText();
+			Assert.Contains("[quitButton]", screen);
+			Assert.Contains("[settingsButton]", screen);
+		}
+
+		[Fact]
+		public void TheMarksUpToTheProgressUnlockAndWorldThreeLevelZeroCountsAsTheEndOfWorldTwo()
+		{
+			StartMenu();
+			foreach (WorldWrapperView world in Object.FindObjectsOfType<WorldWrapperView>()) world.setLevelMarks(3, 0);
+			Assert.True(Unlocked("Level2-9"));
+			Assert.True(Unlocked("Level1-5"));
+			Assert.False(Unlocked("Level3-0"));
+		}
+
+		[Fact]
+		public void PlayIsRefusedWithoutTheGoldAndPaysSavesAndHandsTheLevelOnWithIt()
+		{
+			ICommonConfig config = StartMenu();
+			Example.Program.Tap("Level0-0");
+			Example.Program.Tap("PlusPower");
+			Example.Program.Tap("PlusHealth");
+			Example.Program.Tap("PlusOneFlame");
+			Assert.Equal("200", GameObject.Find("PriceGold").GetComponent<UnityEngine.UI.Text>().text);
+			Example.Program.Tap("Play");
+			Assert.DoesNotContain("LoadingScene", loadedScenes.Skip(3));
+
+			config.playerGold = 250;
+			config.playerDiamonds = 1;
+			Example.Program.Tap("Play");
+			Assert.Equal("LoadingScene", loadedScenes.Last());
+			Assert.Equal("worlds/bamboo/level01", GameWorldLevel.value);
+			Assert.Equal(new[] { false, true, false }, GameWorldLevel.increasedPowerups);
+			Assert.Equal(5, GameWorldLevel.hp);
+			DataRow player = new SqliteDatabase("config.db").ExecuteQuery("SELECT gold, diamond FROM player").Rows[0];
+			Assert.Equal("50", new AnoCrypt().Decrypt((string)player["gold"]));
+			Assert.Equal("0", new AnoCrypt().Decrypt((string)player["diamond"]));
+		}
+
+		[Fact]
+		public void TheSettingsPopupStoresMusicSoundAndLanguage()
+		{
+			StartMenu();
+			ClickOn("[settingsButton]");
+			ClickOn("Music [x]");
+			ClickOn("German");
+			ClickOn("Schließen");
+			DataRow settings = new SqliteDatabase("config.db").ExecuteQuery("SELECT * FROM settings").Rows[0];
+			Assert.Equal(0, settings["musicOn"]);
+			Assert.Equal(1, settings["soundsOn"]);
+			Assert.Equal("German", settings["language"]);
+			Assert.DoesNotContain("Schließen", GUI.ScreenText());
+		}
+
+		[Fact]
+		public void EscapeOpensTheQuitDialogAndNoClosesIt()
+		{
+			StartMenu();
+			Input.SetKey(KeyCode.Escape, true);
+			Engine.Step();
+			Input.SetKey(KeyCode.Escape, false);
+			Engine.Step();
+			Assert.Contains("wanttoquit", GUI.ScreenText());
+			ClickOn("No");
+			Assert.DoesNotContain("wanttoquit", GUI.ScreenText());
+		}
+
+		private static void ClickOn(string text)
+		{
+			GUIDrawn drawn = GUI.Screen.First(d => d.text != null && d.text.Contains(text));
+			Input.SetMouse(new Vector2(drawn.rect.x + 1, drawn.rect.y + 1));
+			Input.SetKey(KeyCode.Mouse0, true);
+			Engine.Step();
+			Input.SetKey(KeyCode.Mouse0, false);
+			Engine.Step();
+			Engine.Step();
+		}
+	}
+}
