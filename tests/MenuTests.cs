@@ -103,6 +103,21 @@ namespace Tests
 			Assert.DoesNotContain("wanttoquit", GUI.ScreenText());
 		}
 
+		[Fact]
+		public void TheLevelUnlockStaysLockedUnpaidAndOpensWhenTheStoreAnswersPaid()
+		{
+			StartMenu();
+			UnlockerView unlocker = Object.FindObjectOfType<UnlockerView>();
+			unlocker.purchaseProduct("level_unlock");
+			Assert.True(GameObject.Find("Unlocker").collider.enabled);
+
+			OnePF.OpenIAB.answerPaid = true;
+			try { unlocker.purchaseProduct("level_unlock"); } finally { OnePF.OpenIAB.answerPaid = false; }
+			Assert.False(GameObject.Find("Unlocker").collider.enabled);
+			DataRow player = new SqliteDatabase("config.db").ExecuteQuery("SELECT levelsUnlocked FROM player").Rows[0];
+			Assert.Equal("YES", new AnoCrypt().Decrypt((string)player["levelsUnlocked"]));
+		}
+
 		private static void ClickOn(string text)
 		{
 			GUIDrawn drawn = GUI.Screen.First(d => d.text != null && d.text.Contains(text));
