@@ -5,6 +5,20 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>The plugin's events, in the global namespace as the plugin declares them.</summary>
+public static class OpenIABEventManager {
+	public static Action billingSupportedEvent;
+	public static Action<string> billingNotSupportedEvent;
+	public static Action<OnePF.Inventory> queryInventorySucceededEvent;
+	public static Action<string> queryInventoryFailedEvent;
+	public static Action<OnePF.Purchase> purchaseSucceededEvent;
+	public static Action<int, string> purchaseFailedEvent;
+	public static Action<OnePF.Purchase> consumePurchaseSucceededEvent;
+	public static Action<string> consumePurchaseFailedEvent;
+	public static Action restoreSucceededEvent;
+	public static Action<string> transactionRestoredEvent;
+}
+
 namespace OnePF {
 	public static class OpenIAB {
 		private static readonly Dictionary<string, Dictionary<string, string>> skus = new Dictionary<string, Dictionary<string, string>>();
@@ -51,18 +65,6 @@ namespace OnePF {
 		}
 	}
 
-	public static class OpenIABEventManager {
-		public static Action billingSupportedEvent;
-		public static Action<string> billingNotSupportedEvent;
-		public static Action<Inventory> queryInventorySucceededEvent;
-		public static Action<string> queryInventoryFailedEvent;
-		public static Action<Purchase> purchaseSucceededEvent;
-		public static Action<int, string> purchaseFailedEvent;
-		public static Action<Purchase> consumePurchaseSucceededEvent;
-		public static Action<string> consumePurchaseFailedEvent;
-		public static Action restoreSucceededEvent;
-		public static Action<string> transactionRestoredEvent;
-	}
 
 	public enum OptionsVerifyMode { VERIFY_EVERYTHING, VERIFY_SKIP, VERIFY_ONLY_KNOWN }
 	public enum SearchStrategy { INSTALLER, BEST_FIT, INSTALLER_THEN_BEST_FIT }

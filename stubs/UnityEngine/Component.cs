@@ -7,6 +7,7 @@ namespace UnityEngine {
 		public Transform transform { get { return gameObjectRef.transform; } }
 		public Renderer renderer { get { return gameObjectRef.renderer; } }
 		public Collider collider { get { return gameObjectRef.collider; } }
+		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public string tag { get { return gameObjectRef.tag; } set { gameObjectRef.tag = value; } }
 		public override string name { get { return gameObjectRef.name; } set { gameObjectRef.name = value; } }
 

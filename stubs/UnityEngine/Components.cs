@@ -31,9 +31,17 @@ namespace UnityEngine {
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
+		private bool paused;
+		public void Pause() { paused = isPlaying; isPlaying = false; }
+		public void UnPause() { if (paused) isPlaying = true; paused = false; }
 		public void PlayOneShot(AudioClip oneShot) {}
 		public void PlayOneShot(AudioClip oneShot, float volumeScale) {}
+	}
+
+	/// <summary>The legacy GUI text component: keeps its text and colour.</summary>
+	public class GUIText : Behaviour {
+		public string text;
+		public Color color = Color.white;
 	}
 
 	/// <summary>The legacy GUI texture component: keeps its texture.</summary>

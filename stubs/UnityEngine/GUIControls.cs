@@ -74,6 +74,9 @@ namespace UnityEngine {
 		public static void Box(Rect position, GUIContent content) { Record("Box", position, Name(content)); }
 		public static void Box(Rect position, GUIContent content, GUIStyle style) { Box(position, content); }
 		public static void DrawTexture(Rect position, Texture image) { Record("Texture", position, Name(image)); }
+		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords) { DrawTexture(position, image); }
+		/// <summary>A text field shows its text; typing is not simulated.</summary>
+		public static string TextField(Rect position, string text, int maxLength) { Record("TextField", position, text); return text; }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { DrawTexture(position, image); }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { DrawTexture(position, image); }
 

@@ -8,6 +8,13 @@ namespace UnityEngine {
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero { get { return new Vector2(0, 0); } }
 		public static Vector2 one { get { return new Vector2(1, 1); } }
+		public static Vector2 right { get { return new Vector2(1, 0); } }
+		public void Set(float newX, float newY) { x = newX; y = newY; }
+		/// <summary>The unsigned angle in degrees between two directions.</summary>
+		public static float Angle(Vector2 from, Vector2 to) {
+			float d = from.magnitude * to.magnitude;
+			return d < 1e-5f ? 0 : (float)(Math.Acos(Mathf.Clamp((from.x * to.x + from.y * to.y) / d, -1, 1)) * 180 / Math.PI);
+		}
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
 		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
@@ -90,6 +97,17 @@ namespace UnityEngine {
 			}
 		}
 
+		/// <summary>The up direction is taken as world up by this stand-in.</summary>
+		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards) { return LookRotation(forward); }
+		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) {
+			t = Mathf.Clamp01(t);
+			float dot = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+			if (dot < 0) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); dot = -dot; }
+			Quaternion r = new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t);
+			float m = (float)Math.Sqrt(r.x * r.x + r.y * r.y + r.z * r.z + r.w * r.w);
+			return new Quaternion(r.x / m, r.y / m, r.z / m, r.w / m);
+		}
+
 		public static Quaternion LookRotation(Vector3 forward) {
 			if (forward.sqrMagnitude < 1e-10f) return identity;
 			float yaw = (float)Math.Atan2(forward.x, forward.z) * Mathf.Rad2Deg;
@@ -116,6 +134,7 @@ namespace UnityEngine {
 		public static Color black { get { return new Color(0, 0, 0); } }
 		public static Color red { get { return new Color(1, 0, 0); } }
 		public static Color green { get { return new Color(0, 1, 0); } }
+		public static Color blue { get { return new Color(0, 0, 1); } }
 		public static Color yellow { get { return new Color(1, 0.92f, 0.016f); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
 		public static Color grey { get { return gray; } }
@@ -171,5 +190,23 @@ namespace UnityEngine {
 		public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0, length); }
 		public static float PingPong(float t, float length) { t = Repeat(t, length * 2); return length - Abs(t - length); }
 		public static bool Approximately(float a, float b) { return Math.Abs(a - b) < 1e-5f; }
+	}
+
+	public static class Random {
+		private static System.Random generator = new System.Random();
+		public static int seed { set { generator = new System.Random(value); } }
+		public static float value { get { return (float)generator.NextDouble(); } }
+		/// <summary>An int from min up to max, max left out.</summary>
+		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
+		public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
+	}
+
+	public static class LayerMask {
+		private static readonly System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string> { "Default" };
+		/// <summary>Layers are numbered in the order that their names are first asked for.</summary>
+		public static int NameToLayer(string layerName) {
+			if (!names.Contains(layerName)) names.Add(layerName);
+			return names.IndexOf(layerName);
+		}
 	}
 }

@@ -46,9 +46,11 @@ namespace UnityEngine {
 
 	public class CharacterController : CapsuleCollider {
 		public bool isGrounded { get { return true; } }
+		/// <summary>The speed of the last move, per second.</summary>
+		public Vector3 velocity { get; private set; }
 		/// <summary>Moves by speed per second along the ground (gravity is not simulated).</summary>
-		public bool SimpleMove(Vector3 speed) { speed.y = 0; transform.position += speed * Time.deltaTime; return true; }
-		public void Move(Vector3 motion) { transform.position += motion; }
+		public bool SimpleMove(Vector3 speed) { speed.y = 0; Move(speed * Time.deltaTime); return true; }
+		public void Move(Vector3 motion) { transform.position += motion; velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero; }
 	}
 
 	public class Rigidbody : Component {

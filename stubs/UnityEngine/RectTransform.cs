@@ -3,6 +3,7 @@ namespace UnityEngine {
 	public class RectTransform : Component {
 		public Vector2 anchoredPosition;
 		public Vector2 sizeDelta;
+		public Vector3 localEulerAngles;
 	}
 
 	public class CanvasGroup : Component {

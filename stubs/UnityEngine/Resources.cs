@@ -73,9 +73,15 @@ namespace UnityEngine {
 		public virtual int height { get { return 64; } }
 	}
 
+	public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+
 	public class Texture2D : Texture {
 		public Texture2D() {}
 		public Texture2D(int width, int height) {}
+		public Texture2D(int width, int height, TextureFormat format, bool mipmap) {}
+		public void ReadPixels(Rect source, int destX, int destY) {}
+		/// <summary>A blank texture encodes to no bytes here.</summary>
+		public byte[] EncodeToPNG() { return new byte[0]; }
 		public static Texture2D whiteTexture { get { return new Texture2D { name = "white" }; } }
 		public void SetPixel(int x, int y, Color color) {}
 		public void Apply() {}

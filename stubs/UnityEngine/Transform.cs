@@ -70,6 +70,12 @@ namespace UnityEngine {
 			parentTransform.children.Add(this);
 		}
 
+		public void SetSiblingIndex(int index) {
+			if (parentTransform == null) return;
+			parentTransform.children.Remove(this);
+			parentTransform.children.Insert(Mathf.Clamp(index, 0, parentTransform.children.Count), this);
+		}
+
 		public void Translate(Vector3 translation) { localPosition += translation; }
 		public void Translate(float x, float y, float z) { localPosition += new Vector3(x, y, z); }
 		public void Rotate(Vector3 euler) { eulerAngles += euler; }

@@ -98,7 +98,7 @@ namespace CodenamePanda.Game
 
                     string type = (string)items["type"];
                    
-                    if (category == LevelObjectCategory.GROUND)
+                    if (category == LevelObjectCategory.FLOOR)
                     {
                         // Alternating ground tiles get the light suffix to form a checkerboard;
                         // e.g. (0,0) and (1,1) are light, (1,0) is not.

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using CodenamePanda.UI;
-using CodenamePanda.Level;
 using CodenamePanda.Api;
 using CodenamePanda.EveryplayControl;
 using CodenamePanda.Main;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using TouchScript.Gestures;
 
 namespace CodenamePanda.UI
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace CodenamePanda.Api
+namespace CodenamePanda
 {
 	/// <summary>
 	/// Tells which input the player uses: a connected gamepad, else touch on a phone, else mouse and

@@ -1,4 +1,4 @@
-namespace CodenamePanda.Api
+namespace CodenamePanda
 {
 	/// <summary>
 	/// Raised when the player switches to another kind of input.

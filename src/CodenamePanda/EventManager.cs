@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace CodenamePanda.Api
+namespace CodenamePanda
 {
 	/// <summary>
 	/// Hands events on to the listeners of their type.

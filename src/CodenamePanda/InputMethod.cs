@@ -1,4 +1,4 @@
-namespace CodenamePanda.Api
+namespace CodenamePanda
 {
 	public enum InputMethod
 	{
