@@ -4,6 +4,7 @@ using CodenamePanda.Loading;
 using CodenamePanda.Shop;
 using CodenamePanda.Menu;
 using CodenamePanda.EveryplayControl;
+using CodenamePanda.Game;
 using Jalvivio.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -24,6 +25,8 @@ namespace Example
 			Engine.RegisterScene("LoadingScene", LoadingScene);
 			Engine.RegisterScene("LevelSelectorScene", LevelSelectorScene);
 			Engine.RegisterScene("MenuScene", MenuScene);
+			Engine.RegisterScene("GameScene", GameScene);
+			Engine.RegisterScene("UIScene", UIScene);
 			Engine.RegisterScene("StoryboardScene", () => {});
 			Engine.RegisterScene("BossFightScene", () => {});
 			Engine.RegisterScene("ShopScene", ShopScene);
@@ -50,6 +53,11 @@ namespace Example
 			AudioSource source = music.AddComponent<AudioSource>();
 			source.clip = Resources.Load<AudioClip>("Music/menu");
 			music.AddComponent<bgm>().audioBGM = source;
+
+			// The analytics plugin's object is kept across scenes.
+			GameObject analytics = new GameObject("GAv3") { tag = "GAv3" };
+			analytics.AddComponent<GoogleAnalyticsV3>();
+			Object.DontDestroyOnLoad(analytics);
 		}
 
 		private static void LogoScene()
@@ -99,7 +107,6 @@ namespace Example
 			camera.AddComponent<SmoothMousePan>();
 			root.AddComponent<MenuRoot>();
 			new GameObject("EventSystem").AddComponent<EventSystem>();
-			new GameObject("GAv3") { tag = "GAv3" }.AddComponent<GoogleAnalyticsV3>();
 			Component<EveryplayView>(new GameObject("EveryplayObj") { tag = "EveryplayObj" }, "Everyplay");
 			new GameObject("Arrow");
 
@@ -177,6 +184,27 @@ namespace Example
 			Button(popupObject, "Shop", popup.OpenShop);
 			Button(popupObject, "Close", () => popup.Close(Camera.main.GetComponent<SmoothMousePan>()), () => sidePanel.CloseOverview());
 			return popup;
+		}
+
+		/// <summary>The game's root with its camera, and the prefabs that the start commands instantiate.</summary>
+		private static void GameScene()
+		{
+			GamePrefabs prefabs = new GameObject("GamePrefabs").AddComponent<GamePrefabs>();
+			prefabs.GameView = Engine.BuildTemplate(() => new GameObject("GameView", typeof(GameView), typeof(GlobalGameActionInterpreterView)));
+			prefabs.DataView = Engine.BuildTemplate(() => new GameObject("DataView", typeof(GUIText), typeof(GameStatusPanel)));
+			GameObject root = new GameObject("GameRoot");
+			GameObject camera = Child(root, "Camera");
+			camera.tag = "MainCamera";
+			camera.AddComponent<Camera>();
+			camera.AddComponent<AudioListener>();
+			camera.AddComponent<CameraView>();
+			root.AddComponent<GameRoot>();
+		}
+
+		/// <summary>The in-game interface over the game.</summary>
+		private static void UIScene()
+		{
+			new GameObject("ShieldCooldown").AddComponent<CircularProgress>();
 		}
 
 		/// <summary>The tap-to-start cover over the menu.</summary>

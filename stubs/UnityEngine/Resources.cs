@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Resources (Unity engine): text assets are the files under
-// Assets/Resources (.txt, .bytes, .json); art (textures, sprites, sounds, fonts, materials...) is
+// Assets/Resources (.txt, .bytes, .json), prefabs the .prefab descriptions there (see Prefab); art (textures, sprites, sounds, fonts, materials...) is
 // a blank placeholder named after its path.
 using System;
 using System.Collections.Generic;
@@ -48,6 +48,7 @@ namespace UnityEngine {
 					if (File.Exists(basePath + ext)) return new TextAsset(File.ReadAllBytes(basePath + ext)) { name = Path.GetFileName(path) };
 				}
 			}
+			if (type.IsAssignableFrom(typeof(GameObject)) && File.Exists(basePath + ".prefab")) return Prefab.Load(basePath + ".prefab");
 			if (typeof(Art).IsAssignableFrom(type) && !type.IsAbstract) {
 				Art art = (Art)Activator.CreateInstance(type);
 				art.name = path;

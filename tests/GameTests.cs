@@ -1,0 +1,105 @@
+using System.Linq;
+using CodenamePanda;
+using CodenamePanda.Api;
+using CodenamePanda.Game;
+using strange.extensions.context.impl;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class GameTests : GameFixture
+	{
+		protected T Get<T>()
+		{
+			return ((MVCSContext)Context.firstContext).injectionBinder.GetInstance<T>();
+		}
+
+		protected void StartLevel(string path, params bool[] boosts)
+		{
+			Engine.Start("MainScene");
+			Engine.Run(5f);
+			GameWorldLevel.value = path;
+			GameWorldLevel.increasedPowerups = boosts.Length == 3 ? boosts : new bool[3];
+			LoaderData.scenesToLoad = LoaderData.Scenes.GAME;
+			Application.LoadLevel("LoadingScene");
+			Engine.Run(3f);
+		}
+
+		protected static Transform Holder(string name)
+		{
+			return GameObject.Find("GAME_OBJECTS").transform.Find(name);
+		}
+
+		private static int Tagged(string tag)
+		{
+			return Holder("LEVEL_HOLDER").FindChildrenByTag(tag).Count;
+		}
+
+		[Fact]
+		public void TheChosenLevelIsBuiltWithItsPlayerEnemiesAndHiddenPickups()
+		{
+			StartLevel("worlds/bamboo/level02", true, false, false);
+
+			Assert.Equal(new[] { "GameScene", "UIScene" }, loadedScenes.Skip(loadedScenes.Count - 2));
+			Assert.Equal(1, Holder("LEVEL_HOLDER").childCount);
+			Assert.Equal(49, Tagged("Floor") + Tagged("UnDestroyableCube"));
+			Assert.True(Tagged("DestroyableCube") > 0);
+			Transform player = Holder("PLAYER_HOLDER").GetChild(0);
+			Assert.Equal(new Vector3(1, 0, 5), player.position);
+			Assert.True(Holder("NPC_HOLDER").childCount > 0);
+			Transform speedItem = Holder("ITEMS_HOLDER").Cast<Transform>().First(t => t.name == "speed_item(Clone)");
+			Assert.False(speedItem.GetChild(0).gameObject.activeSelf);
+			Assert.DoesNotContain(new Vector3(4, 0, 5), Get<IPathFinder>().GetWaypointNetwork());
+			Assert.Equal(2, Get<IPlayerModel>().bombCount);
+			Assert.Equal(1, Get<ICollectablesModel>().bombCollectablesCount);
+		}
+
+		[Fact]
+		public void PauseStopsTheClockAndUnpauseResumesIt()
+		{
+			StartLevel("worlds/bamboo/level02");
+			Get<GlobalPauseGameSignal>().Dispatch();
+			float left = GameTime.timeLeft;
+			Engine.Run(1f);
+			Assert.Equal(0, Time.timeScale);
+			Assert.Equal(left, GameTime.timeLeft);
+
+			Get<GlobalUnpauseGameSignal>().Dispatch();
+			Engine.Run(1f);
+			Assert.Equal(1, Time.timeScale);
+			Assert.True(GameTime.timeLeft < left);
+		}
+
+		[Fact]
+		public void RestartRebuildsTheSameLevelAndQuitClearsIt()
+		{
+			StartLevel("worlds/bamboo/level02");
+			Transform firstPlayer = Holder("PLAYER_HOLDER").GetChild(0);
+			Get<GlobalRestartGameSignal>().Dispatch(Get<IGameModel>().loadedLevelPath);
+			Engine.Step();
+			Assert.Equal(1, Holder("LEVEL_HOLDER").childCount);
+			Assert.Equal(1, Holder("PLAYER_HOLDER").childCount);
+			Assert.NotSame(firstPlayer, Holder("PLAYER_HOLDER").GetChild(0));
+
+			Get<GlobalQuitToMenuSignal>().Dispatch();
+			Engine.Step();
+			Assert.Equal(0, Holder("LEVEL_HOLDER").childCount);
+			Assert.Equal(0, Holder("PLAYER_HOLDER").childCount);
+			Assert.Equal(0, Holder("ITEMS_HOLDER").childCount);
+		}
+
+		[Fact]
+		public void TheCameraFollowsThePlayerAndChangesView()
+		{
+			StartLevel("worlds/bamboo/level02");
+			Transform camera = Camera.main.transform;
+			Transform player = Holder("PLAYER_HOLDER").GetChild(0);
+			Engine.Run(1f);
+			Vector3 first = camera.position - player.position;
+			Get<GlobalChangeCameraSignal>().Dispatch();
+			Engine.Run(1f);
+			Assert.NotEqual(first, camera.position - player.position);
+		}
+	}
+}
