@@ -199,6 +199,9 @@ namespace Example
 			camera.AddComponent<AudioListener>();
 			camera.AddComponent<CameraView>();
 			root.AddComponent<GameRoot>();
+			GameObject explosion = new GameObject("ExplosionObj") { tag = "ExplosionObj" };
+			foreach (System.Type effect in new[] { typeof(Detonator), typeof(DetonatorSound), typeof(DetonatorCloudRing), typeof(DetonatorSmoke), typeof(DetonatorSparks), typeof(DetonatorLight), typeof(DetonatorFireball) })
+				explosion.AddComponent(effect);
 		}
 
 		/// <summary>The in-game interface over the game.</summary>

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
+using CodenamePanda;
+using CodenamePanda.Api;
 using strange.extensions.context.impl;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -21,11 +23,32 @@ namespace Tests
 		{
 			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
 			Environment.SetEnvironmentVariable("UNITY_SYSTEM_LANGUAGE", null);
-			Debug.toConsole = false;
+			Debug.toConsole = Environment.GetEnvironmentVariable("TEST_LOG") == "1";
 			Engine.Reset();
 			Context.firstContext = null;
 			Example.Scenes.Register();
 			Engine.SceneLoaded += OnSceneLoaded;
+		}
+
+		protected T Get<T>()
+		{
+			return ((MVCSContext)Context.firstContext).injectionBinder.GetInstance<T>();
+		}
+
+		protected void StartLevel(string path, params bool[] boosts)
+		{
+			Engine.Start("MainScene");
+			Engine.Run(5f);
+			GameWorldLevel.value = path;
+			GameWorldLevel.increasedPowerups = boosts.Length == 3 ? boosts : new bool[3];
+			LoaderData.scenesToLoad = LoaderData.Scenes.GAME;
+			Application.LoadLevel("LoadingScene");
+			Engine.Run(3f);
+		}
+
+		protected static Transform Holder(string name)
+		{
+			return GameObject.Find("GAME_OBJECTS").transform.Find(name);
 		}
 
 		private void OnSceneLoaded(string name, bool additive)

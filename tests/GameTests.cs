@@ -10,27 +10,6 @@ namespace Tests
 {
 	public class GameTests : GameFixture
 	{
-		protected T Get<T>()
-		{
-			return ((MVCSContext)Context.firstContext).injectionBinder.GetInstance<T>();
-		}
-
-		protected void StartLevel(string path, params bool[] boosts)
-		{
-			Engine.Start("MainScene");
-			Engine.Run(5f);
-			GameWorldLevel.value = path;
-			GameWorldLevel.increasedPowerups = boosts.Length == 3 ? boosts : new bool[3];
-			LoaderData.scenesToLoad = LoaderData.Scenes.GAME;
-			Application.LoadLevel("LoadingScene");
-			Engine.Run(3f);
-		}
-
-		protected static Transform Holder(string name)
-		{
-			return GameObject.Find("GAME_OBJECTS").transform.Find(name);
-		}
-
 		private static int Tagged(string tag)
 		{
 			return Holder("LEVEL_HOLDER").FindChildrenByTag(tag).Count;

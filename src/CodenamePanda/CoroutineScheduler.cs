@@ -75,7 +75,18 @@ namespace CodenamePanda
 				return;
 			}
 			IEnumerator fiber = coroutine.fiber;
-			if (fiber.MoveNext())
+			bool running;
+			// As with the engine's coroutines, one that throws ends alone and the others go on.
+			try
+			{
+				running = fiber.MoveNext();
+			}
+			catch (Exception e)
+			{
+				UnityEngine.Debug.LogException(e);
+				running = false;
+			}
+			if (running)
 			{
 				object yieldCommand = fiber.Current;
 				if (yieldCommand == null)

@@ -67,6 +67,9 @@ namespace CodenamePanda.Game
         public PauseGameSignal pauseGameSignal { get; set; }
 
         [Inject]
+        public PlaceBombSignal placeBombSignal { get; set; }
+
+        [Inject]
         public ShowCompletedSignal showCompletedSignal { get; set; }
 
         [Inject]
@@ -155,6 +158,8 @@ namespace CodenamePanda.Game
                     }
                 }
                 view.SetInput(input);
+                if (InputHelper.CheckInput(input, GameInputEvent.PLANT_BOMB))
+                    placeBombSignal.Dispatch();
 
                 // The network is fetched every frame, so a changed network takes effect on the
                 // next step.
