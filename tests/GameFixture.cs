@@ -26,6 +26,9 @@ namespace Tests
 			Debug.toConsole = Environment.GetEnvironmentVariable("TEST_LOG") == "1";
 			Engine.Reset();
 			Context.firstContext = null;
+			// The game's static choice of level starts afresh, as at a launch of the player.
+			GameWorldLevel.power = 1;
+			GameWorldLevel.hp = 3;
 			Example.Scenes.Register();
 			Engine.SceneLoaded += OnSceneLoaded;
 		}

@@ -53,7 +53,7 @@ namespace Tests
 
 			float speed = Get<IPlayerModel>().speed;
 			WalkTo(KeyCode.D, p => p.x >= 4);
-			Assert.Null(GameObject.Find("speed_item(Clone)"));
+			Assert.True(GameObject.Find("speed_item(Clone)") == null);
 			Assert.Equal(speed + 0.5f, Get<IPlayerModel>().speed);
 			Assert.Equal(1, Get<ICollectablesModel>().speedCollectablesCount);
 		}
@@ -117,6 +117,87 @@ namespace Tests
 			enemy.position = Player.position;
 			Engine.Step();
 			Assert.Equal(2, GameWorldLevel.hp);
+		}
+
+		[Fact]
+		public void NoMoreBombsThanTheBombCountAreOutAtOnce()
+		{
+			StartLevel("worlds/bamboo/level02");
+			Press(KeyCode.Space);
+			WalkTo(KeyCode.D, p => p.x >= 2);
+			Press(KeyCode.Space);
+			Assert.Equal(1, Holder("BOMBS_HOLDER").GetActiveChildCount());
+		}
+
+		[Fact]
+		public void AnExplosionStopsAtUndestroyableWallsAndSpreadsOverTheFloor()
+		{
+			StartLevel("worlds/bamboo/level02");
+			Get<IPlayerModel>().explosionRange = 2;
+			System.Collections.Generic.HashSet<Vector3> blasts = new System.Collections.Generic.HashSet<Vector3>();
+			System.Action record = () => blasts.UnionWith(Holder("EXPLOSIONS_HOLDER").Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.position));
+			Engine.FrameDone += record;
+			Press(KeyCode.Space);
+			WalkTo(KeyCode.D, p => p.x >= 3);
+			WalkTo(KeyCode.S, p => p.z <= 4);
+			Engine.Run(2f);
+			Engine.FrameDone -= record;
+			Assert.Contains(new Vector3(2, 0, 5), blasts);
+			Assert.Contains(new Vector3(1, 0, 3), blasts);
+			Assert.DoesNotContain(new Vector3(1, 0, 6), blasts);
+			Assert.DoesNotContain(new Vector3(0, 0, 5), blasts);
+		}
+
+		[Fact]
+		public void AStrongerBoxTakesMoreHitsUnlessThePlayerHasMorePower()
+		{
+			StartLevel("worlds/bamboo/level02");
+			DestroyableCubeView box = Object.FindObjectsOfType<DestroyableCubeView>().First(b => b.transform.position == new Vector3(4, 0, 5));
+			box.HP = 2;
+			Get<CreateExplosionSignal>().Dispatch(box.transform.position, false);
+			Engine.Run(1f);
+			Assert.True(box.gameObject != null);
+			Get<CreateExplosionSignal>().Dispatch(box.transform.position, false);
+			Engine.Run(1f);
+			Assert.True(box.gameObject == null);
+
+			GameWorldLevel.power = 2;
+			box = Object.FindObjectsOfType<DestroyableCubeView>().First(b => b.transform.position == new Vector3(4, 0, 3));
+			box.HP = 2;
+			Get<CreateExplosionSignal>().Dispatch(box.transform.position, false);
+			Engine.Run(1f);
+			Assert.True(box.gameObject == null);
+		}
+
+		[Fact]
+		public void EachPickupHasItsEffectOnThePlayer()
+		{
+			StartLevel("worlds/bamboo/level02");
+			IPlayerModel player = Get<IPlayerModel>();
+			ICollectablesModel collectables = Get<ICollectablesModel>();
+			float timeLeft = GameTime.timeLeft;
+			foreach (CollectableType type in System.Enum.GetValues(typeof(CollectableType))) collectables.Collect(type);
+			Assert.Equal(2, player.bombCount);
+			Assert.Equal(2, player.explosionRange);
+			Assert.True(player.hasTNT && player.hasDetonator);
+			Assert.Equal(1, player.shield);
+			Assert.Equal(1, player.gold);
+			Assert.Equal(1, player.diamonds);
+			Assert.Equal(timeLeft + 30, GameTime.timeLeft, 1);
+		}
+
+		[Fact]
+		public void TheLastLevelOfAWorldLeadsToTheFirstOfTheNext()
+		{
+			StartLevel("worlds/bamboo/level02");
+			GameWorldLevel.currentWorldLevel = "0-9";
+			Get<IPlayerModel>().gold = 2;
+			int gold = Get<ICommonConfig>().playerGold;
+			Get<ShowCompletedSignal>().Dispatch(string.Empty);
+			Engine.Step();
+			DataRow player = new SqliteDatabase("config.db").ExecuteQuery("SELECT level_completed, gold FROM player").Rows[0];
+			Assert.Equal("1-0", new Jalvivio.Security.AnoCrypt().Decrypt((string)player["level_completed"]));
+			Assert.Equal((gold + 200).ToString(), new Jalvivio.Security.AnoCrypt().Decrypt((string)player["gold"]));
 		}
 
 		[Fact]
