@@ -48,7 +48,7 @@ namespace Example
 		/// <summary>
 		/// A tap on the active object of that name, as the event system hands it on: a uGUI
 		/// button is clicked, a toggle flips, and an object with an enabled collider gets the
-		/// pointer click and OnMouseDown. Then a frame runs.
+		/// pointer click, OnMouseDown and OnMouseUp. Then a frame runs.
 		/// </summary>
 		public static bool Tap(string name)
 		{
@@ -63,7 +63,7 @@ namespace Example
 			{
 				foreach (IPointerClickHandler handler in target.GetComponents<IPointerClickHandler>())
 					if (((Behaviour)handler).isActiveAndEnabled) handler.OnPointerClick(new PointerEventData(EventSystem.current));
-				if (collider != null) target.SendMessage("OnMouseDown");
+				if (collider != null) { target.SendMessage("OnMouseDown"); target.SendMessage("OnMouseUp"); }
 			}
 			Engine.Step();
 			return true;

@@ -5,6 +5,7 @@ using CodenamePanda.Shop;
 using CodenamePanda.Menu;
 using CodenamePanda.EveryplayControl;
 using CodenamePanda.Game;
+using CodenamePanda.UI;
 using Jalvivio.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -199,15 +200,56 @@ namespace Example
 			camera.AddComponent<AudioListener>();
 			camera.AddComponent<CameraView>();
 			root.AddComponent<GameRoot>();
+			new GameObject("Directional Light").AddComponent<Light>();
 			GameObject explosion = new GameObject("ExplosionObj") { tag = "ExplosionObj" };
 			foreach (System.Type effect in new[] { typeof(Detonator), typeof(DetonatorSound), typeof(DetonatorCloudRing), typeof(DetonatorSmoke), typeof(DetonatorSparks), typeof(DetonatorLight), typeof(DetonatorFireball) })
 				explosion.AddComponent(effect);
 		}
 
-		/// <summary>The in-game interface over the game.</summary>
+		/// <summary>The in-game interface over the game: the popups and the touch HUD.</summary>
 		private static void UIScene()
 		{
 			new GameObject("ShieldCooldown").AddComponent<CircularProgress>();
+			Art(new GameObject("PopUps").AddComponent<UiPopUpView>());
+
+			TouchControlsView hud = new GameObject("TouchControls").AddComponent<TouchControlsView>();
+			Child(hud.gameObject, "BG");
+			new GameObject("Everyplay") { tag = "EveryplayButton" };
+			hud.pauseButton = HudButton(hud, "PauseButton", GameView.PushButton.PAUSE_GAME);
+			hud.changeCameraButton = HudButton(hud, "ChangeCameraButton", GameView.PushButton.CHANGE_CAMERA_VIEW);
+			hud.plantBombButton = HudButton(hud, "PlantBombButton", GameView.PushButton.PLACE_BOMB);
+			hud.detonateBombsButton = HudButton(hud, "DetonateBombsButton", GameView.PushButton.DETONATE_BOMBS);
+			hud.shieldButton = HudButton(hud, "ShieldButton", GameView.PushButton.SETSHIELD);
+			hud.tntButton = HudButton(hud, "TntButton", null);
+			hud.fbButton = HudButton(hud, "FacebookButton", GameView.PushButton.FB_SHARE);
+			hud.everyplayButton = HudButton(hud, "EveryplayButton", null);
+			hud.emptyButton = HudButton(hud, "EmptyButton", null);
+			hud.arrowButton = HudButton(hud, "ArrowButton", null);
+			hud.specialsPanel = Component<SpecialsSelectorView>(hud.gameObject, "SpecialsPanel");
+			hud.detonatorSelector = HudButton(hud.specialsPanel, "DetonatorSelector", null);
+			hud.shieldSelector = HudButton(hud.specialsPanel, "ShieldSelector", null);
+			hud.tntSelector = HudButton(hud.specialsPanel, "TntSelector", null);
+
+			UILayoutView layout = new GameObject("Layout").AddComponent<UILayoutView>();
+			layout.hideButtons = new Image[0];
+			layout.disableButtons = new CanvasGroup[0];
+			layout.resizeButtons = new RectTransform[0];
+			layout.joystick = Child(layout.gameObject, "Joystick");
+			layout.joystick.AddComponent<JoystickShowHideView>();
+			layout.pausePopup = Component<RectTransform>(layout.gameObject, "PausePopup");
+			layout.hintsController = Child(layout.gameObject, "HintsController");
+			layout.hintsKeyboard = Child(layout.gameObject, "HintsKeyboard");
+		}
+
+		/// <summary>A HUD button: tapped through its collider, coloured through its renderer.</summary>
+		private static TouchButtonView HudButton(Component parent, string name, GameView.PushButton? action)
+		{
+			TouchButtonView button = Component<TouchButtonView>(parent.gameObject, name);
+			button.gameObject.AddComponent<BoxCollider>();
+			button.gameObject.AddComponent<MeshRenderer>();
+			button.hasAction = action.HasValue;
+			button.action = action.GetValueOrDefault();
+			return button;
 		}
 
 		/// <summary>The tap-to-start cover over the menu.</summary>

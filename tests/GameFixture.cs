@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using CodenamePanda;
 using CodenamePanda.Api;
@@ -40,9 +41,15 @@ namespace Tests
 
 		protected void StartLevel(string path, params bool[] boosts)
 		{
+			StartLevel(path, "0-1", boosts);
+		}
+
+		protected void StartLevel(string path, string worldLevel, params bool[] boosts)
+		{
 			Engine.Start("MainScene");
 			Engine.Run(5f);
 			GameWorldLevel.value = path;
+			GameWorldLevel.currentWorldLevel = worldLevel;
 			GameWorldLevel.increasedPowerups = boosts.Length == 3 ? boosts : new bool[3];
 			LoaderData.scenesToLoad = LoaderData.Scenes.GAME;
 			Application.LoadLevel("LoadingScene");
@@ -52,6 +59,17 @@ namespace Tests
 		protected static Transform Holder(string name)
 		{
 			return GameObject.Find("GAME_OBJECTS").transform.Find(name);
+		}
+
+		protected static void ClickOn(string text)
+		{
+			GUIDrawn drawn = GUI.Screen.First(d => d.text != null && d.text.Contains(text));
+			Input.SetMouse(new Vector2(drawn.rect.x + 1, drawn.rect.y + 1));
+			Input.SetKey(KeyCode.Mouse0, true);
+			Engine.Step();
+			Input.SetKey(KeyCode.Mouse0, false);
+			Engine.Step();
+			Engine.Step();
 		}
 
 		private void OnSceneLoaded(string name, bool additive)

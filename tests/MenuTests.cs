@@ -117,16 +117,5 @@ namespace Tests
 			DataRow player = new SqliteDatabase("config.db").ExecuteQuery("SELECT levelsUnlocked FROM player").Rows[0];
 			Assert.Equal("YES", new AnoCrypt().Decrypt((string)player["levelsUnlocked"]));
 		}
-
-		private static void ClickOn(string text)
-		{
-			GUIDrawn drawn = GUI.Screen.First(d => d.text != null && d.text.Contains(text));
-			Input.SetMouse(new Vector2(drawn.rect.x + 1, drawn.rect.y + 1));
-			Input.SetKey(KeyCode.Mouse0, true);
-			Engine.Step();
-			Input.SetKey(KeyCode.Mouse0, false);
-			Engine.Step();
-			Engine.Step();
-		}
 	}
 }

@@ -1,8 +1,9 @@
 // Stand-in for the OpenIAB billing plugin (OnePF). No store is reached from here: billing is
-// supported, an inventory query lists the asked SKUs with their ids as titles and no price, and
-// every purchase fails as unpaid. Only a test may set answerPaid, which makes purchases succeed.
+// supported, an inventory query lists the app's SKUs (the asked and the mapped ones) with their ids
+// as titles and no price, and every purchase fails as unpaid. Only a test may set answerPaid, which makes purchases succeed.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>The plugin's events, in the global namespace as the plugin declares them.</summary>
@@ -48,7 +49,7 @@ namespace OnePF {
 
 		public static void queryInventory(string[] inAppSkus) {
 			Inventory inventory = new Inventory();
-			foreach (string sku in inAppSkus) inventory.details[sku] = new SkuDetails { Sku = sku, Title = sku, Description = "", Price = "", CurrencyCode = "" };
+			foreach (string sku in inAppSkus.Concat(skus.Values.SelectMany(store => store.Keys))) inventory.details[sku] = new SkuDetails { Sku = sku, Title = sku, Description = "", Price = "", CurrencyCode = "" };
 			if (OpenIABEventManager.queryInventorySucceededEvent != null) OpenIABEventManager.queryInventorySucceededEvent(inventory);
 		}
 

@@ -96,6 +96,12 @@ namespace CodenamePanda.Game
 
 			mediationBinder.Bind<CollectableView>().To<CollectableMediator>();
 			mediationBinder.Bind<PlayerFlashView>().To<PlayerFlashMediator>();
+			// The views of the UIScene, which register with this context.
+			mediationBinder.Bind<UI.UiPopUpView>().To<UI.UiPopUpMediator>();
+			mediationBinder.Bind<UI.UIView>().To<UI.UIMediator>();
+			mediationBinder.Bind<UI.TouchControlsView>().To<UI.TouchControlsMediator>();
+			mediationBinder.Bind<UI.UILayoutView>().To<UI.UILayoutMediator>();
+			mediationBinder.Bind<UI.ShellGameView>().To<UI.ShellGameMediator>();
 
 			
 			if(Context.firstContext == this)

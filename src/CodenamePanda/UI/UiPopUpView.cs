@@ -230,7 +230,8 @@ namespace CodenamePanda.UI
 		public GlobalFocusButtonSignal focusButtonSignal {get; set;}
 
 
-		private void Awake(){
+		protected override void Awake(){
+			base.Awake();
 
 
 			UIskin = (GUISkin)Resources.Load("UI/UISkin",typeof(GUISkin));
@@ -274,7 +275,8 @@ namespace CodenamePanda.UI
 
 		}
 		
-		void OnDestroy() {
+		protected override void OnDestroy() {
+			base.OnDestroy();
 			OpenIABEventManager.billingSupportedEvent -= billingSupportedEvent;
 	        OpenIABEventManager.billingNotSupportedEvent -= billingNotSupportedEvent;
 	        OpenIABEventManager.queryInventorySucceededEvent -= queryInventorySucceededEvent;
@@ -289,8 +291,9 @@ namespace CodenamePanda.UI
 		
 		
 		
-		void Start()
+		protected override void Start()
 		{
+			base.Start();
 
 			//This is done in Awake so maybe unnessecary? But it doesn't hurt to make sure so let's leave it :)
 			UIskin = (GUISkin)Resources.Load("UI/UISkin",typeof(GUISkin));

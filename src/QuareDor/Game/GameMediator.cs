@@ -59,6 +59,7 @@ namespace CodenamePanda.Game
                     break;
                 case GameView.PushButton.PAUSE_GAME:
                     globalPauseGameSignal.Dispatch();
+                    changeUIStateSignal.Dispatch(UIState.PAUSE_MENU);
                     view.SetState(GameView.ScreenState.PAUSE_MENU);
                     break;
                 case GameView.PushButton.UNPAUSE_GAME:

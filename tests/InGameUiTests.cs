@@ -1,0 +1,136 @@
+using System.Collections.Generic;
+using System.Linq;
+using CodenamePanda;
+using CodenamePanda.Api;
+using CodenamePanda.Game;
+using OnePF;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+namespace Tests
+{
+	public class InGameUiTests : GameFixture
+	{
+		private readonly List<UIState> states = new List<UIState>();
+
+		private void Play()
+		{
+			StartLevel("worlds/bamboo/level02");
+			Get<GlobalUIStatusSignal>().AddListener(states.Add);
+		}
+
+		[Fact]
+		public void TheHudButtonsReachTheGame()
+		{
+			Play();
+			Example.Program.Tap("PlantBombButton");
+			Assert.Equal(1, Holder("BOMBS_HOLDER").GetActiveChildCount());
+			Example.Program.Tap("PauseButton");
+			Assert.Equal(0, Time.timeScale);
+			Assert.Contains(UIState.PAUSE_MENU, states);
+		}
+
+		[Fact]
+		public void ThePauseMenuSavesTheSoundChoiceAndContinues()
+		{
+			Play();
+			Example.Program.Tap("PauseButton");
+			ClickOn(" [x]");
+			ClickOn("Continue");
+			Assert.Equal(1, Time.timeScale);
+			Assert.DoesNotContain("Continue", GUI.ScreenText());
+			DataRow settings = new SqliteDatabase("config.db").ExecuteQuery("SELECT * FROM settings").Rows[0];
+			Assert.Equal("0", settings["soundsOn"].ToString());
+			Assert.False(Get<ICommonConfig>().soundsOn);
+		}
+
+		[Fact]
+		public void QuittingFromThePauseMenuGoesBackToTheMenu()
+		{
+			Play();
+			Example.Program.Tap("PauseButton");
+			ClickOn("Quit");
+			ClickOn("Yes");
+			Engine.Run(2f);
+			Assert.Equal("LevelSelectorScene", loadedScenes.Last());
+		}
+
+		[Fact]
+		public void APauseShopPurchaseIsRefusedUnpaidAndGivesTheItemWhenPaid()
+		{
+			Play();
+			Get<GlobalPauseGameSignal>().Dispatch();
+			Get<GlobalUIStatusSignal>().Dispatch(UIState.PAUSE_SHOP);
+			Engine.Step();
+			ClickOn("shield");
+			Assert.Equal(0, Get<ICollectablesModel>().shieldCollectablesCount);
+
+			OpenIAB.answerPaid = true;
+			try { ClickOn("shield"); } finally { OpenIAB.answerPaid = false; }
+			Assert.Equal(1, Get<ICollectablesModel>().shieldCollectablesCount);
+			DataRow items = new SqliteDatabase("config.db").ExecuteQuery("SELECT * FROM items WHERE level = '0-1'").Rows[0];
+			Assert.Equal(1, items["shield"]);
+		}
+
+		[Fact]
+		public void TheCompletedLevelShowsTheScoreAndNextGoesToTheMenu()
+		{
+			Play();
+			Get<ShowCompletedSignal>().Dispatch(string.Empty);
+			Engine.Run(3f);
+			Assert.Contains("[Localization/en/HeroPanda.youwin]", GUI.ScreenText());
+			ClickOn("Next");
+			Engine.Run(2f);
+			Assert.Equal("LevelSelectorScene", loadedScenes.Last());
+		}
+
+		[Fact]
+		public void TheFailedLevelOffersARevivalForEightSecondsThenGoesToTheMenu()
+		{
+			Play();
+			int scenes = loadedScenes.Count;
+			Get<GlobalUIStatusSignal>().Dispatch(UIState.LEVEL_FAILED);
+			Engine.Run(7f);
+			Assert.Contains("[Localization/en/HeroPanda.youdied]", GUI.ScreenText());
+			Assert.Equal(scenes, loadedScenes.Count);
+			Engine.Run(3f);
+			Assert.Equal("LevelSelectorScene", loadedScenes.Last());
+		}
+
+		[Fact]
+		public void AWatchedVideoRevivesThePlayer()
+		{
+			Play();
+			GameWorldLevel.hp = 0;
+			Advertisement.readyForTests = true;
+			try
+			{
+				Get<GlobalUIStatusSignal>().Dispatch(UIState.LEVEL_FAILED);
+				Engine.Step();
+				ClickOn("resurrect");
+			}
+			finally { Advertisement.readyForTests = false; }
+			Assert.Equal(Get<IPlayerModel>().HP, GameWorldLevel.hp);
+			Assert.Equal(1, Time.timeScale);
+		}
+	
+		[Fact]
+		public void TheFirstLevelShowsItsTutorialOnceAndPausesTheGame()
+		{
+			StartLevel("worlds/bamboo/level01", "0-0");
+			Engine.Run(2f);
+			Assert.Equal(0, Time.timeScale);
+			DataRow tutorial = new SqliteDatabase("config.db").ExecuteQuery("SELECT wasShown FROM tutorials WHERE level = '0-0'").Rows[0];
+			Assert.Equal(1, tutorial["wasShown"]);
+		}
+
+		[Fact]
+		public void OnATouchDeviceTheLayoutShowsTheJoystick()
+		{
+			Play();
+			Assert.True(GameObject.Find("Joystick").GetComponent<CodenamePanda.UI.JoystickShowHideView>().enabled);
+			Assert.False(GameObject.Find("Layout").transform.Find("HintsKeyboard").gameObject.activeSelf);
+		}
+	}
+}
