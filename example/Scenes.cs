@@ -113,6 +113,7 @@ namespace Example
 
 			GameObject selector = Child(root, "LevelSelector");
 			selector.tag = "LevelSelector";
+			selector.AddComponent<CodenamePanda.GoogleMobileAdsView>();
 			LevelSelectorGUI sidePanel = Art(Component<LevelSelectorGUI>(selector, "SidePanel"));
 			sidePanel.ui = Component<UIControllerScript>(selector, "MapButton");
 			sidePanel.ui.button = Component<Button>(selector, "Map");
@@ -260,13 +261,32 @@ namespace Example
 			Art(cover.AddComponent<ButtonEffect_clickable>());
 		}
 
+		/// <summary>The shop over the menu: its root with the camera, and the shop with its packs and pages.</summary>
 		private static void ShopScene()
 		{
 			GameObject root = new GameObject("ShopRoot");
 			GameObject camera = Child(root, "Camera");
 			camera.AddComponent<Camera>();
 			camera.AddComponent<AudioListener>();
+			GameObject shop = Child(root, "Shop");
+			ShopView view = Art(shop.AddComponent<ShopView>());
+			SetField(view, "_playerDiamondPack", shop.AddComponent<DiamondPack>());
+			SetField(view, "_playerGoldPack", shop.AddComponent<GoldPack>());
+			SetField(view, "_playerAdfree", shop.AddComponent<Adfree>());
+			Pager pager = shop.AddComponent<Pager>();
+			pager.loadingCircle = Child(shop, "Loading");
+			pager.left = Button(shop, "PageLeft", pager.Left).gameObject;
+			pager.right = Button(shop, "PageRight", pager.Right).gameObject;
+			pager.pages = new[] { Child(shop, "Page1"), Child(shop, "Page2") };
+			pager.toSelects = pager.pages;
+			pager.closeButton = Child(shop, "Close");
 			root.AddComponent<ShopRoot>();
+		}
+
+		/// <summary>Sets a field that the inspector shows though it is not public.</summary>
+		private static void SetField(object target, string name, object value)
+		{
+			target.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, value);
 		}
 	}
 }

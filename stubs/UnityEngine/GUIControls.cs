@@ -40,8 +40,10 @@ namespace UnityEngine {
 
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 
-	public class GUISkin : Object {
+	/// <summary>A skin is art: a blank one has the default styles and one custom style.</summary>
+	public class GUISkin : Art {
 		public GUIStyle box = new GUIStyle(), button = new GUIStyle(), label = new GUIStyle(), toggle = new GUIStyle(), window = new GUIStyle(), textField = new GUIStyle(), textArea = new GUIStyle();
+		public GUIStyle[] customStyles = { new GUIStyle() };
 		public Font font;
 	}
 
@@ -170,6 +172,8 @@ namespace UnityEngine {
 		public static void BeginArea(Rect screenRect) { areas.Push(new Area { rect = screenRect }); }
 		public static void BeginArea(Rect screenRect, GUIStyle style) { BeginArea(screenRect); }
 		public static void BeginArea(Rect screenRect, string text) { GUI.Box(screenRect, text); BeginArea(screenRect); }
+		public static void BeginArea(Rect screenRect, Texture image) { GUI.Box(screenRect, image); BeginArea(screenRect); }
+		public static void BeginArea(Rect screenRect, Texture image, GUIStyle style) { BeginArea(screenRect, image); }
 		public static void EndArea() { if (areas.Count > 0) areas.Pop(); }
 
 		public static void BeginHorizontal(params GUILayoutOption[] options) { Group(true); }

@@ -16,6 +16,7 @@ namespace CodenamePanda.Shop {
 			
 			base.mapBindings();
 			commandBinder.Bind<StartSignal>().To<ShopStartCommand>();
+			mediationBinder.Bind<ShopView>().To<ShopMediator>();
 
 			if(firstContext == this){
 				injectionBinder.Bind<ICommonConfig>().To<CommonConfig>().CrossContext().ToSingleton();

@@ -115,6 +115,10 @@ namespace CodenamePanda.Shop {
 		private string isoCurrencySymbol = "EUR";
 
 		private bool _isInitialized;
+
+		public bool IsInitialized() {
+			return _isInitialized;
+		}
 		private bool _processingPayment;
 		private Vector2 pivotPoint;
 		private int noads;
@@ -125,7 +129,8 @@ namespace CodenamePanda.Shop {
 		#endregion
 		
 		#region MonoBehaviour Methods
-		void Awake() {
+		protected override void Awake() {
+			base.Awake();
 
 			if(RegionInfo.CurrentRegion != null) 
 				isoCurrencySymbol = RegionInfo.CurrentRegion.ISOCurrencySymbol;
@@ -167,7 +172,8 @@ namespace CodenamePanda.Shop {
 			googleAnalytics.LogScreen("Shop Window");
 		}
 
-		void OnDestroy() {
+		protected override void OnDestroy() {
+			base.OnDestroy();
 			/** Billing stuff (unsubscribe **/
 			OpenIABEventManager.billingSupportedEvent -= billingSupportedEvent;
 			OpenIABEventManager.billingNotSupportedEvent -= billingNotSupportedEvent;
@@ -181,7 +187,8 @@ namespace CodenamePanda.Shop {
 		}
 
 		
-		void Start () {
+		protected override void Start () {
+			base.Start();
 
 			GamesServicesManager.Instance.UnlockAchievement("ACHIEVEMENT_ID_PLACEHOLDER");
 
