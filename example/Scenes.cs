@@ -1,4 +1,5 @@
 using UnityEngine;
+using CodenamePanda.Api;
 using CodenamePanda.Main;
 using CodenamePanda.Loading;
 using CodenamePanda.Shop;
@@ -59,6 +60,11 @@ namespace Example
 			GameObject analytics = new GameObject("GAv3") { tag = "GAv3" };
 			analytics.AddComponent<GoogleAnalyticsV3>();
 			Object.DontDestroyOnLoad(analytics);
+
+			GameObject everyplay = new GameObject("EveryplayObj") { tag = "EveryplayObj" };
+			everyplay.AddComponent<EveryplayRoot>();
+			Component<EveryplayView>(everyplay, "EveryplayView");
+			new GameObject("Notifications").AddComponent<NotificationWrapper>().daysToRun = 3;
 		}
 
 		private static void LogoScene()
@@ -108,7 +114,6 @@ namespace Example
 			camera.AddComponent<SmoothMousePan>();
 			root.AddComponent<MenuRoot>();
 			new GameObject("EventSystem").AddComponent<EventSystem>();
-			Component<EveryplayView>(new GameObject("EveryplayObj") { tag = "EveryplayObj" }, "Everyplay");
 			new GameObject("Arrow");
 
 			GameObject selector = Child(root, "LevelSelector");
@@ -258,6 +263,8 @@ namespace Example
 		{
 			GameObject cover = new GameObject("MenuContext");
 			cover.AddComponent<MenuTaptoStart>();
+			cover.AddComponent<Localize>();
+			Child(cover, "Logo").AddComponent<MeshRenderer>().tag = "logo";
 			Art(cover.AddComponent<ButtonEffect_clickable>());
 		}
 

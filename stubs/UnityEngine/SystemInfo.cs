@@ -9,6 +9,8 @@ namespace UnityEngine {
 	public static class SystemInfo {
 		public static string deviceUniqueIdentifier {
 			get {
+				string set = Environment.GetEnvironmentVariable("UNITY_DEVICE_ID");
+				if (!string.IsNullOrEmpty(set)) return set;
 				string seed = File.Exists("/etc/machine-id") ? File.ReadAllText("/etc/machine-id").Trim() : Environment.MachineName;
 				byte[] hash = SHA1.HashData(Encoding.UTF8.GetBytes(seed));
 				return Convert.ToHexString(hash).ToLowerInvariant();

@@ -1,12 +1,8 @@
 using System.Collections;
 using SmartLocalization;
-using QuareDor.Framework;
-using QuareDor.File;
-using QuareDor.Vector;
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using CNode.CNode;
 
 namespace CodenamePanda.Api
 {

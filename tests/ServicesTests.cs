@@ -1,0 +1,58 @@
+using System;
+using CodenamePanda;
+using CodenamePanda.Api;
+using CodenamePanda.EveryplayControl;
+using CodenamePanda.Main;
+using strange.extensions.context.impl;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class ServicesTests : GameFixture
+	{
+		[Fact]
+		public void TheMusicPlaysOnlyWhenTheSettingsSaySo()
+		{
+			new SqliteDatabase("config.db").ExecuteNonQuery("UPDATE settings SET musicOn = 0");
+			Engine.Start("MainScene");
+			Engine.Run(5f);
+			Assert.False(bgm.Instance.isPlaying());
+
+			Engine.Reset();
+			new SqliteDatabase("config.db").ExecuteNonQuery("UPDATE settings SET musicOn = 1");
+			Engine.Start("MainScene");
+			Engine.Run(5f);
+			Assert.True(bgm.Instance.isPlaying());
+		}
+
+		[Fact]
+		public void OnADeveloperDeviceTheEveryplayPanelShowsForItsStateOnly()
+		{
+			Environment.SetEnvironmentVariable("UNITY_DEVICE_ID", "00000000000000000000000000000001");
+			try
+			{
+				Engine.Start("MainScene");
+				Engine.Step();
+				GameObject everyplay = GameObject.FindWithTag("EveryplayObj");
+				EveryplayView view = everyplay.GetComponentInChildren<EveryplayView>();
+				GlobalUIStatusSignal uiState = ((MVCSContext)everyplay.GetComponent<EveryplayRoot>().context).injectionBinder.GetInstance<GlobalUIStatusSignal>();
+				uiState.Dispatch(UIState.EVERYPLAY);
+				Assert.True(view.displayed);
+				uiState.Dispatch(UIState.GAME);
+				Assert.False(view.displayed);
+			}
+			finally { Environment.SetEnvironmentVariable("UNITY_DEVICE_ID", null); }
+		}
+
+		[Fact]
+		public void TheComeBackNotificationIsPostedAndItsDownloadEndsWithoutANetwork()
+		{
+			Engine.Start("MainScene");
+			Engine.Run(1f);
+			Notification posted = NotificationManager.GetNotificationManager().posted[0];
+			Assert.Equal("Come back and play!", posted.contentTitle);
+			Assert.Equal(Notification.Default.Sound | Notification.Default.Vibrate, posted.defaults);
+		}
+	}
+}
