@@ -1,4 +1,3 @@
-using QuareDor.Framework;
 using UnityEngine;
 
 /// <summary>

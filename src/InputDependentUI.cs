@@ -36,7 +36,7 @@ public class InputDependentUI : MonoBehaviour
 
     void DoActivationCheck(InputMethod inputMethod)
     {
-        if (inputMethod == InputMethod.CONTROLLER && onController || inputMethod == InputMethod.KEYBOARD && onKeyboard || inputMethod == InputMethod.TOUCH && onTouch)
+        if (inputMethod == InputMethod.CONTROLLER && onController || inputMethod == InputMethod.MOUSEKEYBOARD && onKeyboard || inputMethod == InputMethod.TOUCH && onTouch)
         {
             gameObject.SetActive(true);
         }

@@ -1,5 +1,4 @@
 using CodenamePanda.Api;
-using CodenamePanda.Player;
 using UnityEngine;
 
 /// <summary>

@@ -178,14 +178,14 @@ public class Settings : View
 		languageButton.sprite = flags [lang];
 		
 		switch (Enum.GetName (typeof(Language), lang)) {
-		case "SLOVAK": LanguageManager.Instance.ChangeLanguage(LanguageApi.SLOVAK); LanguageApi.setLanguage(LanguageApi.SLOVAK); break;
-		case "JAPANESE": LanguageManager.Instance.ChangeLanguage(LanguageApi.JAPANESE); LanguageApi.setLanguage(LanguageApi.JAPANESE); break;
-		case "CHINESE": LanguageManager.Instance.ChangeLanguage(LanguageApi.CHINESE); LanguageApi.setLanguage(LanguageApi.CHINESE); break;
-		case "ENGLISH": LanguageManager.Instance.ChangeLanguage(LanguageApi.ENGLISH); LanguageApi.setLanguage(LanguageApi.ENGLISH); break;
-		case "GERMAN": LanguageManager.Instance.ChangeLanguage(LanguageApi.GERMAN); LanguageApi.setLanguage(LanguageApi.GERMAN); break;
-		case "FRENCH": LanguageManager.Instance.ChangeLanguage(LanguageApi.FRENCH); LanguageApi.setLanguage(LanguageApi.FRENCH); break;
-		case "SPANISH": LanguageManager.Instance.ChangeLanguage(LanguageApi.SPANISH); LanguageApi.setLanguage(LanguageApi.SPANISH); break;
-		case "PORTUGUESE": LanguageManager.Instance.ChangeLanguage(LanguageApi.PORTUGUESE); LanguageApi.setLanguage(LanguageApi.PORTUGUESE); break;
+		case "SLOVAK": LanguageManager.Instance.ChangeLanguage(LanguageApi.SLOVAK); new LanguageApi().setLanguage("Slovak"); break;
+		case "JAPANESE": LanguageManager.Instance.ChangeLanguage(LanguageApi.JAPANESE); new LanguageApi().setLanguage("Japanese"); break;
+		case "CHINESE": LanguageManager.Instance.ChangeLanguage(LanguageApi.CHINESE); new LanguageApi().setLanguage("Chinese"); break;
+		case "ENGLISH": LanguageManager.Instance.ChangeLanguage(LanguageApi.ENGLISH); new LanguageApi().setLanguage("English"); break;
+		case "GERMAN": LanguageManager.Instance.ChangeLanguage(LanguageApi.GERMAN); new LanguageApi().setLanguage("German"); break;
+		case "FRENCH": LanguageManager.Instance.ChangeLanguage(LanguageApi.FRENCH); new LanguageApi().setLanguage("French"); break;
+		case "SPANISH": LanguageManager.Instance.ChangeLanguage(LanguageApi.SPANISH); new LanguageApi().setLanguage("Spanish"); break;
+		case "PORTUGUESE": LanguageManager.Instance.ChangeLanguage(LanguageApi.PORTUGUESE); new LanguageApi().setLanguage("Portuguese"); break;
 		// Reached only if lang has no enum name; English is loaded but not saved through
 		// setLanguage.
 		default: LanguageManager.Instance.ChangeLanguage(LanguageApi.ENGLISH); break;

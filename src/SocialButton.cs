@@ -1,8 +1,6 @@
 using System.Collections;
 using CodenamePanda.Api;
-using CodenamePanda.DAT;
 using CodenamePanda.Menu;
-using CodenamePanda.Player;
 using UnityEngine;
 
 public class SocialButton : MonoBehaviour
@@ -38,7 +36,7 @@ public class SocialButton : MonoBehaviour
 
     IEnumerator WaitForLogin()
     {
-        yield return new WaitUntil(() => Singleton<SocialManager>.Instance.Authenticated);
+        yield return new WaitUntil(() => Singleton<GamesServicesManager>.Instance.Authenticated);
         loggedIn = true;
         if (spriteLoggedIn != null)
         {
@@ -58,7 +56,7 @@ public class SocialButton : MonoBehaviour
 			case SocialButton.GameServiceType.GOOGLE_GAMES_SERVICES:
                 // A first press signs in; once authenticated, presses open the social panel and
                 // switch the listed navigations.
-                if (Singleton<SocialManager>.Instance.Authenticated)
+                if (Singleton<GamesServicesManager>.Instance.Authenticated)
                 {
                     gui.ToggleSocial();
                     foreach (ToggleNavigations navigation in navigationsToToggleToSocial)
@@ -68,12 +66,12 @@ public class SocialButton : MonoBehaviour
                 }
                 else
                 {
-                    Singleton<SocialManager>.Instance.Authenticate();
+                    Singleton<GamesServicesManager>.Instance.Authenticate();
                 }
 				break;
 
 			case SocialButton.GameServiceType.IOS_GAME_CENTER:
-			    Singleton<SocialManager>.Instance.ShowAchievementsUI();
+			    Singleton<GamesServicesManager>.Instance.ShowAchievementsUI();
 				break;
 		}
 	}

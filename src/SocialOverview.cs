@@ -1,7 +1,6 @@
 using System.Collections;
 using CodenamePanda.Api;
 using CodenamePanda.Menu;
-using CodenamePanda.Player;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -23,7 +22,7 @@ public class SocialOverview : MonoBehaviour
         }
         else
         {
-            playerImage.texture = Singleton<SocialManager>.Instance.PlayerImage;
+            playerImage.texture = Singleton<GamesServicesManager>.Instance.PlayerImage;
         }
     }
 
@@ -31,29 +30,29 @@ public class SocialOverview : MonoBehaviour
     {
         // Deactivate the image component, because otherwise the social window looks empty until the image is loaded.
         playerImage.gameObject.SetActive(false);
-        yield return new WaitWhile(() => Singleton<SocialManager>.Instance.PlayerImage == null);
+        yield return new WaitWhile(() => Singleton<GamesServicesManager>.Instance.PlayerImage == null);
         imageLoaded = true;
         playerImage.gameObject.SetActive(true);
-        playerImage.texture = Singleton<SocialManager>.Instance.PlayerImage;
+        playerImage.texture = Singleton<GamesServicesManager>.Instance.PlayerImage;
     }
 
     void Start ()
     {
         // The name is read once at Start; signing in later does not update it.
-        if (Singleton<SocialManager>.Instance.Authenticated)
+        if (Singleton<GamesServicesManager>.Instance.Authenticated)
         {
-            playerName.text = Singleton<SocialManager>.Instance.PlayerName;
+            playerName.text = Singleton<GamesServicesManager>.Instance.PlayerName;
         }
     }
 
     public void OpenAchievements()
     {
-        Singleton<SocialManager>.Instance.ShowAchievementsUI();
+        Singleton<GamesServicesManager>.Instance.ShowAchievementsUI();
     }
 
     public void OpenLeaderboards()
     {
-        Singleton<SocialManager>.Instance.ShowLeaderboardUI();
+        Singleton<GamesServicesManager>.Instance.ShowLeaderboardUI();
     }
 
     /// <summary>
@@ -61,7 +60,7 @@ public class SocialOverview : MonoBehaviour
     /// must find an active SocialButton.
     /// </summary>
     public void SignOut() {
-        Singleton<SocialManager>.Instance.SignOut();
+        Singleton<GamesServicesManager>.Instance.SignOut();
         GetComponentInParent<LevelSelectorGUI>().CloseSocial();
         SocialButton socialButton = FindObjectOfType<SocialButton>();
         if (socialButton.spriteLoggedIn != null)

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Assets.CodenamePanda.Scripts.API;
 using CodenamePanda;
 using CodenamePanda.Api;
-using CodenamePanda.Scripts.API;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 using UnityEngine.UI;

@@ -56,7 +56,7 @@ public class VideoButtons : MonoBehaviour {
             GameWorldLevel.videoPrizeCurrency = Currency.Gold;
             GameWorldLevel.showVideoPrize = true;
         }
-        view.gameActionSignal.Dispatch(PushButton.QUIT_TO_MENU, null);
+        view.gameActionSignal.Dispatch(UiPopUpView.PushButton.QUIT_TO_MENU, null);
     }
     private void resultDiamonds(ShowResult result)
     {
@@ -71,6 +71,6 @@ public class VideoButtons : MonoBehaviour {
             GameWorldLevel.videoPrizeCurrency = Currency.Diamond;
             GameWorldLevel.showVideoPrize = true;
         }
-        GetComponent<UiPopUpView>().gameActionSignal.Dispatch(PushButton.QUIT_TO_MENU, null);
+        GetComponent<UiPopUpView>().gameActionSignal.Dispatch(UiPopUpView.PushButton.QUIT_TO_MENU, null);
     }
 }

@@ -4,7 +4,6 @@ namespace CodenamePanda
 	{
 		TOUCH,
 		CONTROLLER,
-		KEYBOARD,
 		MOUSEKEYBOARD,
 	}
 }

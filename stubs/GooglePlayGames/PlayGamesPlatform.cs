@@ -13,6 +13,7 @@ namespace GooglePlayGames {
 		/// <summary>Sign-in needs the device's games service; here it fails and the player stays signed out.</summary>
 		public void Authenticate() {}
 		public string PlayerName { get { return string.Empty; } }
+		public UnityEngine.Texture2D PlayerImage { get { return null; } }
 		public void SignOut() {}
 		public void ShowAchievementsUI() {}
 		public void ShowLeaderboardUI() {}

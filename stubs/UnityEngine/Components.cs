@@ -15,6 +15,15 @@ namespace UnityEngine {
 		/// <summary>A ray from the camera along its forward direction (no perspective is projected).</summary>
 		public Ray ViewportPointToRay(Vector3 position) { return new Ray(transform.position, transform.rotation * Vector3.forward); }
 		public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(position); }
+		public RenderTexture targetTexture;
+		public float farClipPlane = 1000f;
+		/// <summary>A screen point at a distance along the view, for a camera looking down +z.</summary>
+		public Vector3 ScreenToWorldPoint(Vector3 position) {
+			float unitsPerPixel = orthographicSize * 2 / Screen.height;
+			return transform.position + new Vector3((position.x - Screen.width / 2f) * unitsPerPixel, (position.y - Screen.height / 2f) * unitsPerPixel, position.z);
+		}
+		/// <summary>Rendering draws nothing here.</summary>
+		public void Render() {}
 	}
 
 	public class AudioListener : Behaviour {

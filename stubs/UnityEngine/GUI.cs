@@ -12,6 +12,7 @@ namespace UnityEngine {
 		public GUIContent(string text) { this.text = text; }
 		public GUIContent(Texture image) { this.image = image; }
 		public GUIContent(string text, Texture image) { this.text = text; this.image = image; }
+		public GUIContent(string text, Texture image, string tooltip) : this(text, image) {}
 	}
 
 	/// <summary>One recorded draw call of a frame.</summary>

@@ -84,8 +84,13 @@ namespace UnityEngine {
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
+	public struct ContactPoint {
+		public Vector3 point, normal;
+	}
+
 	public class Collision {
 		public Collider collider;
+		public ContactPoint[] contacts = new ContactPoint[0];
 		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 

@@ -6,6 +6,10 @@ namespace UnityEngine {
 		public Vector3 localEulerAngles;
 	}
 
+	public class Canvas : Behaviour {
+		public Camera worldCamera;
+	}
+
 	public class CanvasGroup : Component {
 		public float alpha = 1f;
 		public bool interactable = true;

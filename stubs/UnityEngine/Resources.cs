@@ -37,6 +37,8 @@ namespace UnityEngine {
 			return all.ToArray();
 		}
 
+		public static Object[] LoadAll(string path) { return LoadAll<Object>(path); }
+
 		public static void UnloadUnusedAssets() {}
 
 		private static string Root { get { return Path.Combine(Application.dataPath, "Resources"); } }
@@ -74,6 +76,13 @@ namespace UnityEngine {
 		public virtual int height { get { return 64; } }
 	}
 
+	/// <summary>A texture that a camera renders into; nothing is rendered here.</summary>
+	public class RenderTexture : Texture {
+		public static RenderTexture active;
+		public int antiAliasing = 1;
+		public RenderTexture(int width, int height, int depth) {}
+	}
+
 	public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 
 	public class Texture2D : Texture {
@@ -83,6 +92,8 @@ namespace UnityEngine {
 		public void ReadPixels(Rect source, int destX, int destY) {}
 		/// <summary>A blank texture encodes to no bytes here.</summary>
 		public byte[] EncodeToPNG() { return new byte[0]; }
+		public byte[] EncodeToJPG() { return new byte[0]; }
+		public void Apply(bool updateMipmaps) {}
 		public static Texture2D whiteTexture { get { return new Texture2D { name = "white" }; } }
 		public void SetPixel(int x, int y, Color color) {}
 		public void Apply() {}

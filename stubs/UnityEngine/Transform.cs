@@ -70,6 +70,10 @@ namespace UnityEngine {
 			parentTransform.children.Add(this);
 		}
 
+		/// <summary>Rotation and scale are not composed by this stand-in: points are only moved.</summary>
+		public Vector3 InverseTransformPoint(Vector3 point) { return point - position; }
+		public Vector3 InverseTransformDirection(Vector3 direction) { return direction; }
+
 		public void SetSiblingIndex(int index) {
 			if (parentTransform == null) return;
 			parentTransform.children.Remove(this);

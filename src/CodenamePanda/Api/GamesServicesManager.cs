@@ -1,4 +1,5 @@
 using GooglePlayGames;
+using UnityEngine;
 
 namespace CodenamePanda.Api
 {
@@ -31,6 +32,12 @@ namespace CodenamePanda.Api
 		public string PlayerName
 		{
 			get { return Authenticated ? PlayGamesPlatform.Instance.PlayerName : string.Empty; }
+		}
+
+		/// <summary>The signed-in player's picture; none while signed out.</summary>
+		public Texture2D PlayerImage
+		{
+			get { return Authenticated ? PlayGamesPlatform.Instance.PlayerImage : null; }
 		}
 
 		public void Authenticate()

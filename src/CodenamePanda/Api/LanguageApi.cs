@@ -5,12 +5,21 @@ using UnityEngine;
 namespace CodenamePanda.Api
 {
 	/// <summary>
-	/// Reads and stores the chosen language name in the settings table of config.db.
+	/// Reads and stores the chosen language name in the settings table of config.db. The
+	/// constants are the language codes of the texts.
 	/// </summary>
 	public class LanguageApi
 	{
+		public const string SLOVAK = "sk-rSK";
+		public const string JAPANESE = "ja-rJP";
+		public const string CHINESE = "zh-rCN";
+		public const string ENGLISH = "en";
+		public const string SPANISH = "es";
+		public const string GERMAN = "de";
+		public const string FRENCH = "fr";
+		public const string PORTUGUESE = "pt-rBR";
 		internal static readonly string[] names = { "Slovak", "Japanese", "Chinese", "English", "Spanish", "German", "French", "Portuguese" };
-		private static readonly string[] codes = { "sk-rSK", "ja-rJP", "zh-rCN", "en", "es", "de", "fr", "pt-rBR" };
+		private static readonly string[] codes = { SLOVAK, JAPANESE, CHINESE, ENGLISH, SPANISH, GERMAN, FRENCH, PORTUGUESE };
 
 		public string getLanguage()
 		{

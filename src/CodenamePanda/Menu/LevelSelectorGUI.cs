@@ -971,10 +971,10 @@ namespace CodenamePanda.Menu
                         GUI.skin.button.normal.background = null;
 
             if (GUILayout.Button(new GUIContent("+100 gold"), GUILayout.Width(150), GUILayout.Height(80))) {
-                setGold(100);
+                SetGold(100);
             }
             if (GUILayout.Button(new GUIContent("+1 diamond"), GUILayout.Width(180), GUILayout.Height(80))) {
-                setDiamonds(1);
+                SetDiamonds(1);
             }
 
             GUILayout.EndHorizontal();
@@ -982,10 +982,10 @@ namespace CodenamePanda.Menu
 
 
             if (GUILayout.Button(new GUIContent("+500 gold"), GUILayout.Width(150), GUILayout.Height(80))) {
-                setGold(500);
+                SetGold(500);
             }
             if (GUILayout.Button(new GUIContent("+5 diamonds"), GUILayout.Width(180), GUILayout.Height(80))) {
-                setDiamonds(5);
+                SetDiamonds(5);
             }
 
             GUILayout.EndHorizontal();
@@ -993,10 +993,10 @@ namespace CodenamePanda.Menu
 
 
             if (GUILayout.Button(new GUIContent("gold to 0"), GUILayout.Width(150), GUILayout.Height(80))) {
-                setGold(0);
+                SetGold(0);
             }
             if (GUILayout.Button(new GUIContent("diamonds to 0"), GUILayout.Width(180), GUILayout.Height(80))) {
-                setDiamonds(0);
+                SetDiamonds(0);
             }
 
             GUILayout.EndHorizontal();
@@ -1144,6 +1144,15 @@ namespace CodenamePanda.Menu
             enemyImages.Clear();
         }
 
+        /// <summary>Opens or closes the games-service submenu.</summary>
+        public void ToggleSocial() {
+            gamesServicesOpen = !gamesServicesOpen;
+        }
+
+        public void CloseSocial() {
+            gamesServicesOpen = false;
+        }
+
         /// <summary>Leaves the level help for the logo.</summary>
         public void CloseOverview() {
             GameWorldLevel.currentWorldLevel = String.Empty;
@@ -1154,7 +1163,7 @@ namespace CodenamePanda.Menu
             currentPowerModifier = currentPower - 1;
         }
 
-        private void setGold(Int32 amount) {
+        public void SetGold(Int32 amount) {
 			
 			// The device id is encrypted because the player row is keyed by the encrypted value.
 			// Single quotes are doubled because the SQL is built as text.
@@ -1167,7 +1176,7 @@ namespace CodenamePanda.Menu
             DataTable result = configDb.ExecuteQuery(sqlQuery);
         }
 
-        private void setDiamonds(Int32 amount) {
+        public void SetDiamonds(Int32 amount) {
 			
 			string guid = crypt.Encrypt(SystemInfo.deviceUniqueIdentifier).Replace("'", "''");
             commonConfig.playerDiamonds = amount == 0 ? 0 : commonConfig.playerDiamonds + amount;

@@ -446,6 +446,18 @@ namespace CodenamePanda.UI
 			this.changeUIStateSignal.Dispatch(UIState.TUTORIAL_COLLECTABLE);
 		}
 		
+		/// <summary>Revives the player as a watched video does.</summary>
+		public void RevivePanda()
+		{
+			this.gameActionSignal.Dispatch(PushButton.UNPAUSE_GAME, null);
+			this.reviveSignal.Dispatch();
+		}
+
+		public void TransitionToMenu()
+		{
+			this.gameActionSignal.Dispatch(PushButton.QUIT_TO_MENU, null);
+		}
+
 		public void SetType(PopUpType type)
 		{
 			this.type = type;

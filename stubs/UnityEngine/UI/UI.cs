@@ -36,7 +36,12 @@ namespace UnityEngine.UI {
 		public Sprite highlightedSprite, pressedSprite, disabledSprite, selectedSprite;
 	}
 
+	public struct ColorBlock {
+		public Color normalColor, highlightedColor, pressedColor, disabledColor;
+	}
+
 	public class Selectable : MonoBehaviour {
+		public ColorBlock colors;
 		public enum Transition { None, ColorTint, SpriteSwap, Animation }
 		public bool interactable = true;
 		public Navigation navigation;
