@@ -99,6 +99,8 @@ namespace Example
 			case "hold":
 			case "release":
 				if (words.Length < 2 || !Enum.TryParse(words[1], true, out key)) return false;
+				// A pad button plugs a gamepad in.
+				if (key >= KeyCode.JoystickButton0 && key <= KeyCode.JoystickButton11) Input.SetJoystickNames("Gamepad");
 				Input.SetKey(key, words[0] != "release");
 				Engine.Step();
 				if (words[0] == "press") { Input.SetKey(key, false); Engine.Step(); }

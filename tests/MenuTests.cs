@@ -76,6 +76,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheSecondLevelShowsTheHealthTutorialOnceAndBlocksTheMapMeanwhile()
+		{
+			StartMenu();
+			foreach (WorldWrapperView world in Object.FindObjectsOfType<WorldWrapperView>()) world.setLevelMarks(0, 1);
+			Example.Program.Tap("Level0-1");
+			Assert.True(Object.FindObjectOfType<LevelSelectorGUI>().childPopupShown);
+			Assert.False(GameObject.Find("Level0-1").collider.enabled);
+			DataRow health = new SqliteDatabase("config.db").ExecuteQuery("SELECT wasShown FROM tutorials WHERE level = 'health'").Rows[0];
+			Assert.Equal(1, health["wasShown"]);
+			Assert.False(GameObject.Find("Level0-1").GetComponent<MenuTutorialView>().Open());
+		}
+
+		[Fact]
 		public void TheSettingsPopupStoresMusicSoundAndLanguage()
 		{
 			StartMenu();

@@ -201,6 +201,32 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ThePadStickMovesThePlayer()
+		{
+			StartLevel("worlds/bamboo/level02");
+			Input.SetJoystickNames("Gamepad");
+			Input.SetAxis("LeftX", 1);
+			Engine.Run(1f);
+			Input.SetAxis("LeftX", 0);
+			Engine.Run(1f);
+			Assert.True(Player.position.x > 1.9f, Player.position.ToString());
+		}
+
+		[Fact]
+		public void WithTheDetonatorABombWaitsForTheDetonateButton()
+		{
+			StartLevel("worlds/bamboo/level02");
+			Get<ICollectablesModel>().Collect(CollectableType.DETONATOR_ITEM);
+			Press(KeyCode.Space);
+			WalkTo(KeyCode.D, p => p.x >= 3);
+			Engine.Run(3f);
+			Assert.Equal(1, Holder("BOMBS_HOLDER").GetActiveChildCount());
+			Get<GlobalDetonateBombsSignal>().Dispatch();
+			Engine.Run(0.5f);
+			Assert.Equal(0, Holder("BOMBS_HOLDER").GetActiveChildCount());
+		}
+
+		[Fact]
 		public void TheKeysMoveThePlayerFromTileToTileAlongTheFloor()
 		{
 			StartLevel("worlds/bamboo/level02");
