@@ -47,6 +47,18 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ThePadsBButtonClosesTheShop()
+		{
+			OpenShop();
+			Input.SetJoystickNames("Gamepad");
+			Input.SetKey(KeyCode.JoystickButton1, true);
+			Engine.Step();
+			Input.SetKey(KeyCode.JoystickButton1, false);
+			Engine.Run(0.2f);
+			Assert.True(GameObject.Find("ShopRoot") == null);
+		}
+
+		[Fact]
 		public void AnUnpaidPurchaseChangesNothingAndAPaidPackAddsItsAmount()
 		{
 			OpenShop();
