@@ -27,6 +27,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheGameSceneSwapsInItsMusicAndTheMusicFollowsThePlayer()
+		{
+			StartLevel("worlds/bamboo/level02");
+			Assert.Equal("sounds/041275512-china", bgm.Instance.audioBGM.clip.name);
+			Assert.True(bgm.Instance.isPlaying());
+			Vector3 player = Holder("PLAYER_HOLDER").GetChild(0).position;
+			Engine.Run(2f);
+			Assert.True(Vector3.Distance(bgm.Instance.transform.position, player) < 0.5f);
+		}
+
+		[Fact]
 		public void OnADeveloperDeviceTheEveryplayPanelShowsForItsStateOnly()
 		{
 			Environment.SetEnvironmentVariable("UNITY_DEVICE_ID", "00000000000000000000000000000001");

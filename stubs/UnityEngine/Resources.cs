@@ -1,6 +1,8 @@
 // Stand-in for UnityEngine.Resources (Unity engine): text assets are the files under
-// Assets/Resources (.txt, .bytes, .json), prefabs the .prefab descriptions there (see Prefab); art (textures, sprites, sounds, fonts, materials...) is
-// a blank placeholder named after its path.
+// Assets/Resources (.txt, .bytes, .json), prefabs the .prefab descriptions there (see Prefab); art
+// (textures, sprites, sounds, fonts, skins, materials...) is a blank placeholder named after its
+// path. Art loaded without a type needs an empty placeholder file there (.png a texture, .ogg a
+// sound).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,6 +10,7 @@ using System.IO;
 namespace UnityEngine {
 	public static class Resources {
 		private static readonly string[] textExtensions = { ".txt", ".bytes", ".json", ".xml", ".csv" };
+		private static readonly Dictionary<string, Type> artExtensions = new Dictionary<string, Type> { { ".png", typeof(Texture2D) }, { ".ogg", typeof(AudioClip) } };
 		private static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
 		internal static void ClearCache() { cache.Clear(); }
@@ -51,6 +54,12 @@ namespace UnityEngine {
 				}
 			}
 			if (type.IsAssignableFrom(typeof(GameObject)) && File.Exists(basePath + ".prefab")) return Prefab.Load(basePath + ".prefab");
+			if (type == typeof(Object)) {
+				// Loaded without a type, art is known by its placeholder file's extension.
+				foreach (KeyValuePair<string, Type> art in artExtensions) {
+					if (File.Exists(basePath + art.Key)) return Find(path, art.Value);
+				}
+			}
 			if (typeof(Art).IsAssignableFrom(type) && !type.IsAbstract) {
 				Art art = (Art)Activator.CreateInstance(type);
 				art.name = path;
