@@ -19,7 +19,6 @@ namespace UnityEngine {
 		public bool GetBool(int id) { object v; return parameters.TryGetValue(id, out v) && (bool)v; }
 		public bool GetBool(string name) { return GetBool(StringToHash(name)); }
 		public void SetFloat(int id, float value) { parameters[id] = value; }
-		public void SetFloat(string name, float value) { SetFloat(StringToHash(name), value); }
 		public void SetTrigger(string name) { parameters[StringToHash(name)] = true; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
 	}

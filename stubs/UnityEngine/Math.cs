@@ -195,8 +195,7 @@ namespace UnityEngine {
 	}
 
 	public static class Random {
-		private static System.Random generator = new System.Random();
-		public static int seed { set { generator = new System.Random(value); } }
+		private static readonly System.Random generator = new System.Random();
 		public static float value { get { return (float)generator.NextDouble(); } }
 		/// <summary>An int from min up to max, max left out.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }

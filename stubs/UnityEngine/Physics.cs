@@ -55,8 +55,6 @@ namespace UnityEngine {
 
 	public class Rigidbody : Component {
 		public bool freezeRotation;
-		public bool isKinematic;
-		public bool useGravity = true;
 	}
 
 	public struct Ray {

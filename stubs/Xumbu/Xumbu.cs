@@ -28,7 +28,6 @@ namespace Xumbu {
 		public readonly List<XMouseListener> mouseListeners = new List<XMouseListener>();
 		public string Id { get; set; }
 		public float RotationAngle { get; set; }
-		public float Alpha { get; set; }
 		public void AddMouseListener(XMouseListener listener) { mouseListeners.Add(listener); }
 		public virtual void Repaint() {}
 		public virtual void ActionEvent(XActionEvent evt) {}

@@ -18,7 +18,6 @@ namespace UnityEngine.UI {
 
 	public class Image : MaskableGraphic {
 		public Sprite sprite;
-		public Sprite overrideSprite;
 		public float fillAmount = 1f;
 	}
 
@@ -29,7 +28,6 @@ namespace UnityEngine.UI {
 	public struct Navigation {
 		public enum Mode { None, Horizontal, Vertical, Automatic, Explicit }
 		public Mode mode;
-		public Selectable selectOnUp, selectOnDown, selectOnLeft, selectOnRight;
 	}
 
 	public struct SpriteState {
@@ -37,7 +35,7 @@ namespace UnityEngine.UI {
 	}
 
 	public struct ColorBlock {
-		public Color normalColor, highlightedColor, pressedColor, disabledColor;
+		public Color normalColor, highlightedColor;
 	}
 
 	public class Selectable : MonoBehaviour {
