@@ -29,23 +29,25 @@ namespace CodenamePanda
 
 		public Vector3 GetLocalScaleFromRecognizer(Bounds objectBounds, TKRect rect)
 		{
-			float unitsPerPixel = Camera.main.orthographicSize * 2 / Screen.height;
-			return new Vector3(rect.width * unitsPerPixel / objectBounds.size.x, rect.height * unitsPerPixel / objectBounds.size.y, 1);
+			return new Vector3(rect.width * UnitsPerPixel() / objectBounds.size.x, rect.height * UnitsPerPixel() / objectBounds.size.y, 1);
 		}
 
 		public Vector3 GetWorldPosFromRecognizer(Vector2 pos)
 		{
-			float unitsPerPixel = Camera.main.orthographicSize * 2 / Screen.height;
-			Vector3 position = Camera.main.transform.position;
-			return new Vector3(position.x + (pos.x - Screen.width / 2f) * unitsPerPixel, position.y + (pos.y - Screen.height / 2f) * unitsPerPixel, position.z);
+			return Camera.main.ScreenToWorldPoint(pos);
 		}
 
 		public TKRect GetButtonTouchRect(GameObject button)
 		{
 			Bounds bounds = button.GetComponent<Renderer>().bounds;
-			float pixelsPerUnit = Screen.height / (Camera.main.orthographicSize * 2);
+			float pixelsPerUnit = 1 / UnitsPerPixel();
 			Vector3 offset = bounds.min - Camera.main.transform.position;
 			return new TKRect(Screen.width / 2f + offset.x * pixelsPerUnit, Screen.height / 2f + offset.y * pixelsPerUnit, bounds.size.x * pixelsPerUnit, bounds.size.y * pixelsPerUnit);
+		}
+
+		private float UnitsPerPixel()
+		{
+			return Camera.main.orthographicSize * 2 / Screen.height;
 		}
 
 		private float HalfWidth()
