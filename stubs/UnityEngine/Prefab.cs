@@ -10,6 +10,8 @@ using System.Text.Json;
 
 namespace UnityEngine {
 	internal static class Prefab {
+		private static readonly System.Collections.Generic.Dictionary<string, Type> componentTypes = new System.Collections.Generic.Dictionary<string, Type>();
+
 		internal static GameObject Load(string file) {
 			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file))) {
 				JsonElement root = doc.RootElement;
@@ -38,8 +40,11 @@ namespace UnityEngine {
 
 		private static void AddComponent(GameObject go, JsonElement description) {
 			string typeName = Text(description, "type");
-			Type type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
-				.FirstOrDefault(t => typeof(Component).IsAssignableFrom(t) && (t.FullName == typeName || t.Name == typeName));
+			Type type;
+			if (!componentTypes.TryGetValue(typeName, out type)) {
+				componentTypes[typeName] = type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
+					.FirstOrDefault(t => typeof(Component).IsAssignableFrom(t) && (t.FullName == typeName || t.Name == typeName));
+			}
 			if (type == null) throw new InvalidOperationException("No component class " + typeName);
 			Component component = go.GetComponent(type) ?? go.AddComponent(type);
 			foreach (JsonProperty property in description.EnumerateObject()) {
