@@ -155,13 +155,12 @@ public class MenuTutorialView : MonoBehaviour {
 		
 		padC.Update ();
 		
-		// Pressing A or B on a gamepad closes the pop-up but does not call enableInputForPopup,
-		// unlike the OK button.
 		if ( padC.PadCount() > 0){
 			
 			if (padC.isPressed(ControllerButtons.BUTA) || padC.isPressed(ControllerButtons.BUTB))
 			{
 				healthPopUpShown = false;
+				gameObject.GetComponent<LevelSelectorView>().enableInputForPopup();
 			}
 		}
 		// Keeping focus on OK lets controller navigation activate it.
@@ -207,6 +206,7 @@ public class MenuTutorialView : MonoBehaviour {
 			if (padC.isPressed(ControllerButtons.BUTA) || padC.isPressed(ControllerButtons.BUTB))
 			{
 				powerPopUpShown = false;
+				gameObject.GetComponent<LevelSelectorView>().enableInputForPopup();
 			}
 		}
 		GUI.FocusControl ("TUTORIALOK");

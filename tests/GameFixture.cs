@@ -64,11 +64,19 @@ namespace Tests
 		protected static void ClickOn(string text)
 		{
 			GUIDrawn drawn = GUI.Screen.First(d => d.text != null && d.text.Contains(text));
-			Input.SetMouse(new Vector2(drawn.rect.x + 1, drawn.rect.y + 1));
+			Input.SetMouse(drawn.rect.center);
 			Input.SetKey(KeyCode.Mouse0, true);
 			Engine.Step();
 			Input.SetKey(KeyCode.Mouse0, false);
 			Engine.Step();
+			Engine.Step();
+		}
+
+		protected static void Press(KeyCode key)
+		{
+			Input.SetKey(key, true);
+			Engine.Step();
+			Input.SetKey(key, false);
 			Engine.Step();
 		}
 

@@ -51,6 +51,8 @@ namespace Tests
 			Play();
 			Example.Program.Tap("PauseButton");
 			ClickOn("Quit");
+			Assert.Contains("wanttoquit", GUI.ScreenText());
+			Assert.Equal("UIScene", loadedScenes.Last());
 			ClickOn("Yes");
 			Engine.Run(2f);
 			Assert.Equal("LevelSelectorScene", loadedScenes.Last());

@@ -76,6 +76,37 @@ namespace Tests
 		}
 
 		[Fact]
+		public void APlayAfterAClosedPopupStartsAtTheTiersChosenLast()
+		{
+			StartMenu();
+			foreach (WorldWrapperView world in Object.FindObjectsOfType<WorldWrapperView>()) world.setLevelMarks(0, 4);
+			Engine.Step();
+			Example.Program.Tap("Level0-2");
+			Example.Program.Tap("PlusPower");
+			Example.Program.Tap("PlusPower");
+			Example.Program.Tap("PlusHealth");
+			Example.Program.Tap("Close");
+			Example.Program.Tap("Level0-4");
+			Example.Program.Tap("Play");
+			Assert.Equal("LoadingScene", loadedScenes.Last());
+			Assert.Equal(1, GameWorldLevel.power);
+			Assert.Equal(3, GameWorldLevel.hp);
+		}
+
+		[Fact]
+		public void ThePadClosesTheMenuTutorialAndLeavesTheMapUsable()
+		{
+			StartMenu();
+			foreach (WorldWrapperView world in Object.FindObjectsOfType<WorldWrapperView>()) world.setLevelMarks(0, 3);
+			Example.Program.Tap("Level0-3");
+			Assert.False(GameObject.Find("Level0-3").collider.enabled);
+			Input.SetJoystickNames("Gamepad");
+			Press(KeyCode.JoystickButton0);
+			Assert.True(GameObject.Find("Level0-3").collider.enabled);
+			Assert.False(Object.FindObjectOfType<LevelSelectorGUI>().childPopupShown);
+		}
+
+		[Fact]
 		public void TheSecondLevelShowsTheHealthTutorialOnceAndBlocksTheMapMeanwhile()
 		{
 			StartMenu();

@@ -1,6 +1,8 @@
 // Stand-in for Unity's immediate-mode GUI (Unity engine): nothing is rendered; each frame's OnGUI
 // calls are recorded (kind, screen rect, text or texture name) and that list is the screen. A
-// button returns true when the host's click of that frame is released inside its screen rect.
+// button returns true when the host's click of that frame is released inside its screen rect; the
+// first control that takes the click uses it, and a window drawn the frame before shields what lies
+// under it (a modal one, all controls outside it).
 using System.Collections.Generic;
 using System.Text;
 
@@ -33,6 +35,9 @@ namespace UnityEngine {
 		public static bool enabled = true;
 		public static int depth;
 		public static bool changed;
+		private static bool clickUsed;
+		internal static int windowDepth;
+		internal static bool inModalWindow;
 
 		/// <summary>What the last complete frame drew.</summary>
 		public static IList<GUIDrawn> Screen { get { return last.AsReadOnly(); } }
@@ -43,7 +48,7 @@ namespace UnityEngine {
 			return sb.ToString();
 		}
 
-		internal static void BeginFrame() { GUILayout.ResetFrame(); current = new List<GUIDrawn>(); matrix = Matrix4x4.identity; color = Color.white; enabled = true; }
+		internal static void BeginFrame() { GUILayout.ResetFrame(); clickUsed = false; current = new List<GUIDrawn>(); matrix = Matrix4x4.identity; color = Color.white; enabled = true; }
 
 		internal static void EndFrame() { last = current; }
 
@@ -62,11 +67,24 @@ namespace UnityEngine {
 		}
 
 		internal static bool Clicked(Rect screen) {
-			if (!enabled) return false;
+			if (!enabled || clickUsed) return false;
 			Vector2 p = new Vector2(Input.mousePosition.x, UnityEngine.Screen.height - Input.mousePosition.y);
-			if (Input.GetMouseButtonUp(0) && screen.Contains(p)) return true;
+			bool hit = Input.GetMouseButtonUp(0) && screen.Contains(p);
 			foreach (Touch t in Input.touches) {
-				if (t.phase == TouchPhase.Ended && screen.Contains(new Vector2(t.position.x, UnityEngine.Screen.height - t.position.y))) return true;
+				if (!hit && t.phase == TouchPhase.Ended && screen.Contains(new Vector2(t.position.x, UnityEngine.Screen.height - t.position.y))) {
+					hit = true;
+					p = new Vector2(t.position.x, UnityEngine.Screen.height - t.position.y);
+				}
+			}
+			if (!hit || Shielded(p)) return false;
+			clickUsed = true;
+			return true;
+		}
+
+		private static bool Shielded(Vector2 p) {
+			foreach (GUIDrawn d in last) {
+				if (d.kind == "ModalWindow" && !inModalWindow) return true;
+				if (d.kind.EndsWith("Window") && windowDepth == 0 && d.rect.Contains(p)) return true;
 			}
 			return false;
 		}

@@ -88,17 +88,22 @@ namespace UnityEngine {
 		public static bool Toggle(Rect position, bool value, Texture image, GUIStyle style) { return Toggle(position, value, Name(image)); }
 		public static bool Toggle(Rect position, bool value, GUIContent content, GUIStyle style) { return Toggle(position, value, Name(content)); }
 
-		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) {
-			Record("Window", clientRect, text);
+		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { return Window("Window", clientRect, func, id, text); }
+
+		private static Rect Window(string kind, Rect clientRect, WindowFunction func, int id, string text) {
+			Record(kind, clientRect, text);
 			Matrix4x4 saved = matrix;
+			bool savedModal = inModalWindow;
 			matrix = matrix * Matrix4x4.TRS(new Vector3(clientRect.x, clientRect.y, 0), Quaternion.identity, Vector3.one);
-			try { func(id); } finally { matrix = saved; }
+			windowDepth++;
+			inModalWindow |= kind == "ModalWindow";
+			try { func(id); } finally { matrix = saved; windowDepth--; inModalWindow = savedModal; }
 			return clientRect;
 		}
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text, GUIStyle style) { return Window(id, clientRect, func, text); }
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, GUIContent content) { return Window(id, clientRect, func, Name(content)); }
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, GUIContent content, GUIStyle style) { return Window(id, clientRect, func, Name(content)); }
-		public static Rect ModalWindow(int id, Rect clientRect, WindowFunction func, string text) { return Window(id, clientRect, func, text); }
+		public static Rect ModalWindow(int id, Rect clientRect, WindowFunction func, string text) { return Window("ModalWindow", clientRect, func, id, text); }
 		public static void DragWindow() {}
 		public static void DragWindow(Rect position) {}
 		public static void BringWindowToFront(int windowID) {}

@@ -41,6 +41,8 @@ namespace CodenamePanda.Menu
 		private void OnLevelChosen(string levelFile, int healthTier, int powerTier, bool[] boosts)
 		{
 			GameWorldLevel.value = levelFile;
+			GameWorldLevel.hp = 3 + healthTier * 2;
+			GameWorldLevel.power = powerTier + 1;
 			GameWorldLevel.increasedPowerups = boosts;
 		}
 	}

@@ -32,7 +32,7 @@ namespace CodenamePanda.Menu
 			LanguageManager languageManager = LanguageManager.Instance;
 			GUILayout.BeginArea(rect);
 			musicOn = GUILayout.Toggle(musicOn, languageManager.GetTextValue("HeroPanda.music"));
-			soundsOn = GUILayout.Toggle(soundsOn, languageManager.GetTextValue("HeroPanda.sounds"));
+			soundsOn = GUILayout.Toggle(soundsOn, languageManager.GetTextValue("HeroPanda.sound"));
 			foreach (string language in LanguageApi.names)
 			{
 				if (GUILayout.Button(language))
