@@ -95,6 +95,14 @@ namespace Example
 				Input.AddTouch(point, TouchPhase.Ended);
 				Engine.Step();
 				return true;
+			case "touch":
+				Input.HoldTouch(new Vector2(Number(words[1]), Number(words[2])));
+				Engine.Step();
+				return true;
+			case "lift":
+				Input.LiftTouch();
+				Engine.Step();
+				return true;
 			case "press":
 			case "hold":
 			case "release":

@@ -235,13 +235,14 @@ namespace Example
 			hud.detonatorSelector = HudButton(hud.specialsPanel, "DetonatorSelector", null);
 			hud.shieldSelector = HudButton(hud.specialsPanel, "ShieldSelector", null);
 			hud.tntSelector = HudButton(hud.specialsPanel, "TntSelector", null);
+			hud.specialsPanel.gameObject.SetActive(false);
 
 			UILayoutView layout = new GameObject("Layout").AddComponent<UILayoutView>();
 			layout.hideButtons = new Image[0];
 			layout.disableButtons = new CanvasGroup[0];
 			layout.resizeButtons = new RectTransform[0];
 			layout.joystick = Child(layout.gameObject, "Joystick");
-			layout.joystick.AddComponent<JoystickShowHideView>();
+			layout.joystick.AddComponent<JoystickShowHideView>().area = new Rect(40, 420, 260, 260);
 			layout.pausePopup = Component<RectTransform>(layout.gameObject, "PausePopup");
 			layout.hintsController = Child(layout.gameObject, "HintsController");
 			layout.hintsKeyboard = Child(layout.gameObject, "HintsKeyboard");

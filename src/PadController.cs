@@ -23,6 +23,8 @@ public class PadController : MonoBehaviour
 	{
 		System.Array.Copy(current, previous, current.Length);
 		Poll();
+		// A pad plugged in or out changes the input method, and InputVariant raises the change.
+		CodenamePanda.InputVariant.GetInputVariant();
 	}
 
 	private void Poll()

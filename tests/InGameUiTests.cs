@@ -46,6 +46,29 @@ namespace Tests
 		}
 
 		[Fact]
+		public void PadBOpensThePauseMenuAndTheNextBClosesIt()
+		{
+			Play();
+			Input.SetJoystickNames("Gamepad");
+			Press(KeyCode.JoystickButton1);
+			Engine.Run(0.5f);
+			Assert.Contains("Continue", GUI.ScreenText());
+			Press(KeyCode.JoystickButton1);
+			Assert.DoesNotContain("Continue", GUI.ScreenText());
+			Assert.Equal(1, Time.timeScale);
+		}
+
+		[Fact]
+		public void APadPluggedInDuringPlayShowsTheControllerHints()
+		{
+			Play();
+			Assert.Null(GameObject.Find("HintsController"));
+			Input.SetJoystickNames("Gamepad");
+			Engine.Step();
+			Assert.NotNull(GameObject.Find("HintsController"));
+		}
+
+		[Fact]
 		public void QuittingFromThePauseMenuGoesBackToTheMenu()
 		{
 			Play();
@@ -59,12 +82,12 @@ namespace Tests
 		}
 
 		[Fact]
-		public void APauseShopPurchaseIsRefusedUnpaidAndGivesTheItemWhenPaid()
+		public void TheArrowOpensThePauseShopWherePurchasesAnswerUnpaidOrPaidAndEscapeClosesIt()
 		{
 			Play();
-			Get<GlobalPauseGameSignal>().Dispatch();
-			Get<GlobalUIStatusSignal>().Dispatch(UIState.PAUSE_SHOP);
-			Engine.Step();
+			Example.Program.Tap("ArrowButton");
+			Assert.Equal(UIState.PAUSE_SHOP, states.Last());
+			Assert.Equal(0, Time.timeScale);
 			ClickOn("shield");
 			Assert.Equal(0, Get<ICollectablesModel>().shieldCollectablesCount);
 
@@ -73,6 +96,11 @@ namespace Tests
 			Assert.Equal(1, Get<ICollectablesModel>().shieldCollectablesCount);
 			DataRow items = new SqliteDatabase("config.db").ExecuteQuery("SELECT * FROM items WHERE level = '0-1'").Rows[0];
 			Assert.Equal(1, items["shield"]);
+
+			Press(KeyCode.Escape);
+			Engine.Step();
+			Assert.Equal(1, Time.timeScale);
+			Assert.DoesNotContain("shield", GUI.ScreenText());
 		}
 
 		[Fact]

@@ -27,14 +27,6 @@ namespace Tests
 			Engine.Run(0.5f);
 		}
 
-		private static void Press(KeyCode key)
-		{
-			Input.SetKey(key, true);
-			Engine.Step();
-			Input.SetKey(key, false);
-			Engine.Step();
-		}
-
 		[Fact]
 		public void ABombPlacedWithSpaceBlowsUpTheBoxBesideItAndShowsThePickupUnderIt()
 		{
@@ -117,6 +109,27 @@ namespace Tests
 			enemy.position = Player.position;
 			Engine.Step();
 			Assert.Equal(2, GameWorldLevel.hp);
+
+			Engine.Run(10f);
+			Assert.False(Player.Find("Shield").gameObject.activeSelf);
+			enemy.position = Player.position + new Vector3(5, 0, 0);
+			Engine.Step();
+			enemy.position = Player.position;
+			Engine.Step();
+			Assert.Equal(1, GameWorldLevel.hp);
+		}
+
+		[Fact]
+		public void AnEnemysLastTouchFailsTheLevel()
+		{
+			GameWorldLevel.hp = 1;
+			StartLevel("worlds/bamboo/level02");
+			System.Collections.Generic.List<UIState> states = new System.Collections.Generic.List<UIState>();
+			Get<GlobalUIStatusSignal>().AddListener(states.Add);
+			Holder("NPC_HOLDER").GetChild(0).position = Player.position;
+			Engine.Run(3f);
+			Assert.Equal(0, GameWorldLevel.hp);
+			Assert.Contains(UIState.LEVEL_FAILED, states);
 		}
 
 		[Fact]
@@ -134,18 +147,43 @@ namespace Tests
 		{
 			StartLevel("worlds/bamboo/level02");
 			Get<IPlayerModel>().explosionRange = 2;
-			System.Collections.Generic.HashSet<Vector3> blasts = new System.Collections.Generic.HashSet<Vector3>();
-			System.Action record = () => blasts.UnionWith(Holder("EXPLOSIONS_HOLDER").Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.position));
-			Engine.FrameDone += record;
-			Press(KeyCode.Space);
-			WalkTo(KeyCode.D, p => p.x >= 3);
-			WalkTo(KeyCode.S, p => p.z <= 4);
-			Engine.Run(2f);
-			Engine.FrameDone -= record;
+			System.Collections.Generic.HashSet<Vector3> blasts = Blasts(() =>
+			{
+				Press(KeyCode.Space);
+				WalkTo(KeyCode.D, p => p.x >= 3);
+				WalkTo(KeyCode.S, p => p.z <= 4);
+			});
 			Assert.Contains(new Vector3(2, 0, 5), blasts);
 			Assert.Contains(new Vector3(1, 0, 3), blasts);
 			Assert.DoesNotContain(new Vector3(1, 0, 6), blasts);
 			Assert.DoesNotContain(new Vector3(0, 0, 5), blasts);
+		}
+
+		[Fact]
+		public void AFlameTwoBlastStopsAtTheBox()
+		{
+			StartLevel("worlds/bamboo/level02");
+			Get<IPlayerModel>().explosionRange = 2;
+			WalkTo(KeyCode.D, p => p.x >= 3);
+			System.Collections.Generic.HashSet<Vector3> blasts = Blasts(() =>
+			{
+				Press(KeyCode.Space);
+				WalkTo(KeyCode.A, p => p.x <= 1);
+			});
+			Assert.Contains(new Vector3(4, 0, 5), blasts);
+			Assert.DoesNotContain(new Vector3(5, 0, 5), blasts);
+		}
+
+		/// <summary>Where explosions stood while the play ran and the two seconds after it.</summary>
+		private static System.Collections.Generic.HashSet<Vector3> Blasts(System.Action play)
+		{
+			System.Collections.Generic.HashSet<Vector3> blasts = new System.Collections.Generic.HashSet<Vector3>();
+			System.Action record = () => blasts.UnionWith(Holder("EXPLOSIONS_HOLDER").Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.position));
+			Engine.FrameDone += record;
+			play();
+			Engine.Run(2f);
+			Engine.FrameDone -= record;
+			return blasts;
 		}
 
 		[Fact]
@@ -198,6 +236,20 @@ namespace Tests
 			DataRow player = new SqliteDatabase("config.db").ExecuteQuery("SELECT level_completed, gold FROM player").Rows[0];
 			Assert.Equal("1-0", new Jalvivio.Security.AnoCrypt().Decrypt((string)player["level_completed"]));
 			Assert.Equal((gold + 200).ToString(), new Jalvivio.Security.AnoCrypt().Decrypt((string)player["gold"]));
+		}
+
+		[Fact]
+		public void ATouchHeldOnTheJoystickMovesThePlayerUntilItIsLifted()
+		{
+			StartLevel("worlds/bamboo/level02");
+			Input.HoldTouch(new Vector2(280, 550));
+			Engine.Run(1f);
+			Input.LiftTouch();
+			Engine.Step();
+			Vector3 stopped = Player.position;
+			Engine.Run(1f);
+			Assert.True(stopped.x > 1.9f, stopped.ToString());
+			Assert.Equal(stopped, Player.position);
 		}
 
 		[Fact]

@@ -32,6 +32,7 @@ namespace UnityEngine {
 		private static readonly List<Touch> pendingTouches = new List<Touch>();
 		private static Touch[] frameTouches = new Touch[0];
 		private static Vector3 pendingMouse;
+		private static Touch? heldTouch;
 
 		private static string[] joystickNames = new string[0];
 		public static bool multiTouchEnabled = true;
@@ -71,7 +72,27 @@ namespace UnityEngine {
 			pendingTouches.Add(new Touch { fingerId = pendingTouches.Count, position = new Vector2(guiPoint.x, Screen.height - guiPoint.y), phase = phase, tapCount = 1 });
 		}
 
+		/// <summary>Puts a finger down at a point in GUI coordinates, or moves the one that is down: it
+		/// stays down, frame after frame, until LiftTouch.</summary>
+		public static void HoldTouch(Vector2 guiPoint) {
+			heldTouch = new Touch { fingerId = 10, position = new Vector2(guiPoint.x, Screen.height - guiPoint.y), phase = heldTouch.HasValue ? TouchPhase.Moved : TouchPhase.Began, tapCount = 1 };
+		}
+
+		/// <summary>Lifts the held finger: its touch ends in the next frame.</summary>
+		public static void LiftTouch() {
+			if (!heldTouch.HasValue) return;
+			Touch t = heldTouch.Value;
+			t.phase = TouchPhase.Ended;
+			heldTouch = t;
+		}
+
 		internal static void BeginFrame() {
+			if (heldTouch.HasValue) {
+				Touch t = heldTouch.Value;
+				pendingTouches.Add(t);
+				t.phase = TouchPhase.Stationary;
+				heldTouch = heldTouch.Value.phase == TouchPhase.Ended ? (Touch?)null : t;
+			}
 			previous = held;
 			held = new HashSet<KeyCode>(pending);
 			previousButtons = buttons;
@@ -83,7 +104,7 @@ namespace UnityEngine {
 
 		internal static void Reset() {
 			held.Clear(); previous.Clear(); pending.Clear(); axes.Clear(); buttons.Clear(); previousButtons.Clear();
-			pendingButtons.Clear(); pendingTouches.Clear(); frameTouches = new Touch[0]; pendingMouse = Vector3.zero; joystickNames = new string[0];
+			pendingButtons.Clear(); pendingTouches.Clear(); frameTouches = new Touch[0]; pendingMouse = Vector3.zero; joystickNames = new string[0]; heldTouch = null;
 		}
 	}
 }

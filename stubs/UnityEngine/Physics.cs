@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics (Unity engine), plain: colliders are axis-aligned boxes (a sphere or a
 // character controller uses the box around it); triggers fire OnTriggerEnter/Stay/Exit on both objects
-// when a trigger overlaps another collider; rays are tested against those boxes.
+// when a trigger overlaps another collider; rays are tested against those boxes (not against a box
+// that the ray starts in).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -120,6 +121,8 @@ namespace UnityEngine {
 			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
 			float[] lo = { b.min.x, b.min.y, b.min.z }, hi = { b.max.x, b.max.y, b.max.z };
 			distance = 0;
+			// As in the engine, a ray does not hit a collider that its origin lies inside.
+			if (o[0] > lo[0] && o[0] < hi[0] && o[1] > lo[1] && o[1] < hi[1] && o[2] > lo[2] && o[2] < hi[2]) return false;
 			for (int i = 0; i < 3; i++) {
 				if (System.Math.Abs(d[i]) < 1e-6f) {
 					if (o[i] < lo[i] || o[i] > hi[i]) return false;

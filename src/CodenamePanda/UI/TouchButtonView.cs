@@ -50,7 +50,7 @@ namespace CodenamePanda.UI
 			if (!enabled)
 				return;
 			if (type == 2 && panel != null)
-				panel.gameObject.SetActive(!panel.gameObject.activeSelf);
+				panel.Toggle();
 			else if (actionButton != null)
 				selectButtonAsActive(actionButton);
 			else if (hasAction)

@@ -461,6 +461,8 @@ namespace CodenamePanda.UI
 		public void SetType(PopUpType type)
 		{
 			this.type = type;
+			// A pad press that brought this popup up is not a press in it.
+			this.padC.Start();
 			
 			if(type == PopUpType.HELP)
 			{

@@ -151,6 +151,7 @@ namespace CodenamePanda.UI
 			break;
 
 			case UIState.PAUSE_SHOP:
+				globalPauseGameSignal.Dispatch();
 				view.SetType(PopUpType.PAUSE_SHOP);
 				// Only options 0 and 1 get focus; higher values leave focus unchanged.
 				if(view.shopOptionNum < 2)
