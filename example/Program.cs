@@ -12,14 +12,13 @@ namespace Example
 	/// </summary>
 	public static class Program
 	{
-		private const string Help = "commands: frames N | wait SECONDS | click X Y | tap X Y | tap NAME | press KEY | hold KEY | release KEY | screen | quit";
+		private const string Help = "commands: frames N | wait SECONDS | click X Y | tap X Y | tap NAME | touch X Y | lift | press KEY | hold KEY | release KEY | screen | quit";
 
 		public static void Main(string[] args)
 		{
 			Scenes.Register();
 			Engine.SceneLoaded += (name, additive) => Console.WriteLine("Scene loaded: " + name + (additive ? " (additive)" : ""));
 			Engine.Start("MainScene");
-			Engine.FrameDone += PrintLanguage;
 			Engine.Step();
 			string line;
 			while ((line = Console.ReadLine()) != null)
@@ -29,15 +28,6 @@ namespace Example
 				if (words[0] == "quit") break;
 				if (!Run(words)) Console.WriteLine(Help);
 			}
-		}
-
-		private static string language;
-
-		private static void PrintLanguage()
-		{
-			if (!SmartLocalization.LanguageManager.HasInstance || SmartLocalization.LanguageManager.Instance.LoadedLanguage == language) return;
-			language = SmartLocalization.LanguageManager.Instance.LoadedLanguage;
-			Console.WriteLine("Language: " + language);
 		}
 
 		private static float Number(string s)

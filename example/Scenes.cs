@@ -41,13 +41,20 @@ namespace Example
 			return child;
 		}
 
+		/// <summary>The scene's camera under its root; the main one is tagged so.</summary>
+		private static GameObject CameraObject(GameObject root, bool main = true)
+		{
+			GameObject camera = Child(root, "Camera");
+			if (main) camera.tag = "MainCamera";
+			camera.AddComponent<Camera>();
+			camera.AddComponent<AudioListener>();
+			return camera;
+		}
+
 		private static void MainScene()
 		{
 			GameObject root = new GameObject("MainRoot");
-			GameObject camera = Child(root, "Camera");
-			camera.tag = "MainCamera";
-			camera.AddComponent<Camera>();
-			camera.AddComponent<AudioListener>();
+			CameraObject(root);
 			root.AddComponent<MainRoot>();
 
 			GameObject music = new GameObject("BGM");
@@ -106,11 +113,8 @@ namespace Example
 		private static void LevelSelectorScene()
 		{
 			GameObject root = new GameObject("MenuRoot");
-			GameObject camera = Child(root, "Camera");
-			camera.tag = "MainCamera";
+			GameObject camera = CameraObject(root);
 			camera.transform.position = new Vector3(0, 10, -5);
-			camera.AddComponent<Camera>();
-			camera.AddComponent<AudioListener>();
 			camera.AddComponent<SmoothMousePan>();
 			root.AddComponent<MenuRoot>();
 			new GameObject("EventSystem").AddComponent<EventSystem>();
@@ -200,11 +204,7 @@ namespace Example
 			prefabs.GameView = Engine.BuildTemplate(() => new GameObject("GameView", typeof(GameView), typeof(GlobalGameActionInterpreterView)));
 			prefabs.DataView = Engine.BuildTemplate(() => new GameObject("DataView", typeof(GUIText), typeof(GameStatusPanel)));
 			GameObject root = new GameObject("GameRoot");
-			GameObject camera = Child(root, "Camera");
-			camera.tag = "MainCamera";
-			camera.AddComponent<Camera>();
-			camera.AddComponent<AudioListener>();
-			camera.AddComponent<CameraView>();
+			CameraObject(root).AddComponent<CameraView>();
 			root.AddComponent<GameRoot>();
 			new GameObject("Directional Light").AddComponent<Light>();
 			GameObject explosion = new GameObject("ExplosionObj") { tag = "ExplosionObj" };
@@ -273,9 +273,7 @@ namespace Example
 		private static void ShopScene()
 		{
 			GameObject root = new GameObject("ShopRoot");
-			GameObject camera = Child(root, "Camera");
-			camera.AddComponent<Camera>();
-			camera.AddComponent<AudioListener>();
+			CameraObject(root, false);
 			GameObject shop = Child(root, "Shop");
 			ShopView view = Art(shop.AddComponent<ShopView>());
 			SetField(view, "_playerDiamondPack", shop.AddComponent<DiamondPack>());

@@ -244,7 +244,7 @@ public class DailyLottery : MonoBehaviour
 
     private void Localize()
     {
-        new LanguageApi().Localize();
+        LanguageApi.Localize();
         title.text = LanguageManager.Instance.GetTextValue("HeroPanda.dailygift");
         comeBack.text = LanguageManager.Instance.GetTextValue("HeroPanda.comeback");
         closeText.text = LanguageManager.Instance.GetTextValue("HeroPanda.close");

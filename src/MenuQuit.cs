@@ -16,7 +16,7 @@ public class MenuQuit : MonoBehaviour
 
     void Start()
     {
-        new LanguageApi().Localize();
+        LanguageApi.Localize();
 
         yes.text = LanguageManager.Instance.GetTextValue("HeroPanda.yes");
         no.text = LanguageManager.Instance.GetTextValue("HeroPanda.no");

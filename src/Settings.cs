@@ -62,7 +62,7 @@ public class Settings : View
 	    gameLights = FindObjectsOfType<Light>();
 	    specials = GameObject.FindGameObjectsWithTag("SpecialEffect");
 
-	    new LanguageApi().Localize();
+	    LanguageApi.Localize();
 
 		ingameLanguage = LanguageManager.Instance.LoadedLanguage;
 

@@ -45,7 +45,7 @@ namespace Tests
 			{
 				Engine.Start("MainScene");
 				Engine.Step();
-				GameObject everyplay = GameObject.FindWithTag("EveryplayObj");
+				GameObject everyplay = GameObject.FindGameObjectWithTag("EveryplayObj");
 				EveryplayView view = everyplay.GetComponentInChildren<EveryplayView>();
 				GlobalUIStatusSignal uiState = ((MVCSContext)everyplay.GetComponent<EveryplayRoot>().context).injectionBinder.GetInstance<GlobalUIStatusSignal>();
 				uiState.Dispatch(UIState.EVERYPLAY);

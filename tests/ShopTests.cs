@@ -72,7 +72,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AdFreeIsStoredAndHidesTheBannerWithoutBeingConsumed()
+		public void AdFreeIsStoredWithoutBeingConsumed()
 		{
 			OpenShop();
 			Purchase consumed = null;
@@ -83,8 +83,6 @@ namespace Tests
 			finally { OpenIAB.answerPaid = false; OpenIABEventManager.consumePurchaseSucceededEvent -= onConsumed; }
 			Assert.Equal("1", PlayerCell("noads"));
 			Assert.Null(consumed);
-			ClickOn("[quitButton]");
-			Assert.True(GameObject.Find("LevelSelector").GetComponent<GoogleMobileAdsView>().bannerHidden);
 		}
 	}
 }

@@ -21,7 +21,7 @@ CREATE TABLE `inittblname` (
 	`levelHeight` TEXT,
 	`timeAfterDeadCharactersDisappear` TEXT
 );
-INSERT INTO `inittblname` VALUES ('Prefabs/Level/', 'Prefabs/Items/', 'Prefabs/Characters/', 'Prefabs/Characters/', '_light', '_npc', '_player', '0.5', '2', '5', '30', '7', '7', '1');
+INSERT INTO `inittblname` VALUES ('Prefabs/Level/', 'Prefabs/Items/', 'Prefabs/Characters/', 'Prefabs/Characters/', '_light', '_npc', '_player', '0.5', '2', '5', '30', '7', '7', '2');
 CREATE TABLE `player` (
 	`guid` TEXT PRIMARY KEY,
 	`level_completed` TEXT,

@@ -31,11 +31,6 @@ namespace CodenamePanda
 			first = null;
 		}
 
-		public bool HasCoroutines()
-		{
-			return first != null;
-		}
-
 		public void UpdateAllCoroutines(int frame, float time)
 		{
 			currentFrame = frame;
@@ -75,18 +70,7 @@ namespace CodenamePanda
 				return;
 			}
 			IEnumerator fiber = coroutine.fiber;
-			bool running;
-			// As with the engine's coroutines, one that throws ends alone and the others go on.
-			try
-			{
-				running = fiber.MoveNext();
-			}
-			catch (Exception e)
-			{
-				UnityEngine.Debug.LogException(e);
-				running = false;
-			}
-			if (running)
+			if (fiber.MoveNext())
 			{
 				object yieldCommand = fiber.Current;
 				if (yieldCommand == null)

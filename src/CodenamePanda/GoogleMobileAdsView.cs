@@ -3,16 +3,13 @@ using UnityEngine;
 namespace CodenamePanda
 {
 	/// <summary>
-	/// The ad banner under the menu. It is hidden for good once the player has bought the ad-free
-	/// version.
+	/// The ad banner under the menu, hidden once the player has bought the ad-free version. No ad
+	/// service is reached here, so there is no banner to hide.
 	/// </summary>
 	public class GoogleMobileAdsView : MonoBehaviour
 	{
-		public bool bannerHidden { get; private set; }
-
 		public void hideBanner()
 		{
-			bannerHidden = true;
 		}
 	}
 }

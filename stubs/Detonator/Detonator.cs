@@ -12,8 +12,7 @@ public class Detonator : MonoBehaviour {
 	public Vector3 direction;
 	public bool autoCreateLight = true, autoCreateGlow = true, autoCreateSmoke = true, autoCreateFireball = true;
 	public bool autoCreateSparks = true, autoCreateShockwave = true, autoCreateHeatwave = true;
-	public bool exploded { get; private set; }
-	public void Explode() { exploded = true; }
+	public void Explode() {}
 }
 
 public class DetonatorSound : DetonatorComponent {

@@ -2,7 +2,6 @@
 namespace GooglePlayGames {
 	public class PlayGamesPlatform {
 		public static PlayGamesPlatform Instance { get; private set; }
-		public static bool DebugLogEnabled { get; set; }
 
 		public static PlayGamesPlatform Activate() {
 			if (Instance == null) Instance = new PlayGamesPlatform();

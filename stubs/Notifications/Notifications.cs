@@ -1,5 +1,5 @@
 // Stand-in for the Android local notification plugin: no notification reaches a device here; the
-// manager keeps the notifications posted under each id.
+// manager keeps the notifications posted under each id, with their title and defaults.
 using System;
 using System.Collections.Generic;
 
@@ -9,12 +9,8 @@ public class Notification {
 	[Flags]
 	public enum Default { Sound = 1, Vibrate = 2, Lights = 4, All = 7 }
 
-	public string contentTitle, contentText, ticker;
-	public Icon smallIcon;
-	public int progressMax, progress, number;
-	public bool progressIndeterminate;
+	public string contentTitle;
 	public Default defaults;
-	public object contentIntent;
 	internal Notification Copy() { return (Notification)MemberwiseClone(); }
 }
 
@@ -22,13 +18,13 @@ public static class NotificationCompat {
 	public class Builder {
 		private readonly Notification notification = new Notification();
 		public Builder SetContentTitle(string title) { notification.contentTitle = title; return this; }
-		public Builder SetContentText(string text) { notification.contentText = text; return this; }
-		public Builder SetTicker(string ticker) { notification.ticker = ticker; return this; }
-		public Builder SetSmallIcon(Notification.Icon icon) { notification.smallIcon = icon; return this; }
-		public Builder SetProgress(int max, int progress, bool indeterminate) { notification.progressMax = max; notification.progress = progress; notification.progressIndeterminate = indeterminate; return this; }
-		public Builder SetNumber(int number) { notification.number = number; return this; }
+		public Builder SetContentText(string text) { return this; }
+		public Builder SetTicker(string ticker) { return this; }
+		public Builder SetSmallIcon(Notification.Icon icon) { return this; }
+		public Builder SetProgress(int max, int progress, bool indeterminate) { return this; }
+		public Builder SetNumber(int number) { return this; }
 		public Builder SetDefaults(Notification.Default defaults) { notification.defaults = defaults; return this; }
-		public Builder SetContentIntent(object intent) { notification.contentIntent = intent; return this; }
+		public Builder SetContentIntent(object intent) { return this; }
 		public Notification Build() { return notification.Copy(); }
 	}
 }

@@ -37,12 +37,6 @@ namespace OnePF {
 			skus[storeName][sku] = storeSku;
 		}
 
-		public static string getStoreSku(string storeName, string sku) {
-			Dictionary<string, string> store;
-			string storeSku;
-			return skus.TryGetValue(storeName, out store) && store.TryGetValue(sku, out storeSku) ? storeSku : sku;
-		}
-
 		public static void init(Options options) {
 			if (OpenIABEventManager.billingSupportedEvent != null) OpenIABEventManager.billingSupportedEvent();
 		}

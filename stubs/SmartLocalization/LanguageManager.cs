@@ -17,8 +17,6 @@ namespace SmartLocalization {
 			}
 		}
 
-		public static bool HasInstance { get { return instance != null; } }
-
 		/// <summary>The code of the loaded language, e.g. "en" or "sk-rSK".</summary>
 		public string LoadedLanguage { get; private set; }
 

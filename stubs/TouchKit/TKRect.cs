@@ -1,5 +1,5 @@
 // Stand-in for the TouchKit plugin (prime31): the TKRect touch area, a multi-touch button
-// recognizer and the registry of recognizers. No touches are recognized here: the host's touches
+// recognizer and its registration. No touches are recognized here: the host's touches
 // go to the game's own input code.
 using System;
 using System.Collections.Generic;
@@ -13,7 +13,6 @@ public struct TKRect {
 	public float xMax { get { return x + width; } }
 	public float yMin { get { return y; } }
 	public float yMax { get { return y + height; } }
-	public bool contains(Vector2 point) { return point.x >= x && point.x <= x + width && point.y >= y && point.y <= y + height; }
 }
 
 public class TKMultiTouchButtonRecognizer {
@@ -24,6 +23,5 @@ public class TKMultiTouchButtonRecognizer {
 }
 
 public static class TouchKit {
-	public static readonly List<TKMultiTouchButtonRecognizer> recognizers = new List<TKMultiTouchButtonRecognizer>();
-	public static void addGestureRecognizer(TKMultiTouchButtonRecognizer recognizer) { recognizers.Add(recognizer); }
+	public static void addGestureRecognizer(TKMultiTouchButtonRecognizer recognizer) {}
 }

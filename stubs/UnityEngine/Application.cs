@@ -25,9 +25,7 @@ namespace UnityEngine {
 	public static class Application {
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 
-		public static bool isEditor { get { return false; } }
 
-		public static bool isMobilePlatform { get { return true; } }
 
 		public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
 
@@ -53,7 +51,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public static int loadedLevel { get { return Engine.SceneIndex(Engine.loadedSceneName); } }
 
 		public static string loadedLevelName { get { return Engine.loadedSceneName; } }
 
@@ -66,9 +63,8 @@ namespace UnityEngine {
 		/// <summary>Opening a page is the device's job: the request is logged.</summary>
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 
-		public static bool isQuitting { get; private set; }
 
-		public static void Quit() { isQuitting = true; Debug.Log("Application.Quit"); }
+		public static void Quit() { Debug.Log("Application.Quit"); }
 
 		private static string Setting(string name, Func<string> fallback) {
 			string value = Environment.GetEnvironmentVariable(name);

@@ -3,15 +3,10 @@
 namespace UnityEngine {
 	public class Camera : Behaviour {
 		public static Camera main { get { GameObject go = GameObject.FindGameObjectWithTag("MainCamera"); return go != null ? go.GetComponent<Camera>() : null; } }
-		public float fieldOfView = 60f;
 		public float orthographicSize = 5f;
-		public bool orthographic;
 		public float depth;
 		public Color backgroundColor;
 		public Rect rect = new Rect(0, 0, 1, 1);
-		public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
-		public int pixelWidth { get { return Screen.width; } }
-		public int pixelHeight { get { return Screen.height; } }
 		/// <summary>A ray from the camera along its forward direction (no perspective is projected).</summary>
 		public Ray ViewportPointToRay(Vector3 position) { return new Ray(transform.position, transform.rotation * Vector3.forward); }
 		public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(position); }
@@ -35,16 +30,12 @@ namespace UnityEngine {
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 		private bool paused;
 		public void Pause() { paused = isPlaying; isPlaying = false; }
 		public void UnPause() { if (paused) isPlaying = true; paused = false; }
-		public void PlayOneShot(AudioClip oneShot) {}
-		public void PlayOneShot(AudioClip oneShot, float volumeScale) {}
 	}
 
 	/// <summary>The legacy GUI text component: keeps its text and colour.</summary>
@@ -57,6 +48,5 @@ namespace UnityEngine {
 	public class GUITexture : Behaviour {
 		public Texture texture;
 		public Color color = Color.white;
-		public Rect pixelInset;
 	}
 }

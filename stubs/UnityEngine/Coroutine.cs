@@ -32,7 +32,6 @@ namespace UnityEngine {
 
 	public sealed class WaitForEndOfFrame : YieldInstruction {}
 
-	public sealed class WaitForFixedUpdate : YieldInstruction {}
 
 	public sealed class WaitUntil : CustomYieldInstruction {
 		private readonly Func<bool> predicate;

@@ -31,10 +31,8 @@ namespace UnityEngine {
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 		public static Color color = Color.white;
 		public static Color backgroundColor = Color.white;
-		public static Color contentColor = Color.white;
 		public static bool enabled = true;
 		public static int depth;
-		public static bool changed;
 		private static bool clickUsed;
 		internal static int windowDepth;
 		internal static bool inModalWindow;

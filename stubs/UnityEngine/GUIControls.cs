@@ -18,7 +18,6 @@ namespace UnityEngine {
 		public GUIStyle() {}
 		public GUIStyle(GUIStyle other) { if (other != null) { fontSize = other.fontSize; wordWrap = other.wordWrap; alignment = other.alignment; font = other.font; } }
 		public static implicit operator GUIStyle(string name) { return new GUIStyle(); }
-		public Vector2 CalcSize(GUIContent content) { return new Vector2(8 * (content == null || content.text == null ? 0 : content.text.Length), 20); }
 	}
 
 	public class GUIStyleState {
@@ -62,7 +61,6 @@ namespace UnityEngine {
 		public static bool Button(Rect position, Texture image, GUIStyle style) { return Button(position, image); }
 		public static bool Button(Rect position, GUIContent content) { return Clicked(Record("Button", position, Name(content))); }
 		public static bool Button(Rect position, GUIContent content, GUIStyle style) { return Button(position, content); }
-		public static bool RepeatButton(Rect position, string text) { return Button(position, text); }
 		public static void Label(Rect position, string text) { Record("Label", position, text); }
 		public static void Label(Rect position, string text, GUIStyle style) { Label(position, text); }
 		public static void Label(Rect position, Texture image) { Record("Label", position, Name(image)); }
@@ -104,10 +102,6 @@ namespace UnityEngine {
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, GUIContent content) { return Window(id, clientRect, func, Name(content)); }
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, GUIContent content, GUIStyle style) { return Window(id, clientRect, func, Name(content)); }
 		public static Rect ModalWindow(int id, Rect clientRect, WindowFunction func, string text) { return Window("ModalWindow", clientRect, func, id, text); }
-		public static void DragWindow() {}
-		public static void DragWindow(Rect position) {}
-		public static void BringWindowToFront(int windowID) {}
-		public static void FocusWindow(int windowID) {}
 		public static void FocusControl(string name) { focusedControl = name; }
 		public static string GetNameOfFocusedControl() { return focusedControl; }
 		public static void SetNextControlName(string name) {}
@@ -151,10 +145,6 @@ namespace UnityEngine {
 
 		public static GUILayoutOption Width(float width) { return new GUILayoutOption { width = width }; }
 		public static GUILayoutOption Height(float height) { return new GUILayoutOption { height = height }; }
-		public static GUILayoutOption MinWidth(float width) { return Width(width); }
-		public static GUILayoutOption MinHeight(float height) { return Height(height); }
-		public static GUILayoutOption ExpandWidth(bool expand) { return new GUILayoutOption(); }
-		public static GUILayoutOption ExpandHeight(bool expand) { return new GUILayoutOption(); }
 
 		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Button(Next(options), text); }
 		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.Button(Next(options), text); }

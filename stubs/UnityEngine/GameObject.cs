@@ -106,7 +106,6 @@ namespace UnityEngine {
 			return Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
 
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 
 		public static GameObject FindGameObjectWithTag(string tag) {
 			return Engine.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);

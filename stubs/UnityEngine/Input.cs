@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Input (Unity engine): a device whose keys, mouse, touches, axes and
-// buttons are set by the host between frames; down and up are the changes from the last frame.
+// Stand-in for UnityEngine.Input (Unity engine): a device whose keys, mouse, touches and axes are
+// set by the host between frames; down and up are the changes from the last frame.
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -27,21 +27,15 @@ namespace UnityEngine {
 		private static HashSet<KeyCode> held = new HashSet<KeyCode>(), previous = new HashSet<KeyCode>();
 		private static readonly HashSet<KeyCode> pending = new HashSet<KeyCode>();
 		private static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-		private static HashSet<string> buttons = new HashSet<string>(), previousButtons = new HashSet<string>();
-		private static readonly HashSet<string> pendingButtons = new HashSet<string>();
 		private static readonly List<Touch> pendingTouches = new List<Touch>();
 		private static Touch[] frameTouches = new Touch[0];
 		private static Vector3 pendingMouse;
 		private static Touch? heldTouch;
 
 		private static string[] joystickNames = new string[0];
-		public static bool multiTouchEnabled = true;
-		public static bool simulateMouseWithTouches = true;
 		public static Vector3 mousePosition { get; private set; }
 		public static int touchCount { get { return frameTouches.Length; } }
 		public static Touch[] touches { get { return (Touch[])frameTouches.Clone(); } }
-		public static bool anyKey { get { return held.Count > 0; } }
-		public static bool anyKeyDown { get { foreach (KeyCode k in held) if (!previous.Contains(k)) return true; return false; } }
 
 		public static Touch GetTouch(int index) { return frameTouches[index]; }
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
@@ -51,16 +45,11 @@ namespace UnityEngine {
 		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
-		public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
-		public static bool GetButton(string buttonName) { return buttons.Contains(buttonName); }
-		public static bool GetButtonDown(string buttonName) { return buttons.Contains(buttonName) && !previousButtons.Contains(buttonName); }
-		public static bool GetButtonUp(string buttonName) { return !buttons.Contains(buttonName) && previousButtons.Contains(buttonName); }
 		public static string[] GetJoystickNames() { return (string[])joystickNames.Clone(); }
 
 		// The host's side of the device.
 
 		public static void SetKey(KeyCode key, bool down) { if (down) pending.Add(key); else pending.Remove(key); }
-		public static void SetButton(string name, bool down) { if (down) pendingButtons.Add(name); else pendingButtons.Remove(name); }
 		public static void SetAxis(string name, float value) { axes[name] = value; }
 		public static void SetJoystickNames(params string[] names) { joystickNames = names; }
 
@@ -95,16 +84,14 @@ namespace UnityEngine {
 			}
 			previous = held;
 			held = new HashSet<KeyCode>(pending);
-			previousButtons = buttons;
-			buttons = new HashSet<string>(pendingButtons);
 			mousePosition = pendingMouse;
 			frameTouches = pendingTouches.ToArray();
 			pendingTouches.Clear();
 		}
 
 		internal static void Reset() {
-			held.Clear(); previous.Clear(); pending.Clear(); axes.Clear(); buttons.Clear(); previousButtons.Clear();
-			pendingButtons.Clear(); pendingTouches.Clear(); frameTouches = new Touch[0]; pendingMouse = Vector3.zero; joystickNames = new string[0]; heldTouch = null;
+			held.Clear(); previous.Clear(); pending.Clear(); axes.Clear();
+			pendingTouches.Clear(); frameTouches = new Touch[0]; pendingMouse = Vector3.zero; joystickNames = new string[0]; heldTouch = null;
 		}
 	}
 }

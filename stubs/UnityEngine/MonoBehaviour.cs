@@ -26,8 +26,6 @@ namespace UnityEngine {
 			Engine.Invoke(this, methodName, null);
 		}
 
-		public void CancelInvoke() { StopAllCoroutines(); }
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

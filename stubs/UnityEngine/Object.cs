@@ -28,7 +28,6 @@ namespace UnityEngine {
 
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		public int GetInstanceID() { return base.GetHashCode(); }
 
 		public static void Destroy(Object obj) { Engine.QueueDestroy(obj, 0f); }
 

@@ -46,7 +46,6 @@ namespace UnityEngine {
 	}
 
 	public class CharacterController : CapsuleCollider {
-		public bool isGrounded { get { return true; } }
 		/// <summary>The speed of the last move, per second.</summary>
 		public Vector3 velocity { get; private set; }
 		/// <summary>Moves by speed per second along the ground (gravity is not simulated).</summary>

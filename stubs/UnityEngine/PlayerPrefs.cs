@@ -39,7 +39,6 @@ namespace UnityEngine {
 
 		public static void SetString(string key, string value) { Set(key, JsonSerializer.SerializeToElement(value)); }
 
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
 
 		public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
 

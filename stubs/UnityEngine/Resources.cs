@@ -104,7 +104,6 @@ namespace UnityEngine {
 		public byte[] EncodeToJPG() { return new byte[0]; }
 		public void Apply(bool updateMipmaps) {}
 		public static Texture2D whiteTexture { get { return new Texture2D { name = "white" }; } }
-		public void SetPixel(int x, int y, Color color) {}
 		public void Apply() {}
 	}
 

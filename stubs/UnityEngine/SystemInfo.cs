@@ -28,7 +28,6 @@ namespace UnityEngine {
 	public static class Screen {
 		public static int width = 1280;
 		public static int height = 720;
-		public static float dpi { get { return 160f; } }
 		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
 	}
 }

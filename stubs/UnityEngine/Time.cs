@@ -8,8 +8,6 @@ namespace UnityEngine {
 		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
 		public static float deltaTime { get; private set; }
 		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float unscaledDeltaTime { get { return Engine.FrameStep; } }
-		public static float fixedDeltaTime = 0.02f;
 		public static int frameCount { get; private set; }
 		private static float levelLoadTime;
 

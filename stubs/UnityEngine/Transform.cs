@@ -59,17 +59,6 @@ namespace UnityEngine {
 
 		public Transform FindChild(string path) { return Find(path); }
 
-		public bool IsChildOf(Transform other) {
-			for (Transform t = this; t != null; t = t.parentTransform) if (t == other) return true;
-			return false;
-		}
-
-		public void SetAsLastSibling() {
-			if (parentTransform == null) return;
-			parentTransform.children.Remove(this);
-			parentTransform.children.Add(this);
-		}
-
 		/// <summary>Rotation and scale are not composed by this stand-in: points are only moved.</summary>
 		public Vector3 InverseTransformPoint(Vector3 point) { return point - position; }
 		public Vector3 InverseTransformDirection(Vector3 direction) { return direction; }

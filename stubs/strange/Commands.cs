@@ -1,7 +1,7 @@
 // StrangeIoC replacement (outside library, written from the game's calls): commands and the
 // signal command binder. On dispatch each bound command is created, injected (the signal's values
-// bound by their types for that moment) and executed; InSequence stops at a command that fails,
-// Once unbinds after the first dispatch.
+// bound by their types for that moment) and executed in the order bound; Once unbinds after the
+// first dispatch.
 using System;
 using System.Collections.Generic;
 using strange.extensions.injector.api;
@@ -31,21 +31,17 @@ namespace strange.extensions.command.impl {
 		[Inject]
 		public IInjectionBinder injectionBinder { get; set; }
 
-		public bool failed { get; private set; }
-
 		public virtual void Execute() {}
-
-		public void Fail() { failed = true; }
 	}
 
 	public class CommandBinding : ICommandBinding {
 		internal readonly List<Type> commands = new List<Type>();
-		internal bool isSequence, isOnce, isPooled;
+		internal bool isOnce;
 
 		public ICommandBinding To<T>() { commands.Add(typeof(T)); return this; }
-		public ICommandBinding InSequence() { isSequence = true; return this; }
+		public ICommandBinding InSequence() { return this; }
 		public ICommandBinding Once() { isOnce = true; return this; }
-		public ICommandBinding Pooled() { isPooled = true; return this; }
+		public ICommandBinding Pooled() { return this; }
 	}
 
 	/// <summary>The command binder that the game's SignalContext installs.</summary>
@@ -82,7 +78,6 @@ namespace strange.extensions.command.impl {
 					foreach (Type t in types) injectionBinder.Unbind(t);
 				}
 				command.Execute();
-				if (binding.isSequence && command.failed) break;
 			}
 		}
 

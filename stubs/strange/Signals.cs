@@ -18,21 +18,18 @@ namespace strange.extensions.signal.impl {
 
 	public class BaseSignal : IBaseSignal {
 		private readonly List<Delegate> listeners = new List<Delegate>();
-		private readonly List<Delegate> once = new List<Delegate>();
 
 		protected void Add(Delegate d) { if (d != null && !listeners.Contains(d)) listeners.Add(d); }
-		protected void AddOnceDelegate(Delegate d) { Add(d); once.Add(d); }
-		protected void Remove(Delegate d) { listeners.Remove(d); once.Remove(d); }
+		protected void Remove(Delegate d) { listeners.Remove(d); }
 
 		public void AddListener(Action<IBaseSignal, object[]> callback) { Add(callback); }
 		public void RemoveListener(Action<IBaseSignal, object[]> callback) { Remove(callback); }
-		public void RemoveAllListeners() { listeners.Clear(); once.Clear(); }
+		public void RemoveAllListeners() { listeners.Clear(); }
 
 		public virtual List<Type> GetTypes() { return GetType().BaseType.IsGenericType ? GetType().BaseType.GetGenericArguments().ToList() : new List<Type>(); }
 
 		public void Dispatch(object[] args) {
 			foreach (Delegate d in listeners.ToList()) {
-				if (once.Contains(d)) Remove(d);
 				if (d is Action<IBaseSignal, object[]>) ((Action<IBaseSignal, object[]>)d)(this, args);
 				else d.DynamicInvoke(args);
 			}
@@ -41,7 +38,6 @@ namespace strange.extensions.signal.impl {
 
 	public class Signal : BaseSignal {
 		public void AddListener(Action callback) { Add(callback); }
-		public void AddOnce(Action callback) { AddOnceDelegate(callback); }
 		public void RemoveListener(Action callback) { Remove(callback); }
 		public void Dispatch() { Dispatch(new object[0]); }
 		public override List<Type> GetTypes() { return new List<Type>(); }
@@ -49,7 +45,6 @@ namespace strange.extensions.signal.impl {
 
 	public class Signal<T> : BaseSignal {
 		public void AddListener(Action<T> callback) { Add(callback); }
-		public void AddOnce(Action<T> callback) { AddOnceDelegate(callback); }
 		public void RemoveListener(Action<T> callback) { Remove(callback); }
 		public void Dispatch(T a) { Dispatch(new object[] { a }); }
 		public override List<Type> GetTypes() { return new List<Type> { typeof(T) }; }
@@ -57,7 +52,6 @@ namespace strange.extensions.signal.impl {
 
 	public class Signal<T, U> : BaseSignal {
 		public void AddListener(Action<T, U> callback) { Add(callback); }
-		public void AddOnce(Action<T, U> callback) { AddOnceDelegate(callback); }
 		public void RemoveListener(Action<T, U> callback) { Remove(callback); }
 		public void Dispatch(T a, U b) { Dispatch(new object[] { a, b }); }
 		public override List<Type> GetTypes() { return new List<Type> { typeof(T), typeof(U) }; }
@@ -65,7 +59,6 @@ namespace strange.extensions.signal.impl {
 
 	public class Signal<T, U, V> : BaseSignal {
 		public void AddListener(Action<T, U, V> callback) { Add(callback); }
-		public void AddOnce(Action<T, U, V> callback) { AddOnceDelegate(callback); }
 		public void RemoveListener(Action<T, U, V> callback) { Remove(callback); }
 		public void Dispatch(T a, U b, V c) { Dispatch(new object[] { a, b, c }); }
 		public override List<Type> GetTypes() { return new List<Type> { typeof(T), typeof(U), typeof(V) }; }
@@ -73,7 +66,6 @@ namespace strange.extensions.signal.impl {
 
 	public class Signal<T, U, V, W> : BaseSignal {
 		public void AddListener(Action<T, U, V, W> callback) { Add(callback); }
-		public void AddOnce(Action<T, U, V, W> callback) { AddOnceDelegate(callback); }
 		public void RemoveListener(Action<T, U, V, W> callback) { Remove(callback); }
 		public void Dispatch(T a, U b, V c, W d) { Dispatch(new object[] { a, b, c, d }); }
 		public override List<Type> GetTypes() { return new List<Type> { typeof(T), typeof(U), typeof(V), typeof(W) }; }

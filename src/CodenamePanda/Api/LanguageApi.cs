@@ -32,13 +32,14 @@ namespace CodenamePanda.Api
 		/// Switches the texts to the stored language; with none stored, to the system language
 		/// (English when the game has no texts for it), which is then stored.
 		/// </summary>
-		public void Localize()
+		public static void Localize()
 		{
-			string language = getLanguage();
+			LanguageApi api = new LanguageApi();
+			string language = api.getLanguage();
 			if (language == "None" || language == "ENG")
 			{
 				language = Array.IndexOf(names, Application.systemLanguage.ToString()) >= 0 ? Application.systemLanguage.ToString() : "English";
-				setLanguage(language);
+				api.setLanguage(language);
 			}
 			int index = Array.IndexOf(names, language);
 			LanguageManager.Instance.ChangeLanguage(index >= 0 ? codes[index] : "en");

@@ -98,10 +98,8 @@ namespace CodenamePanda.Game
 			mediationBinder.Bind<PlayerFlashView>().To<PlayerFlashMediator>();
 			// The views of the UIScene, which register with this context.
 			mediationBinder.Bind<UI.UiPopUpView>().To<UI.UiPopUpMediator>();
-			mediationBinder.Bind<UI.UIView>().To<UI.UIMediator>();
 			mediationBinder.Bind<UI.TouchControlsView>().To<UI.TouchControlsMediator>();
 			mediationBinder.Bind<UI.UILayoutView>().To<UI.UILayoutMediator>();
-			mediationBinder.Bind<UI.ShellGameView>().To<UI.ShellGameMediator>();
 
 			
 			if(Context.firstContext == this)

@@ -57,8 +57,7 @@ namespace CodenamePanda.Main {
 		}
 		
 		
-		protected override void Awake() {
-			base.Awake();
+		private void Awake() {
 			DontDestroyOnLoad(transform.gameObject);
 		}
 		

@@ -160,8 +160,7 @@ namespace CodenamePanda.Menu
         private string ingameLanguage = String.Empty;
         GoogleAnalyticsV3 googleAnalytics;
 
-        protected override void Awake() {
-            base.Awake();
+        void Awake() {
         }
 
         void OnEnable(){

@@ -37,9 +37,8 @@ namespace CodenamePanda.Menu
 			{
 				if (GUILayout.Button(language))
 				{
-					LanguageApi languageApi = new LanguageApi();
-					languageApi.setLanguage(language);
-					languageApi.Localize();
+					new LanguageApi().setLanguage(language);
+					LanguageApi.Localize();
 				}
 			}
 			if (GUILayout.Button(languageManager.GetTextValue("HeroPanda.close")) || padC.isPressed(ControllerButtons.BUTB))

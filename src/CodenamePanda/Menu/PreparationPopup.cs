@@ -84,7 +84,7 @@ namespace CodenamePanda.Menu
         /// </summary>
         public void Open(World w, Level l, GameWorldLevelSignal signal)
         {
-            new LanguageApi().Localize();
+            LanguageApi.Localize();
             plusOneBombToggle.isOn = false;
             plusOneFlameToggle.isOn = false;
             plusOneSpeedToggle.isOn = false;
@@ -270,7 +270,7 @@ namespace CodenamePanda.Menu
                 SqliteDatabase db = new SqliteDatabase ("config.db");
 				// Encrypted values are quote-doubled so they can sit inside single-quoted SQL
 				// literals.
-				string sql = "UPDATE 'player' SET gold='" + new AnoCrypt().Encrypt(commonConfig.playerGold.ToString ()).Replace ("'", "''") + "', diamond='" + new AnoCrypt().Encrypt(commonConfig.playerDiamonds.ToString ()).Replace ("'", "''") + "' WHERE level_completed != \"\"";
+				string sql = "UPDATE 'player' SET gold='" + new AnoCrypt().Encrypt (commonConfig.playerGold.ToString ()).Replace ("'", "''") + "', diamond='" + new AnoCrypt().Encrypt (commonConfig.playerDiamonds.ToString ()).Replace ("'", "''") + "' WHERE level_completed != \"\"";
 
                 db.ExecuteNonQuery(sql);
 

@@ -51,6 +51,10 @@ namespace CodenamePanda.Menu
 		
 		void Start() {
 
+			OpenIABEventManager.billingSupportedEvent += billingSupportedEvent;
+			OpenIABEventManager.queryInventorySucceededEvent += queryInventorySucceededEvent;
+			OpenIABEventManager.purchaseSucceededEvent += purchaseSucceededEvent;
+
 			OpenIAB.mapSku(SKU_LEVELS, OpenIAB_iOS.STORE, SKU_LEVELS);
 			
 			// Query Google Play or Amazon Store for inventory, setting public key / timeout if required

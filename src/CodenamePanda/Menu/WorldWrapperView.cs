@@ -111,8 +111,8 @@ namespace CodenamePanda.Menu {
 
 		}
 
-		protected override void OnDestroy() {
-			base.OnDestroy();
+		void OnDestroy() {
+			
 		}
 		
 	}

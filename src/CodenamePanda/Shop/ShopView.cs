@@ -115,10 +115,6 @@ namespace CodenamePanda.Shop {
 		private string isoCurrencySymbol = "EUR";
 
 		private bool _isInitialized;
-
-		public bool IsInitialized() {
-			return _isInitialized;
-		}
 		private bool _processingPayment;
 		private Vector2 pivotPoint;
 		private int noads;
@@ -129,8 +125,7 @@ namespace CodenamePanda.Shop {
 		#endregion
 		
 		#region MonoBehaviour Methods
-		protected override void Awake() {
-			base.Awake();
+		void Awake() {
 
 			if(RegionInfo.CurrentRegion != null) 
 				isoCurrencySymbol = RegionInfo.CurrentRegion.ISOCurrencySymbol;
@@ -172,8 +167,7 @@ namespace CodenamePanda.Shop {
 			googleAnalytics.LogScreen("Shop Window");
 		}
 
-		protected override void OnDestroy() {
-			base.OnDestroy();
+		void OnDestroy() {
 			/** Billing stuff (unsubscribe **/
 			OpenIABEventManager.billingSupportedEvent -= billingSupportedEvent;
 			OpenIABEventManager.billingNotSupportedEvent -= billingNotSupportedEvent;
@@ -1081,6 +1075,10 @@ namespace CodenamePanda.Shop {
 			double cost = 0;
 			Double.TryParse (price.Remove (0, 1), out cost);
 			return cost;
+		}
+
+		public bool IsInitialized() {
+			return _isInitialized;
 		}
 	}
 }

@@ -251,7 +251,7 @@ namespace CodenamePanda.UI
         }
         private void Localize()
         {
-            new LanguageApi().Localize();
+            LanguageApi.Localize();
 
             title.text = LanguageManager.Instance.GetTextValue("HeroPanda.lottery");
             shuffle.text = LanguageManager.Instance.GetTextValue("HeroPanda.shuffle");

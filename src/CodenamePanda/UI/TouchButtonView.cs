@@ -57,11 +57,6 @@ namespace CodenamePanda.UI
 				Object.FindObjectOfType<GameView>().gameActionSignal.Dispatch(action, null);
 		}
 
-		void OnMouseDown()
-		{
-			PressBegan();
-		}
-
 		void OnMouseUp()
 		{
 			PressEnded();

@@ -230,8 +230,7 @@ namespace CodenamePanda.UI
 		public GlobalFocusButtonSignal focusButtonSignal {get; set;}
 
 
-		protected override void Awake(){
-			base.Awake();
+		private void Awake(){
 
 
 			UIskin = (GUISkin)Resources.Load("UI/UISkin",typeof(GUISkin));

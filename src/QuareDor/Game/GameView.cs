@@ -4,54 +4,48 @@ using strange.extensions.signal.impl;
 
 namespace CodenamePanda.Game
 {
-	/// <summary>
-	/// The game's side of the screen: the buttons and the joystick hand their presses on through
-	/// its signals, and it keeps which screen is up.
-	/// </summary>
-	public class GameView : View
-	{
-		public enum PushButton
-		{
-			START_GAME,
-			PAUSE_GAME,
-			UNPAUSE_GAME,
-			RESTART_GAME,
-			QUIT_TO_MENU,
-			CHANGE_CAMERA_VIEW,
-			PLACE_BOMB,
-			DETONATE_BOMBS,
-			SETSHIELD,
-			FB_SHARE,
-		}
+    /// <summary>
+    /// The game's side of the screen: the buttons and the joystick hand their presses on through
+    /// its signals.
+    /// </summary>
+    public class GameView : View
+    {
+        public enum PushButton
+        {
+            START_GAME,
+            PAUSE_GAME,
+            UNPAUSE_GAME,
+            RESTART_GAME,
+            QUIT_TO_MENU,
+            CHANGE_CAMERA_VIEW,
+            PLACE_BOMB,
+            DETONATE_BOMBS,
+            SETSHIELD,
+            FB_SHARE,
+        }
 
-		public enum ScreenState
-		{
-			GAME,
-			PAUSE_MENU,
-			MENU,
-		}
+        public enum ScreenState
+        {
+            GAME,
+            PAUSE_MENU,
+            MENU,
+        }
 
-		public Signal<PushButton, object> gameActionSignal = new Signal<PushButton, object>();
-		public Signal<int> gameInputSignal = new Signal<int>();
-		public Signal<bool> hasDetonatorSignal = new Signal<bool>();
-		public Signal<int> explosionRadiusChangeSignal = new Signal<int>();
+        public Signal<PushButton, object> gameActionSignal = new Signal<PushButton, object>();
+        public Signal<int> gameInputSignal = new Signal<int>();
+        public Signal<bool> hasDetonatorSignal = new Signal<bool>();
+        public Signal<int> explosionRadiusChangeSignal = new Signal<int>();
 
-		public ScreenState state { get; private set; }
-		public List<World> worlds { get; private set; }
+        public void init()
+        {
+        }
 
-		public void init()
-		{
-			state = ScreenState.GAME;
-		}
+        public void SetWorlds(List<World> worlds)
+        {
+        }
 
-		public void SetWorlds(List<World> worlds)
-		{
-			this.worlds = worlds;
-		}
-
-		public void SetState(ScreenState state)
-		{
-			this.state = state;
-		}
-	}
+        public void SetState(ScreenState state)
+        {
+        }
+    }
 }

@@ -10,7 +10,6 @@ namespace UnityEngine.SceneManagement {
 	public static class SceneManager {
 		public static void LoadScene(string sceneName) { Engine.LoadScene(sceneName, false); }
 		public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.LoadScene(sceneName, mode == LoadSceneMode.Additive); }
-		public static Scene GetActiveScene() { return new Scene { name = Engine.loadedSceneName }; }
 		public static Scene GetSceneByName(string name) { return new Scene { name = Engine.IsLoaded(name) ? name : null }; }
 	}
 }
