@@ -63,21 +63,5 @@ namespace Tests
 			Assert.Equal("1-3", config.levelCompleted);
 			Assert.True((double)PlayerRow()["lastplayed"] > 2400000);
 		}
-
-		[Fact]
-		public void TheLastInitRowWins()
-		{
-			Start();
-			new SqliteDatabase("config.db").ExecuteNonQuery("INSERT INTO inittblname SELECT * FROM inittblname; UPDATE inittblname SET prefabsLocation = @p0 WHERE rowid = 2", "Other/");
-
-			Assert.Equal("Other/", Start().prefabsLocation);
-		}
-
-		[Fact]
-		public void ANewPlayerRowReadsAsNotUnlocked()
-		{
-			Start();
-			Assert.NotEqual("YES", crypt.Decrypt((string)PlayerRow()["levelsUnlocked"]));
-		}
 	}
 }

@@ -63,12 +63,13 @@ namespace Tests
 
 		protected static void ClickOn(string text)
 		{
-			GUIDrawn drawn = GUI.Screen.First(d => d.text != null && d.text.Contains(text));
-			Input.SetMouse(drawn.rect.center);
-			Input.SetKey(KeyCode.Mouse0, true);
-			Engine.Step();
-			Input.SetKey(KeyCode.Mouse0, false);
-			Engine.Step();
+			Click(GUI.Screen.First(d => d.text != null && d.text.Contains(text)).rect.center);
+		}
+
+		protected static void Click(Vector2 point)
+		{
+			Input.SetMouse(point);
+			Press(KeyCode.Mouse0);
 			Engine.Step();
 		}
 

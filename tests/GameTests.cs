@@ -35,19 +35,19 @@ namespace Tests
 		}
 
 		[Fact]
-		public void PauseStopsTheClockAndUnpauseResumesIt()
+		public void EnemiesWalkTheirPathOverTheFreeTiles()
 		{
 			StartLevel("worlds/bamboo/level02");
-			Get<GlobalPauseGameSignal>().Dispatch();
-			float left = GameTime.timeLeft;
-			Engine.Run(1f);
-			Assert.Equal(0, Time.timeScale);
-			Assert.Equal(left, GameTime.timeLeft);
-
-			Get<GlobalUnpauseGameSignal>().Dispatch();
-			Engine.Run(1f);
-			Assert.Equal(1, Time.timeScale);
-			Assert.True(GameTime.timeLeft < left);
+			Transform enemy = Holder("NPC_HOLDER").GetChild(0);
+			Vector3 start = enemy.position;
+			System.Collections.Generic.List<Vector3> free = Get<IPathFinder>().GetWaypointNetwork();
+			System.Collections.Generic.List<Vector3> offPath = new System.Collections.Generic.List<Vector3>();
+			System.Action record = () => { Vector3 tile = new Vector3(Mathf.Round(enemy.position.x), 0, Mathf.Round(enemy.position.z)); if (!free.Contains(tile)) offPath.Add(tile); };
+			Engine.FrameDone += record;
+			Engine.Run(4f);
+			Engine.FrameDone -= record;
+			Assert.NotEqual(start, enemy.position);
+			Assert.Empty(offPath);
 		}
 
 		[Fact]

@@ -69,6 +69,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheFirstShieldPickedUpShowsItsTutorialOnce()
+		{
+			Play();
+			Transform shield = Holder("ITEMS_HOLDER").Cast<Transform>().First(t => t.name == "shield_item(Clone)");
+			Get<CreateExplosionSignal>().Dispatch(shield.position, false);
+			Engine.Run(1f);
+			Holder("PLAYER_HOLDER").GetChild(0).position = shield.position;
+			Engine.Run(0.5f);
+			Assert.Equal(UIState.TUTORIAL_COLLECTABLE, states.Last());
+			Assert.Equal(0, Time.timeScale);
+			DataRow tutorial = new SqliteDatabase("config.db").ExecuteQuery("SELECT wasShown FROM tutorials WHERE level = 'shield'").Rows[0];
+			Assert.Equal(1, tutorial["wasShown"]);
+		}
+
+		[Fact]
 		public void QuittingFromThePauseMenuGoesBackToTheMenu()
 		{
 			Play();
@@ -110,6 +125,9 @@ namespace Tests
 			Get<ShowCompletedSignal>().Dispatch(string.Empty);
 			Engine.Run(3f);
 			Assert.Contains("[Localization/en/HeroPanda.youwin]", GUI.ScreenText());
+			Assert.Contains(GUI.Screen, d => d.kind == "Label" && d.text == Score.score.ToString());
+			Assert.True(Score.score > 0);
+			Assert.Equal(Score.score, Score.getScoreForLevel("0-1"));
 			ClickOn("Next");
 			Engine.Run(2f);
 			Assert.Equal("LevelSelectorScene", loadedScenes.Last());

@@ -15,12 +15,7 @@ namespace Tests
 		{
 			Engine.Start("MainScene");
 			Engine.Run(5f);
-			Input.SetMouse(new Vector2(600, 400));
-			Input.SetKey(KeyCode.Mouse0, true);
-			Engine.Step();
-			Input.SetKey(KeyCode.Mouse0, false);
-			Engine.Step();
-			Engine.Step();
+			Click(new Vector2(600, 400));
 			return ((MVCSContext)Context.firstContext).injectionBinder.GetInstance<ICommonConfig>();
 		}
 
@@ -73,6 +68,19 @@ namespace Tests
 			DataRow player = new SqliteDatabase("config.db").ExecuteQuery("SELECT gold, diamond FROM player").Rows[0];
 			Assert.Equal("50", new AnoCrypt().Decrypt((string)player["gold"]));
 			Assert.Equal("0", new AnoCrypt().Decrypt((string)player["diamond"]));
+		}
+
+		[Fact]
+		public void TheSidePanelShowsTheBestScoreAndTheEnemiesOfTheChosenLevel()
+		{
+			PlayerPrefs.SetInt("score0-2", 1234);
+			StartMenu();
+			foreach (WorldWrapperView world in Object.FindObjectsOfType<WorldWrapperView>()) world.setLevelMarks(0, 2);
+			Engine.Step();
+			Example.Program.Tap("Level0-2");
+			string screen = GUI.ScreenText();
+			Assert.Contains(" 1234[Menu/trophy]", screen);
+			Assert.Contains("[Menu/images/helper/npc/ninja1]", screen);
 		}
 
 		[Fact]
@@ -138,10 +146,7 @@ namespace Tests
 		public void EscapeOpensTheQuitDialogAndNoClosesIt()
 		{
 			StartMenu();
-			Input.SetKey(KeyCode.Escape, true);
-			Engine.Step();
-			Input.SetKey(KeyCode.Escape, false);
-			Engine.Step();
+			Press(KeyCode.Escape);
 			Assert.Contains("wanttoquit", GUI.ScreenText());
 			ClickOn("No");
 			Assert.DoesNotContain("wanttoquit", GUI.ScreenText());

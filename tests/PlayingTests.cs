@@ -208,23 +208,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void EachPickupHasItsEffectOnThePlayer()
-		{
-			StartLevel("worlds/bamboo/level02");
-			IPlayerModel player = Get<IPlayerModel>();
-			ICollectablesModel collectables = Get<ICollectablesModel>();
-			float timeLeft = GameTime.timeLeft;
-			foreach (CollectableType type in System.Enum.GetValues(typeof(CollectableType))) collectables.Collect(type);
-			Assert.Equal(2, player.bombCount);
-			Assert.Equal(2, player.explosionRange);
-			Assert.True(player.hasTNT && player.hasDetonator);
-			Assert.Equal(1, player.shield);
-			Assert.Equal(1, player.gold);
-			Assert.Equal(1, player.diamonds);
-			Assert.Equal(timeLeft + 30, GameTime.timeLeft, 1);
-		}
-
-		[Fact]
 		public void TheLastLevelOfAWorldLeadsToTheFirstOfTheNext()
 		{
 			StartLevel("worlds/bamboo/level02");

@@ -57,7 +57,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheComeBackNotificationIsPostedAndItsDownloadEndsWithoutANetwork()
+		public void TheComeBackNotificationIsPostedWithSoundAndVibration()
 		{
 			Engine.Start("MainScene");
 			Engine.Run(1f);

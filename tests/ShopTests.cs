@@ -22,11 +22,7 @@ namespace Tests
 			Engine.Start("MainScene");
 			Engine.Run(5f);
 			new SqliteDatabase("config.db").ExecuteNonQuery("UPDATE player SET gold = @p0, diamond = @p1", crypt.Encrypt("250"), crypt.Encrypt("7"));
-			Input.SetMouse(new Vector2(600, 400));
-			Input.SetKey(KeyCode.Mouse0, true);
-			Engine.Step();
-			Input.SetKey(KeyCode.Mouse0, false);
-			Engine.Run(0.2f);
+			Click(new Vector2(600, 400));
 			Example.Program.Tap("Level0-0");
 			Example.Program.Tap("Shop");
 			Engine.Run(0.5f);
@@ -51,9 +47,7 @@ namespace Tests
 		{
 			OpenShop();
 			Input.SetJoystickNames("Gamepad");
-			Input.SetKey(KeyCode.JoystickButton1, true);
-			Engine.Step();
-			Input.SetKey(KeyCode.JoystickButton1, false);
+			Press(KeyCode.JoystickButton1);
 			Engine.Run(0.2f);
 			Assert.True(GameObject.Find("ShopRoot") == null);
 		}

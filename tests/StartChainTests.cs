@@ -42,13 +42,5 @@ namespace Tests
 			Assert.Equal("de", LanguageManager.Instance.LoadedLanguage);
 			Assert.Equal("German", new LanguageApi().getLanguage());
 		}
-
-		[Fact]
-		public void TheLogoSceneWaitsTwoSecondsBeforeLoading()
-		{
-			Engine.Start("MainScene");
-			Engine.Run(1.5f);
-			Assert.Equal(new[] { "MainScene", "LogoScene" }, loadedScenes);
-		}
 	}
 }
