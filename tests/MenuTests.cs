@@ -19,6 +19,13 @@ namespace Tests
 			return ((MVCSContext)Context.firstContext).injectionBinder.GetInstance<ICommonConfig>();
 		}
 
+		/// <summary>Opens the marks up to a level as a save with that progress does; they start the next frame.</summary>
+		private static void OpenMarks(int world, int level)
+		{
+			foreach (WorldWrapperView wrapper in Object.FindObjectsOfType<WorldWrapperView>()) wrapper.setLevelMarks(world, level);
+			Engine.Step();
+		}
+
 		private static bool Unlocked(string mark)
 		{
 			return GameObject.Find(mark).GetComponent<LevelSelectorView>().isUnlocked;
@@ -40,7 +47,7 @@ namespace Tests
 		public void TheMarksUpToTheProgressUnlockAndWorldThreeLevelZeroCountsAsTheEndOfWorldTwo()
 		{
 			StartMenu();
-			foreach (WorldWrapperView world in Object.FindObjectsOfType<WorldWrapperView>()) world.setLevelMarks(3, 0);
+			OpenMarks(3, 0);
 			Assert.True(Unlocked("Level2-9"));
 			Assert.True(Unlocked("Level1-5"));
 			Assert.False(Unlocked("Level3-0"));
@@ -75,8 +82,7 @@ namespace Tests
 		{
 			PlayerPrefs.SetInt("score0-2", 1234);
 			StartMenu();
-			foreach (WorldWrapperView world in Object.FindObjectsOfType<WorldWrapperView>()) world.setLevelMarks(0, 2);
-			Engine.Step();
+			OpenMarks(0, 2);
 			Example.Program.Tap("Level0-2");
 			string screen = GUI.ScreenText();
 			Assert.Contains(" 1234[Menu/trophy]", screen);
@@ -87,8 +93,7 @@ namespace Tests
 		public void APlayAfterAClosedPopupStartsAtTheTiersChosenLast()
 		{
 			StartMenu();
-			foreach (WorldWrapperView world in Object.FindObjectsOfType<WorldWrapperView>()) world.setLevelMarks(0, 4);
-			Engine.Step();
+			OpenMarks(0, 4);
 			Example.Program.Tap("Level0-2");
 			Example.Program.Tap("PlusPower");
 			Example.Program.Tap("PlusPower");
@@ -105,7 +110,7 @@ namespace Tests
 		public void ThePadClosesTheMenuTutorialAndLeavesTheMapUsable()
 		{
 			StartMenu();
-			foreach (WorldWrapperView world in Object.FindObjectsOfType<WorldWrapperView>()) world.setLevelMarks(0, 3);
+			OpenMarks(0, 3);
 			Example.Program.Tap("Level0-3");
 			Assert.False(GameObject.Find("Level0-3").collider.enabled);
 			Input.SetJoystickNames("Gamepad");
@@ -118,7 +123,7 @@ namespace Tests
 		public void TheSecondLevelShowsTheHealthTutorialOnceAndBlocksTheMapMeanwhile()
 		{
 			StartMenu();
-			foreach (WorldWrapperView world in Object.FindObjectsOfType<WorldWrapperView>()) world.setLevelMarks(0, 1);
+			OpenMarks(0, 1);
 			Example.Program.Tap("Level0-1");
 			Assert.True(Object.FindObjectOfType<LevelSelectorGUI>().childPopupShown);
 			Assert.False(GameObject.Find("Level0-1").collider.enabled);

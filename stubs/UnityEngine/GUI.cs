@@ -69,9 +69,10 @@ namespace UnityEngine {
 			Vector2 p = new Vector2(Input.mousePosition.x, UnityEngine.Screen.height - Input.mousePosition.y);
 			bool hit = Input.GetMouseButtonUp(0) && screen.Contains(p);
 			foreach (Touch t in Input.touches) {
-				if (!hit && t.phase == TouchPhase.Ended && screen.Contains(new Vector2(t.position.x, UnityEngine.Screen.height - t.position.y))) {
+				Vector2 touched = new Vector2(t.position.x, UnityEngine.Screen.height - t.position.y);
+				if (!hit && t.phase == TouchPhase.Ended && screen.Contains(touched)) {
 					hit = true;
-					p = new Vector2(t.position.x, UnityEngine.Screen.height - t.position.y);
+					p = touched;
 				}
 			}
 			if (!hit || Shielded(p)) return false;
