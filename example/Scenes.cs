@@ -1,4 +1,5 @@
 using UnityEngine;
+using CodenamePanda;
 using CodenamePanda.Api;
 using CodenamePanda.Main;
 using CodenamePanda.Loading;
@@ -29,8 +30,8 @@ namespace Example
 			Engine.RegisterScene("MenuScene", MenuScene);
 			Engine.RegisterScene("GameScene", GameScene);
 			Engine.RegisterScene("UIScene", UIScene);
-			Engine.RegisterScene("StoryboardScene", () => {});
-			Engine.RegisterScene("BossFightScene", () => {});
+			Engine.RegisterScene("StoryboardScene", StoryOrBossFightScene);
+			Engine.RegisterScene("BossFightScene", StoryOrBossFightScene);
 			Engine.RegisterScene("ShopScene", ShopScene);
 		}
 
@@ -87,6 +88,13 @@ namespace Example
 			new GameObject("LoadingLogo").AddComponent<GUITexture>();
 			new GameObject("Loading").AddComponent<GUITexture>();
 			new GameObject("LoadingRoot").AddComponent<LoadingRoot>();
+		}
+
+		/// <summary>Stands in for the storyboard and boss-fight scenes, whose art is not here: hands on to the chosen level.</summary>
+		private static void StoryOrBossFightScene()
+		{
+			LoaderData.scenesToLoad = LoaderData.Scenes.GAME;
+			Application.LoadLevel(Scene.loadingScene);
 		}
 
 		/// <summary>Blank textures, named after their fields, for the art that the inspector sets.</summary>

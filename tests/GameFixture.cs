@@ -41,15 +41,10 @@ namespace Tests
 
 		protected void StartLevel(string path, params bool[] boosts)
 		{
-			StartLevel(path, "0-1", boosts);
-		}
-
-		protected void StartLevel(string path, string worldLevel, params bool[] boosts)
-		{
 			Engine.Start("MainScene");
 			Engine.Run(5f);
 			GameWorldLevel.value = path;
-			GameWorldLevel.currentWorldLevel = worldLevel;
+			GameWorldLevel.currentWorldLevel = "0-1";
 			GameWorldLevel.increasedPowerups = boosts.Length == 3 ? boosts : new bool[3];
 			LoaderData.scenesToLoad = LoaderData.Scenes.GAME;
 			Application.LoadLevel("LoadingScene");

@@ -166,8 +166,14 @@ namespace Tests
 		[Fact]
 		public void TheFirstLevelShowsItsTutorialOnceAndPausesTheGame()
 		{
-			StartLevel("worlds/bamboo/level01", "0-0");
-			Engine.Run(2f);
+			Engine.Start("MainScene");
+			Engine.Run(5f);
+			Click(new Vector2(600, 400));
+			Example.Program.Tap("Level0-0");
+			Example.Program.Tap("Play");
+			Engine.Run(3f);
+			Assert.Equal(new[] { "GameScene", "UIScene" }, loadedScenes.Skip(loadedScenes.Count - 2));
+			Assert.Equal("worlds/bamboo/level01", GameWorldLevel.value);
 			Assert.Equal(0, Time.timeScale);
 			DataRow tutorial = new SqliteDatabase("config.db").ExecuteQuery("SELECT wasShown FROM tutorials WHERE level = '0-0'").Rows[0];
 			Assert.Equal(1, tutorial["wasShown"]);
