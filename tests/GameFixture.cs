@@ -39,6 +39,15 @@ namespace Tests
 			return ((MVCSContext)Context.firstContext).injectionBinder.GetInstance<T>();
 		}
 
+		/// <summary>Starts the player and taps to start, as a new player reaches the map.</summary>
+		protected ICommonConfig StartMenu()
+		{
+			Engine.Start("MainScene");
+			Engine.Run(5f);
+			Click(new Vector2(600, 400));
+			return Get<ICommonConfig>();
+		}
+
 		protected void StartLevel(string path, params bool[] boosts)
 		{
 			Engine.Start("MainScene");

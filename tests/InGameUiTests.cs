@@ -166,9 +166,7 @@ namespace Tests
 		[Fact]
 		public void TheFirstLevelShowsItsTutorialOnceAndPausesTheGame()
 		{
-			Engine.Start("MainScene");
-			Engine.Run(5f);
-			Click(new Vector2(600, 400));
+			StartMenu();
 			Example.Program.Tap("Level0-0");
 			Example.Program.Tap("Play");
 			Engine.Run(3f);

@@ -3,7 +3,6 @@ using CodenamePanda;
 using CodenamePanda.Api;
 using CodenamePanda.Menu;
 using Jalvivio.Security;
-using strange.extensions.context.impl;
 using UnityEngine;
 using Xunit;
 
@@ -11,14 +10,6 @@ namespace Tests
 {
 	public class MenuTests : GameFixture
 	{
-		private ICommonConfig StartMenu()
-		{
-			Engine.Start("MainScene");
-			Engine.Run(5f);
-			Click(new Vector2(600, 400));
-			return ((MVCSContext)Context.firstContext).injectionBinder.GetInstance<ICommonConfig>();
-		}
-
 		/// <summary>Opens the marks up to a level as a save with that progress does; they start the next frame.</summary>
 		private static void OpenMarks(int world, int level)
 		{
