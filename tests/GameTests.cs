@@ -32,6 +32,7 @@ namespace Tests
 			Assert.DoesNotContain(new Vector3(4, 0, 5), Get<IPathFinder>().GetWaypointNetwork());
 			Assert.Equal(2, Get<IPlayerModel>().bombCount);
 			Assert.Equal(1, Get<ICollectablesModel>().bombCollectablesCount);
+			Assert.InRange(GameTime.frameCount, 1, 91);
 		}
 
 		[Fact]

@@ -146,6 +146,12 @@ namespace Tests
 			Assert.Contains("wanttoquit", GUI.ScreenText());
 			ClickOn("No");
 			Assert.DoesNotContain("wanttoquit", GUI.ScreenText());
+
+			Input.SetJoystickNames("Gamepad");
+			Press(KeyCode.Escape);
+			Press(KeyCode.JoystickButton0);
+			Assert.DoesNotContain("wanttoquit", GUI.ScreenText());
+			Assert.True(GameObject.Find("Level0-0").collider.enabled);
 		}
 
 		[Fact]

@@ -76,7 +76,9 @@ namespace Tests
 			System.Collections.Generic.List<UIState> states = new System.Collections.Generic.List<UIState>();
 			Get<GlobalUIStatusSignal>().AddListener(states.Add);
 			Get<CreateExplosionSignal>().Dispatch(Player.position, false);
-			Engine.Run(2f);
+			Engine.Run(1.3f);
+			Assert.False(Get<IPlayerModel>().blinkActivated);
+			Engine.Run(0.7f);
 			Assert.Equal(1, GameWorldLevel.hp);
 			Assert.DoesNotContain(UIState.LEVEL_FAILED, states);
 
@@ -117,6 +119,10 @@ namespace Tests
 			enemy.position = Player.position;
 			Engine.Step();
 			Assert.Equal(1, GameWorldLevel.hp);
+
+			Get<GlobalSetShieldSignal>().Dispatch();
+			Engine.Step();
+			Assert.True(Player.Find("Shield").gameObject.activeSelf);
 		}
 
 		[Fact]

@@ -18,6 +18,7 @@ namespace CodenamePanda
 		private static int _frameCount = 1;
 		private static float _pausedTime = 0f;
 		private static int _pausedFrames = 0;
+		private static int _currentGameStartFrame = 0;
 		private static float _currentGameStartTime = Time.time;
 		private static float _timeLeft = 0f;
 		private static bool _isTimerRunning = false;
@@ -44,7 +45,7 @@ namespace CodenamePanda
 				_pausedFrames++;
 			} else {
 				_time = Time.time-_pausedTime-_currentGameStartTime;
-				_frameCount = Time.frameCount - _pausedFrames;
+				_frameCount = Time.frameCount - _pausedFrames - _currentGameStartFrame;
 				
 				if (_isTimerRunning) {
 					// Once the countdown reaches zero, timerEndedEvent fires on every unpaused
@@ -79,6 +80,7 @@ namespace CodenamePanda
 			_pausedTime=0;
 			_pausedFrames = 0;
 			_currentGameStartTime=Time.time;
+			_currentGameStartFrame = Time.frameCount - 1;
 			_timeLeft = timeLeft;
 			_isTimerRunning = true;
 		}

@@ -138,7 +138,7 @@ namespace CodenamePanda.Game
                     playerMesh.renderer.materials[i].color = originalColors[i];
                 }                
                 yield return 0.001f;                                                
-                timer -= Time.deltaTime;
+                timer -= 2 * Time.deltaTime;
             }
         }
 

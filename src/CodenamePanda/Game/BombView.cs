@@ -29,7 +29,7 @@ namespace CodenamePanda.Game
 
         private IEnumerator ArmDelay(float detonationTime, int explosionRange, bool hasDetonator,float delay,bool isBlock)
         {
-            yield return delay;
+            yield return new WaitForSeconds(delay);
             armBombSignal.Dispatch(detonationTime, explosionRange,hasDetonator, isBlock);
         }
 

@@ -50,11 +50,9 @@ namespace CodenamePanda.Game
 				// Needs a scene object named ShieldCooldown with a CircularProgress component.
 				CircularProgress cp = GameObject.Find("ShieldCooldown").GetComponent<CircularProgress>();
 				routineRunner.StartPausableCoroutine(cp.RadialProgress());
-				// A float yielded from a Unity coroutine does not wait that many seconds; it
-				// resumes after a frame.
+				// Run by the pausable scheduler, a yielded float waits that many seconds of game time.
 				yield return duration;
-				// shieldActivated is never reset here, so a later call will not start a shield
-				// again.
+				playerModel.shieldActivated = false;
 				activateShieldSignal.Dispatch(false);
 				activateFlashSignal.Dispatch(false);
 
@@ -63,8 +61,7 @@ namespace CodenamePanda.Game
 		
 		private IEnumerator invokeFlashTimer()
 		{
-			// Yielding 8f does not wait eight seconds in Unity; the coroutine resumes on a later
-			// frame.
+			// Waits eight seconds of game time on the pausable scheduler.
 			yield return 8f;
 			activateFlashSignal.Dispatch(true);
 		}

@@ -92,6 +92,7 @@ namespace CodenamePanda.Game
             // SimpleMove every frame.
             move = Vector3.zero;
             isMoving = false;
+            stopMovement = false;
         }
 
         /// <summary>

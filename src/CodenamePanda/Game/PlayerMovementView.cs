@@ -100,7 +100,7 @@ namespace CodenamePanda.Game
                 {
                     if (commonConfig.soundsOn)
                     {
-                        AudioSource audio = (AudioSource)this.gameObject.AddComponent<AudioSource>();
+                        AudioSource audio = this.gameObject.GetComponent<AudioSource>() ?? (AudioSource)this.gameObject.AddComponent<AudioSource>();
                         audio.clip = Resources.Load("sounds/cartoon-game-voice-wounded") as AudioClip;
                         audio.Play();
                     }
@@ -114,7 +114,7 @@ namespace CodenamePanda.Game
                 {
                     if (commonConfig.soundsOn)
                     {
-                        AudioSource audio = (AudioSource)this.gameObject.AddComponent<AudioSource>();
+                        AudioSource audio = this.gameObject.GetComponent<AudioSource>() ?? (AudioSource)this.gameObject.AddComponent<AudioSource>();
                         audio.clip = Resources.Load("sounds/punch-bone-break-and-male-groa") as AudioClip;
                         audio.Play();
                     }
@@ -142,7 +142,8 @@ namespace CodenamePanda.Game
         }
 
         /// <summary>
-        /// The blink lasts about waitTime seconds: each pass subtracts the frame time plus 0.002.
+        /// The blink lasts about waitTime seconds: each pass spans two waits, so it subtracts two
+        /// frame times plus 0.002.
         /// </summary>
         IEnumerator Blink(int waitTime)
         {
@@ -158,7 +159,7 @@ namespace CodenamePanda.Game
                     playerMesh.renderer.materials[i].color = originalColors[i];
                 }
                 yield return .001f;
-                timer = timer - (Time.deltaTime + .002f);
+                timer = timer - (2 * Time.deltaTime + .002f);
             }
 
             playerModel.blinkActivated = false;

@@ -125,7 +125,7 @@ namespace CodenamePanda.Main {
 					touch[0].endedPosition = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
 					touch[0].distance = Vector2.Distance(touch[0].position, touch[0].beganPosition);
 					touch[0].distanceRelative = touch[0].distance / Screen.height;
-					touch[0].deltaPosition = lastMousePosition - touch[0].position;
+					touch[0].deltaPosition = touch[0].position - lastMousePosition;
 					touch[0].touchTime += Time.deltaTime;
 				}
 				else if(touch[0].phase == TouchPhase.Ended && touch[0].fingerId != -1) {

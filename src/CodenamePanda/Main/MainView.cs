@@ -41,13 +41,14 @@ namespace CodenamePanda.Main {
 		}
 
 		/// <summary>
-		/// Dispatches START_GAME once per level, with the world folder and the given id as the
-		/// argument.
+		/// Draws a button per level; the one pressed dispatches START_GAME with the world folder and
+		/// the level file as the argument.
 		/// </summary>
 		public void RenderWorldMenu(List<World> worlds, int id) {
 			foreach(World w in worlds) {
 				foreach(Level level in w.levels) {
-					gameActionSignal.Dispatch(PushButton.START_GAME, w.folder + "/" + id);
+					if(GUILayout.Button(level.name))
+						gameActionSignal.Dispatch(PushButton.START_GAME, w.folder + "/" + level.file);
 				}
 			}
 

@@ -298,6 +298,8 @@ namespace CodenamePanda.Menu
 						Application.Quit();
 					}
 					if(quitOptionNum == 1) {
+						toggleColliders(true);
+						cameraMovingScript.enabled = true;
 						quitWanted = false;
 					}
 				}						

@@ -47,28 +47,26 @@ namespace CodenamePanda.Menu
 			{
 				// Models
 				injectionBinder.Bind<ICommonConfig>().To<CommonConfig>().CrossContext().ToSingleton();
-				// Only ICommonConfig is cross-context; these singletons belong to this context
-				// alone.
-				injectionBinder.Bind<IGameModel>().To<GameModel>().ToSingleton();
-				injectionBinder.Bind<IPlayerModel>().To<PlayerModel>().ToSingleton();
-				injectionBinder.Bind<IRoutineRunner>().To<RoutineRunner>().ToSingleton();
-				injectionBinder.Bind<ILevelData>().To<LevelData>().ToSingleton();
-				injectionBinder.Bind<ICollectablesModel>().To<CollectablesModel>().ToSingleton();
+				injectionBinder.Bind<IGameModel>().To<GameModel>().CrossContext().ToSingleton();
+				injectionBinder.Bind<IPlayerModel>().To<PlayerModel>().CrossContext().ToSingleton();
+				injectionBinder.Bind<IRoutineRunner>().To<RoutineRunner>().CrossContext().ToSingleton();
+				injectionBinder.Bind<ILevelData>().To<LevelData>().CrossContext().ToSingleton();
+				injectionBinder.Bind<ICollectablesModel>().To<CollectablesModel>().CrossContext().ToSingleton();
 
 				// Signal bindings
-				injectionBinder.Bind<GameInputSignal>().ToSingleton();
-				injectionBinder.Bind<GlobalStartGameSignal>().ToSingleton();
-				injectionBinder.Bind<GlobalQuitToMenuSignal>().ToSingleton();
-				injectionBinder.Bind<GlobalPauseGameSignal>().ToSingleton();
-				injectionBinder.Bind<GlobalUnpauseGameSignal>().ToSingleton();
-				injectionBinder.Bind<GlobalRestartGameSignal>().ToSingleton();
-				injectionBinder.Bind<GlobalChangeCameraSignal>().ToSingleton();
-				injectionBinder.Bind<GlobalPlaceBombSignal>().ToSingleton();
-				injectionBinder.Bind<GlobalDetonateBombsSignal>().ToSingleton();
-				injectionBinder.Bind<GlobalDestroyPlayerSignal>().ToSingleton();
-				injectionBinder.Bind<GlobalSetShieldSignal>().ToSingleton();
+				injectionBinder.Bind<GameInputSignal>().CrossContext().ToSingleton();
+				injectionBinder.Bind<GlobalStartGameSignal>().CrossContext().ToSingleton();
+				injectionBinder.Bind<GlobalQuitToMenuSignal>().CrossContext().ToSingleton();
+				injectionBinder.Bind<GlobalPauseGameSignal>().CrossContext().ToSingleton();
+				injectionBinder.Bind<GlobalUnpauseGameSignal>().CrossContext().ToSingleton();
+				injectionBinder.Bind<GlobalRestartGameSignal>().CrossContext().ToSingleton();
+				injectionBinder.Bind<GlobalChangeCameraSignal>().CrossContext().ToSingleton();
+				injectionBinder.Bind<GlobalPlaceBombSignal>().CrossContext().ToSingleton();
+				injectionBinder.Bind<GlobalDetonateBombsSignal>().CrossContext().ToSingleton();
+				injectionBinder.Bind<GlobalDestroyPlayerSignal>().CrossContext().ToSingleton();
+				injectionBinder.Bind<GlobalSetShieldSignal>().CrossContext().ToSingleton();
 				injectionBinder.Bind<IScreenUtil>().To<ScreenUtil>().ToSingleton();
-				injectionBinder.Bind<GlobalUIStatusSignal>().ToSingleton();
+				injectionBinder.Bind<GlobalUIStatusSignal>().CrossContext().ToSingleton();
 				injectionBinder.Bind<GameWorldLevelSignal>().ToSingleton();
 			}
 		}

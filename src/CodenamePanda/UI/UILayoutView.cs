@@ -35,6 +35,8 @@ namespace CodenamePanda.UI
                     rt.sizeDelta = new Vector2(130, 130);
                 hintsController.SetActive(true);
 				hintsKeyboard.SetActive(false);
+				joystick.SetActive(false);
+				joystickHandler.enabled = false;
                 pausePopup.anchoredPosition = new Vector2 (-50, -40);
 				break;
 			case InputMethod.MOUSEKEYBOARD:
@@ -46,6 +48,8 @@ namespace CodenamePanda.UI
                     rt.sizeDelta = new Vector2(130, 130);
                 hintsController.SetActive(false);
 				hintsKeyboard.SetActive(true);
+				joystick.SetActive(false);
+				joystickHandler.enabled = false;
 				pausePopup.anchoredPosition = new Vector2 (-50, -40);
 				break;
 			case InputMethod.TOUCH:
@@ -56,8 +60,7 @@ namespace CodenamePanda.UI
 				// Touch buttons grow from 130 by 130 to 220 by 220.
 				foreach (RectTransform rt in resizeButtons)
 					rt.sizeDelta = new Vector2 (220, 220);
-				// Only touch turns the joystick on. The other branches never turn it off, so it
-				// stays on after touch.
+				// Only touch turns the joystick on; the other layouts turn it off.
 				joystick.SetActive (true);
 				joystickHandler.enabled = true;
 				hintsController.SetActive (false);
