@@ -13,14 +13,14 @@ public class CameraPathFollow : MonoBehaviour
 
     void Start()
     {
-        // Scales the 0 to 1 z fraction by the spline length per unit of z.
+        // The spline length per unit of z; GetPoint itself takes the 0 to 1 z fraction.
         diff = spline.GetLength() / (top.position.z - bottom.position.z);
     }
 
     // Update is called once per frame
     void Update()
     {
-        progress = Mathf.InverseLerp(bottom.position.z, top.position.z, cam.position.z) * diff;
+        progress = Mathf.InverseLerp(bottom.position.z, top.position.z, cam.position.z);
         Vector3 newPos = spline.GetPoint(progress);
         newPos.y = cam.position.y;
         newPos.z = cam.position.z;

@@ -9,8 +9,9 @@ public class EnemyPanel : MonoBehaviour
 
     public void SetCount(int currentPower)
     {
-        // Lit count is the power gap plus one, at least one; power 5 against 3 lights 3.
-        int stars = System.Math.Max(power - currentPower + 1, 1);
+        // Lit count is the power gap plus one, at least one and at most all blasts; power 5
+        // against 3 lights 3.
+        int stars = System.Math.Min(System.Math.Max(power - currentPower + 1, 1), blasts.Length);
         for (int i = 0; i < stars; i++)
         {
             blasts[i].SetActive(true);

@@ -37,7 +37,7 @@ public class FullScreenPromo : MonoBehaviour {
         if (PlayerPrefs.HasKey(DB_Entry+"_Seen"))//load last date
         {
 
-            System.DateTime lastDate = System.Convert.ToDateTime(PlayerPrefs.GetString(DB_Entry + "_Seen"));
+            System.DateTime lastDate = System.Convert.ToDateTime(PlayerPrefs.GetString(DB_Entry + "_Seen"), System.Globalization.CultureInfo.InvariantCulture);
             int daysPassed = GetDaysPassed(lastDate);
             if (daysPassed < 1)
                 return;
@@ -79,7 +79,7 @@ public class FullScreenPromo : MonoBehaviour {
         PlayerPrefs.SetInt(DB_Entry, times);//save times
 
         System.DateTime now = System.DateTime.Now;
-        PlayerPrefs.SetString(DB_Entry + "_Seen", now.ToString());//save last date
+        PlayerPrefs.SetString(DB_Entry + "_Seen", now.ToString(System.Globalization.CultureInfo.InvariantCulture));//save last date
 
         FindObjectOfType<PromoController>().enabled = false;
 

@@ -14,10 +14,10 @@ public class MeshDeform : MonoBehaviour {
         MeshFilter filter = collision.collider.GetComponent<MeshFilter>();
         Mesh mesh = filter.mesh;
         Vector3[] deformingVertices = mesh.vertices;
-        Vector3 collPos = transform.InverseTransformPoint(collision.contacts[0].point);
+        Vector3 collPos = collision.collider.transform.InverseTransformPoint(collision.contacts[0].point);
         // The dent radius equals the speed, so a speed of 2 dents vertices within 2 units.
         float radius= relativeVelocity.magnitude; 
-        Vector3 force= transform.InverseTransformDirection(-collision.contacts[0].normal);
+        Vector3 force= collision.collider.transform.InverseTransformDirection(-collision.contacts[0].normal);
         for (int i = 0; i < deformingVertices.Length; i++)
         {
             float distance = Vector3.Distance(deformingVertices[i], collPos);

@@ -102,7 +102,7 @@ public class PromoController : MonoBehaviour
     {
         string e = "clickOnPromo";
         Dictionary<string, object> p = new Dictionary<string, object>();
-        p.Add("forGame", "JungleCrush");
+        p.Add("game", "JungleCrush");
         Analytics.CustomEvent(e, p);
         Application.OpenURL("market://details?id=com.dordario.JungleCrush");
     }
@@ -110,7 +110,7 @@ public class PromoController : MonoBehaviour
     {
         string e = "clickOnPromo";
         Dictionary<string, object> p = new Dictionary<string, object>();
-        p.Add("forGame", "Floaties");
+        p.Add("game", "Floaties");
         Analytics.CustomEvent(e, p);
         Application.OpenURL("market://details?id=com.dordaRio.floaties");
     }

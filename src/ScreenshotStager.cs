@@ -48,8 +48,9 @@ public class ScreenshotStager : Singleton<ScreenshotStager>
                 bytes = screenshot.EncodeToPNG();
             }
 
-            // OpenOrCreate writes over the start of an existing file without truncating it.
-            using (var fs = new FileStream(System.IO.Path.Combine(Application.persistentDataPath, saveToFileName), FileMode.OpenOrCreate))
+            Destroy(screenshot);
+            // Create truncates an existing file, so no bytes of a longer earlier image remain.
+            using (var fs = new FileStream(System.IO.Path.Combine(Application.persistentDataPath, saveToFileName), FileMode.Create))
             {
 
                 using (var w = new BinaryWriter(fs))

@@ -48,7 +48,6 @@ public class Sharing : MonoBehaviour
         string file = Path.Combine(directoryName, fileName);
 
         AndroidJavaClass intentClass = new AndroidJavaClass("net.agasper.unitysharingplugin.Sharing");
-        // Only the bare file name is passed, not the full path.
-        intentClass.CallStatic("Share", "Check out Hero Panda!", shareMessage, fileName);
+        intentClass.CallStatic("Share", "Check out Hero Panda!", shareMessage, file);
     }
 }
