@@ -60,10 +60,18 @@ namespace Tests
 		public void TheComeBackNotificationIsPostedWithSoundAndVibration()
 		{
 			Engine.Start("MainScene");
-			Engine.Run(1f);
+			Engine.Run(5f);
 			Notification posted = NotificationManager.GetNotificationManager().posted[0];
 			Assert.Equal("Come back and play!", posted.contentTitle);
 			Assert.Equal(Notification.Default.Sound | Notification.Default.Vibrate, posted.defaults);
+
+			// The next start is on the day the first one saved as last played: no notification.
+			NotificationManager.GetNotificationManager().posted.Clear();
+			Engine.Reset();
+			strange.extensions.context.impl.Context.firstContext = null;
+			Engine.Start("MainScene");
+			Engine.Run(1f);
+			Assert.Empty(NotificationManager.GetNotificationManager().posted);
 		}
 	}
 }

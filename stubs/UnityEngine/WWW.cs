@@ -8,6 +8,7 @@ namespace UnityEngine {
 		public string error { get { return "no network"; } }
 		public float progress { get { return 0f; } }
 		public string text { get { return ""; } }
+		public void Dispose() {}
 	}
 
 	public class WWWForm {

@@ -109,9 +109,7 @@ namespace CodenamePanda.Api
                 }
             }
             #endregion
-            // This first Notify always runs; triggerNotification may start a second one, and both
-            // then update the same notification.
-            StartCoroutine(Notify());
+            // triggerNotification starts Notify only when the player has been away long enough.
             triggerNotification();
         }
           #region test_notify
@@ -128,6 +126,7 @@ namespace CodenamePanda.Api
             // second coroutine, overwrite this one notification.
             manager.Notify(0, builder.Build());
 
+            if (www != null) www.Dispose();
             www = new WWW("https://studio.example/");
            
             
@@ -138,7 +137,7 @@ namespace CodenamePanda.Api
             {
                 // Progress is 0..1 from WWW and is scaled to the 0..100 range set as the maximum
                 // above, e.g. 0.42 becomes 42.
-                builder.SetProgress(100, (int)(www.progress * 100), true);
+                builder.SetProgress(100, (int)(www.progress * 100), false);
                 builder.SetNumber((int)(www.progress * 100));
                 manager.Notify(0, builder.Build());
                 // Re-posting the notification each frame under the same id 0 replaces it rather
@@ -153,6 +152,7 @@ namespace CodenamePanda.Api
            builder.SetTicker(thisLanguageManager.GetTextValue("HeroPanda.notificationticker"));
             builder.SetContentText(thisLanguageManager.GetTextValue("HeroPanda.notificationcontenttext"));
             builder.SetContentIntent(null);
+            builder.SetProgress(0, 0, false);
             manager.Notify(0, builder.Build());
         }
         #endregion

@@ -71,9 +71,10 @@ namespace CodenamePanda.Game
 
             if (commonConfig.soundsOn)
             {
-                // A new AudioSource is added to the player on every pickup, because this item is
-                // destroyed next and cannot play the sound itself.
-                audioItem = GameObject.FindGameObjectWithTag("Player").AddComponent<AudioSource>() as AudioSource;
+                // The player's AudioSource plays the sound (one is added if it has none), because
+                // this item is destroyed next and cannot play the sound itself.
+                GameObject player = GameObject.FindGameObjectWithTag("Player");
+                audioItem = player.GetComponent<AudioSource>() ?? player.AddComponent<AudioSource>() as AudioSource;
                 audioItem.clip = Resources.Load("sounds/039027907-xylo-mallet-complete-sound-6-p") as AudioClip;
                 audioItem.Play();
             }

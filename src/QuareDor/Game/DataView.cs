@@ -95,6 +95,7 @@ namespace CodenamePanda.Game
 			sb.AppendLine();
             sb.AppendLine("ICollectablesModel");
             sb.AppendLine(GetCollectablesModelData());
+            guiText.text = sb.ToString();
         }
 
         private string GetFpsText()

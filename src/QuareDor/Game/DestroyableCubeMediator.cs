@@ -27,7 +27,7 @@ namespace CodenamePanda.Game
         private AudioSource audio;
 
         /// <summary>
-        /// Subscribes to bubble messages but only removes the destroy listener in OnRemove.
+        /// Subscribes to bubble messages and the view's destroy signal; OnRemove removes both.
         /// </summary>
         public override void OnRegister()
         {
@@ -41,6 +41,7 @@ namespace CodenamePanda.Game
         public override void OnRemove()
         {
             view.destroySignal.RemoveListener(OnDestroySignal);
+            sendBubbleMsgSignal.RemoveListener(OnSendBubbleMsgSignal);
         }
 
         private void OnSendBubbleMsgSignal(string msg)

@@ -82,7 +82,6 @@ namespace CodenamePanda.UI
 			
 			view.gameActionSignal.AddListener(OnGameAction);
 			changeUIStateSignal.AddListener(OnChangeUIState);
-			// This listener is never removed in OnRemove, unlike the other two.
 			gameStatusSignal.AddListener(OnItemCount);
 		}
 
@@ -103,6 +102,7 @@ namespace CodenamePanda.UI
 		{
 			view.gameActionSignal.RemoveListener(OnGameAction);
 			changeUIStateSignal.RemoveListener(OnChangeUIState);
+			gameStatusSignal.RemoveListener(OnItemCount);
 		}
 		
 		private void OnGameAction (UIView.PushButton button, object obj)
@@ -191,6 +191,7 @@ namespace CodenamePanda.UI
 		    tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
 		    tex.Apply();
 		    byte[] screenshot = tex.EncodeToPNG();
+		    Destroy(tex);
 		
 		    var wwwForm = new WWWForm();
 		    wwwForm.AddBinaryData("image", screenshot, "InteractiveConsole.png");

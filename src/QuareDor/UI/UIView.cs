@@ -66,9 +66,6 @@ namespace CodenamePanda.UI
 				break;
 				
 			case UIState.PAUSE_MENU:
-				// Dispatched every OnGUI call while paused, so the state flips back to GAME right
-				// away.
-				changeUIStateSignal.Dispatch(UIState.GAME);
 				if(GUI.Button(screenUtil.GetScreenRect(0.85f, 0.0f, 0.15f, 0.1f), "Resume Game"))
 					gameActionSignal.Dispatch(PushButton.UNPAUSE_GAME, null);
 				if(GUI.Button(screenUtil.GetScreenRect(0.85f, 0.1f, 0.15f, 0.1f), "Restart Game"))
@@ -98,9 +95,6 @@ namespace CodenamePanda.UI
 		
 		private void RenderWorldMenu(int id)
 		{
-			// Starts this fixed level on every call, before the world list is drawn.
-			gameActionSignal.Dispatch(PushButton.START_GAME, "world01/level08");
-			
 			scrollPosition = GUILayout.BeginScrollView(scrollPosition);
 			foreach(var w in worlds)
 			{
