@@ -68,7 +68,7 @@ namespace Tests
 			// The next start is on the day the first one saved as last played: no notification.
 			NotificationManager.GetNotificationManager().posted.Clear();
 			Engine.Reset();
-			strange.extensions.context.impl.Context.firstContext = null;
+			Context.firstContext = null;
 			Engine.Start("MainScene");
 			Engine.Run(1f);
 			Assert.Empty(NotificationManager.GetNotificationManager().posted);
