@@ -263,46 +263,44 @@ namespace CodenamePanda.Game
                 }
             }
 
-            int numW = 0;
-            int numA = 0;
+            int savedWorld = 0;
+            int savedLevel = 0;
 
             // A failed TryParse leaves the value 0, so a missing or malformed saved level reads as
             // 0-0.
-            int.TryParse(WorldLevelExtractor.getWorldLevel(0, level), out numW);
-            int.TryParse(WorldLevelExtractor.getWorldLevel(1, level), out numA);
+            int.TryParse(WorldLevelExtractor.getWorldLevel(0, level), out savedWorld);
+            int.TryParse(WorldLevelExtractor.getWorldLevel(1, level), out savedLevel);
 
-            int currW = 0;
-            int currA = 0;
+            int nextLevel = 0;
+            int nextWorld = 0;
 
-            // Index 1 is read into currW and index 0 into currA here, the reverse of the
-            // saved-level reads above.
-            int.TryParse(WorldLevelExtractor.getWorldLevel(1, GameWorldLevel.currentWorldLevel), out currW);
-            int.TryParse(WorldLevelExtractor.getWorldLevel(0, GameWorldLevel.currentWorldLevel), out currA);
+            int.TryParse(WorldLevelExtractor.getWorldLevel(1, GameWorldLevel.currentWorldLevel), out nextLevel);
+            int.TryParse(WorldLevelExtractor.getWorldLevel(0, GameWorldLevel.currentWorldLevel), out nextWorld);
 
             // Advances to the next level: 9 wraps to 0 and moves to the next part, e.g. 1-9
             // becomes 2-0 and 1-4 becomes 1-5.
-            if (currW == 9)
+            if (nextLevel == 9)
             {
-                currW = 0;
-                currA = currA + 1;
+                nextLevel = 0;
+                nextWorld = nextWorld + 1;
             }
             else
             {
-                currW = currW + 1;
+                nextLevel = nextLevel + 1;
             }
 
             string newLevel = string.Empty;
 
             // From part 3 onward with a level of 1 or more, the stored level is pinned to 3-0;
-            // currA is set to -1 so the comparison below never sees it as further progress.
-            if (currA >= 3 && currW >= 1)
+            // nextWorld is set to -1 so the comparison below never sees it as further progress.
+            if (nextWorld >= 3 && nextLevel >= 1)
             {
-                currA = -1;
+                nextWorld = -1;
                 newLevel = ac.Encrypt("3-0");
             }
             else
             {
-                newLevel = ac.Encrypt(currA.ToString() + "-" + currW.ToString());
+                newLevel = ac.Encrypt(nextWorld.ToString() + "-" + nextLevel.ToString());
             }
 
             // Collected gold is multiplied by 100 before it is added; diamonds are added one to
@@ -312,7 +310,7 @@ namespace CodenamePanda.Game
 
             // The completed level is written only when it lies beyond the saved one; gold and
             // diamonds are always written.
-            if (currA > numW || (currA == numW && currW > numA))
+            if (nextWorld > savedWorld || (nextWorld == savedWorld && nextLevel > savedLevel))
             {
                 query = "UPDATE `player` SET level_completed = \"" + QuoteValue(newLevel) + "\", diamond = \"" + QuoteValue(ac.Encrypt(commonConfig.playerDiamonds.ToString())) + "\", gold = \"" + QuoteValue(ac.Encrypt(commonConfig.playerGold.ToString())) + "\"  WHERE guid = \"" + QuoteValue(guid) + "\"";
                 sqlDB.ExecuteNonQuery(query);
