@@ -66,11 +66,11 @@ namespace CodenamePanda.Game
                 }
 
                 character.AddComponent<AIMovementView>();
-                AIMovementView tmp = (AIMovementView) character.GetComponent("AIMovementView");
-                tmp.HP = characterData.HP;
+                AIMovementView aiMovementView = (AIMovementView) character.GetComponent("AIMovementView");
+                aiMovementView.HP = characterData.HP;
                 // A BOSS always gets Power 4, whatever characterData.Power held.
-                tmp.Power = character.tag == "BOSS" ? 4 : characterData.Power;
-                tmp.Speed = characterData.Speed;
+                aiMovementView.Power = character.tag == "BOSS" ? 4 : characterData.Power;
+                aiMovementView.Speed = characterData.Speed;
 
                 // The health bar starts from the same HP as the AI view.
                 HealthBar hp = character.GetComponentInChildren<HealthBar>();

@@ -71,9 +71,9 @@ namespace CodenamePanda.Game
 
             // The scene must contain an object tagged GAv3 carrying GoogleAnalyticsV3, otherwise
             // this throws.
-            var blueAssetsGo = GameObject.FindGameObjectWithTag("GAv3");
-            GoogleAnalyticsV3 blueAssets = blueAssetsGo.GetComponent<GoogleAnalyticsV3>();
-            blueAssets.LogScreen("Level:" + levelPath);
+            var analyticsObject = GameObject.FindGameObjectWithTag("GAv3");
+            GoogleAnalyticsV3 googleAnalytics = analyticsObject.GetComponent<GoogleAnalyticsV3>();
+            googleAnalytics.LogScreen("Level:" + levelPath);
 
             // apply purchased powerups:
             if (GameWorldLevel.increasedPowerups[0]) playerModel.bombCount++;

@@ -169,8 +169,8 @@ namespace CodenamePanda.Menu
         }
 
         public void InitializeValues(bool music, bool sound) {
-            GameObject GA = GameObject.FindGameObjectWithTag("GAv3");
-            googleAnalytics = GA.GetComponent<GoogleAnalyticsV3>();                            
+            GameObject analyticsObject = GameObject.FindGameObjectWithTag("GAv3");
+            googleAnalytics = analyticsObject.GetComponent<GoogleAnalyticsV3>();                            
 
             thisLanguageManager = LanguageManager.Instance;
 			

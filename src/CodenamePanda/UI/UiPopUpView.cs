@@ -254,8 +254,8 @@ namespace CodenamePanda.UI
 			
 			
 			
-			GameObject AH = GameObject.FindGameObjectWithTag("GAv3");
-			googleAnalytics = AH.GetComponent<GoogleAnalyticsV3>();
+			GameObject analyticsObject = GameObject.FindGameObjectWithTag("GAv3");
+			googleAnalytics = analyticsObject.GetComponent<GoogleAnalyticsV3>();
 			
 			
 			OpenIABEventManager.billingSupportedEvent += billingSupportedEvent;
@@ -300,8 +300,8 @@ namespace CodenamePanda.UI
 			padC.Start();
 			this.pauseOptionNum = 3;
 			
-			GameObject AH = GameObject.FindGameObjectWithTag("GAv3");
-			googleAnalytics = AH.GetComponent<GoogleAnalyticsV3>();
+			GameObject analyticsObject = GameObject.FindGameObjectWithTag("GAv3");
+			googleAnalytics = analyticsObject.GetComponent<GoogleAnalyticsV3>();
 
 
 			
@@ -705,8 +705,8 @@ namespace CodenamePanda.UI
 			GUI.skin.label.normal.textColor = Color.white;
 
 			// left aligned
-			int leftAlignX = (int)(Screen.width - 260) / 2;
-			int alignY = (int)(Screen.height - 260) / 2;
+			int leftAlignX = (Screen.width - 260) / 2;
+			int alignY = (Screen.height - 260) / 2;
 			
 			GUI.Label(new Rect(leftAlignX, alignY + 120, 100, 30), "Message:", this.formFieldStyle);
 			
