@@ -31,17 +31,17 @@ namespace CodenamePanda.Game
 		
 		for(int it = 0; it < jsonObject.list.Count; it++)
 		{
-			string key = (string)jsonObject.keys[it];
+			string key = jsonObject.keys[it];
 			if(key.Equals("mapSettings"))
 			{
-				JSONObject field =  (JSONObject)jsonObject.list[it];
+				JSONObject field =  jsonObject.list[it];
 				
 				for(int i = 0; i < field.list.Count; i++)
 				{
-					key = (string)field.keys[i];
+					key = field.keys[i];
 					if(key.Equals("worldId"))
 					{
-						myWorldId = (string)field.list[i].str;
+						myWorldId = field.list[i].str;
 						
 						
 					}
@@ -87,8 +87,8 @@ namespace CodenamePanda.Game
                 foreach (JSONNode items in fields["items"].AsArray)
                 {
 
-                    Quaternion orientation = QuaternionExtensions.GetRotation((string)items["orientation"]); ;
-                    LevelObjectCategory category = JSONLevelHelper.GetCategory((string)items["category"]); ;
+                    Quaternion orientation = QuaternionExtensions.GetRotation((string)items["orientation"]);
+                    LevelObjectCategory category = JSONLevelHelper.GetCategory((string)items["category"]);
                     int points = items["HP"].AsInt;
                     // Both values come from HP, so every object starts at full health.
                     int maxPoints = items["HP"].AsInt;

@@ -46,7 +46,7 @@ namespace CodenamePanda.Menu
 			// Remove all event handlers
 			OpenIABEventManager.billingSupportedEvent -= billingSupportedEvent;
 			OpenIABEventManager.queryInventorySucceededEvent -= queryInventorySucceededEvent;
-			OpenIABEventManager.purchaseSucceededEvent -= purchaseSucceededEvent;;
+			OpenIABEventManager.purchaseSucceededEvent -= purchaseSucceededEvent;
 		}
 		
 		void Start() {
