@@ -74,7 +74,7 @@ namespace CodenamePanda.Game
                 // The player's AudioSource plays the sound (one is added if it has none), because
                 // this item is destroyed next and cannot play the sound itself.
                 GameObject player = GameObject.FindGameObjectWithTag("Player");
-                audioItem = player.GetComponent<AudioSource>() ?? player.AddComponent<AudioSource>() as AudioSource;
+                audioItem = player.GetComponent<AudioSource>() ?? player.AddComponent<AudioSource>();
                 audioItem.clip = Resources.Load("sounds/039027907-xylo-mallet-complete-sound-6-p") as AudioClip;
                 audioItem.Play();
             }

@@ -104,7 +104,7 @@ namespace CodenamePanda.UI
 					if(GUILayout.Button(l.name))
 					{
 						// Level path is built as folder/file, the same form START_GAME passes on.
-						gameActionSignal.Dispatch(PushButton.START_GAME, "" + w.folder + "/" + l.file);
+						gameActionSignal.Dispatch(PushButton.START_GAME, w.folder + "/" + l.file);
 					}
 				}
 			}
