@@ -29,7 +29,7 @@ namespace CodenamePanda.Game
         private int soundsOn;
 
         // UI
-        private GameStatusPanel gsp;
+        private GameStatusPanel gameStatusPanel;
 
         //camera position
         private Vector3 initialPosition = new Vector3(8f, 15f, 6f);
@@ -104,7 +104,7 @@ namespace CodenamePanda.Game
             GameObject dataView = GameObject.Find("DataView(Clone)");
             // Depends on the instantiated DataView keeping Unity's default "(Clone)" name; a
             // rename makes Find return null and this line throw.
-            gsp = dataView.GetComponent<GameStatusPanel>();
+            gameStatusPanel = dataView.GetComponent<GameStatusPanel>();
         }
 
         public void DeactivateCamera()
@@ -119,7 +119,7 @@ namespace CodenamePanda.Game
             currentCameraViewIndex = currentCameraViewIndex % 3;
 
             // The status panel is hidden only in the static overview (index 2).
-            gsp.enabled = (currentCameraViewIndex == 2) ? false : true;
+            gameStatusPanel.enabled = (currentCameraViewIndex == 2) ? false : true;
         }
 
 

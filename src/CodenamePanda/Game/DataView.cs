@@ -26,7 +26,7 @@ namespace CodenamePanda.Game
         private float timeleft;
         private StringBuilder sb = new StringBuilder();
 
-        private GameStatusPanel gsp;
+        private GameStatusPanel gameStatusPanel;
 
         public void Init(IPlayerModel playerModel, IGameModel gameModel, ICollectablesModel collectablesModel)
         {
@@ -37,9 +37,9 @@ namespace CodenamePanda.Game
             // Starting the data view clears any blink left from an earlier session.
             this.playerModel.blinkActivated = false;
 
-            gsp = this.GetComponent<GameStatusPanel>();
+            gameStatusPanel = this.GetComponent<GameStatusPanel>();
             // Set before the first SetData, which replaces it with the "count/max" form.
-            gsp.bombCaption = commonConfig.precreatedBombsCount.ToString();
+            gameStatusPanel.bombCaption = commonConfig.precreatedBombsCount.ToString();
             gameStatusSignal.Dispatch(gameItem.Bomb, collectablesModel.bombCollectablesCount);
             gameStatusSignal.Dispatch(gameItem.Diamond, collectablesModel.diamondCollectablesCount);
             gameStatusSignal.Dispatch(gameItem.Gold, collectablesModel.goldCollectablesCount);
@@ -159,18 +159,18 @@ namespace CodenamePanda.Game
             sb.AppendFormat("bombCollectablesCount: {0}", collectablesModel.bombCollectablesCount);
             // Shows the count plus one against the level cap; with 2 collected and maxbombs 5 it
             // reads "3/5".
-            gsp.bombCaption = (collectablesModel.bombCollectablesCount + 1).ToString() + "/" + level.maxbombs;
+            gameStatusPanel.bombCaption = (collectablesModel.bombCollectablesCount + 1).ToString() + "/" + level.maxbombs;
 
-            gsp.diamondCaption = "+" + collectablesModel.diamondCollectablesCount.ToString();
+            gameStatusPanel.diamondCaption = "+" + collectablesModel.diamondCollectablesCount.ToString();
 
             // Each gold item is worth 100, so 3 items show "+300".
-            gsp.goldCaption = "+" + (collectablesModel.goldCollectablesCount * 100).ToString();
+            gameStatusPanel.goldCaption = "+" + (collectablesModel.goldCollectablesCount * 100).ToString();
 
-            gsp.flameCaption = (collectablesModel.flameCollectablesCount + 1).ToString() + "/" + level.maxflames;
+            gameStatusPanel.flameCaption = (collectablesModel.flameCollectablesCount + 1).ToString() + "/" + level.maxflames;
 
             gameStatusSignal.Dispatch(gameItem.Shield, collectablesModel.shieldCollectablesCount);
 
-            gsp.speedCaption = (collectablesModel.speedCollectablesCount + 1).ToString() + "/" + level.maxspeed;
+            gameStatusPanel.speedCaption = (collectablesModel.speedCollectablesCount + 1).ToString() + "/" + level.maxspeed;
             gameStatusSignal.Dispatch(gameItem.Speed, collectablesModel.speedCollectablesCount);
 
             return sb.ToString();

@@ -93,7 +93,7 @@ namespace CodenamePanda.Game
                 {
                     if (commonConfig.soundsOn)
                     {
-                        audio = gameObject.AddComponent<AudioSource>() as AudioSource;
+                        audio = gameObject.AddComponent<AudioSource>();
                         audio.clip = Resources.Load("sounds/008701536-applause-cheering-children") as AudioClip;
                         audio.Play();
                     }
@@ -151,7 +151,7 @@ namespace CodenamePanda.Game
                         item.transform.GetChild(0).gameObject.SetActive(true);
                         if (commonConfig.soundsOn)
                         {
-                            audioItem = item.transform.GetChild(0).gameObject.AddComponent<AudioSource>() as AudioSource;
+                            audioItem = item.transform.GetChild(0).gameObject.AddComponent<AudioSource>();
                             audioItem.clip = Resources.Load("sounds/018154772-approved-interface-sound-8") as AudioClip;
 
                             // Runs through the pausable runner, so the sound waits while the game
@@ -168,7 +168,7 @@ namespace CodenamePanda.Game
 
         IEnumerator itemAudio()
         {
-            // Yielding a float waits one frame in Unity, not half a second.
+            // The pausable runner reads a yielded float as game seconds.
             yield return 0.5f;
 
             audioItem.Play();
@@ -176,15 +176,15 @@ namespace CodenamePanda.Game
 
         private IEnumerator showWinPopup(float waitTime)
         {
-            SpeechBubble sb = gameObject.GetComponentInParent<SpeechBubble>();
-            sb.setCaption("I saved the Panda kid!!!");
-            sb.ShowBubble();
+            SpeechBubble speechBubble = gameObject.GetComponentInParent<SpeechBubble>();
+            speechBubble.setCaption("I saved the Panda kid!!!");
+            speechBubble.ShowBubble();
 
             yield return waitTime;
 
             changeUIStateSignal.Dispatch(UIState.LEVEL_COMPLETED);
 
-            sb.HideBubble();
+            speechBubble.HideBubble();
         }
 
     }

@@ -103,15 +103,15 @@ namespace CodenamePanda.UI
 			{
 				// Throws NullReferenceException if no active object carries the EveryplayButton
 				// tag.
-				GameObject goe = GameObject.FindGameObjectWithTag("EveryplayButton");
-				goe.SetActive(true);
+				GameObject everyplayButtonObject = GameObject.FindGameObjectWithTag("EveryplayButton");
+				everyplayButtonObject.SetActive(true);
 				everyplayButton.enabled = true;
 				everyplayButton.transform.position = positionRT + new Vector3(-5.5f, -0.8f, 0.0f);
 			}
 			else
 			{
-				GameObject goe = GameObject.FindGameObjectWithTag("EveryplayButton");
-				goe.SetActive(false);
+				GameObject everyplayButtonObject = GameObject.FindGameObjectWithTag("EveryplayButton");
+				everyplayButtonObject.SetActive(false);
 				everyplayButton.enabled = false;
 			}
 

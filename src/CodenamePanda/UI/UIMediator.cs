@@ -85,9 +85,9 @@ namespace CodenamePanda.UI
 			gameStatusSignal.AddListener(OnItemCount);
 		}
 
-		public void OnItemCount( gameItem gi, int count)
+		public void OnItemCount( gameItem item, int count)
 		{
-			switch (gi)
+			switch (item)
 			{
 				case gameItem.Power: break;
 				case gameItem.Flame: break;
@@ -110,9 +110,9 @@ namespace CodenamePanda.UI
 			switch(button)
 			{
 				case UIView.PushButton.START_GAME:
-					string s = obj as string;
+					string levelPath = obj as string;
 					// obj is expected to be a level path string; any other type arrives as null.
-					globalStartGameSignal.Dispatch(s);
+					globalStartGameSignal.Dispatch(levelPath);
 					changeUIStateSignal.Dispatch(UIState.GAME);
 
 				break;

@@ -79,8 +79,8 @@ namespace CodenamePanda.UI
 		public override void OnRegister()
 		{
 			// Throws if no object is tagged GAv3 or it lacks GoogleAnalyticsV3.
-			GameObject go = GameObject.FindGameObjectWithTag("GAv3");
-			googleAnalytics = go.GetComponent<GoogleAnalyticsV3>();
+			GameObject analyticsObject = GameObject.FindGameObjectWithTag("GAv3");
+			googleAnalytics = analyticsObject.GetComponent<GoogleAnalyticsV3>();
 
 			view.Init(screenUtil);
 			view.gameActionSignal.AddListener(OnGameAction);
@@ -140,8 +140,8 @@ namespace CodenamePanda.UI
 			
 			// Looked up again on each state change instead of relying on the reference from
 			// OnRegister.
-			GameObject go = GameObject.FindGameObjectWithTag("GAv3");
-			googleAnalytics = go.GetComponent<GoogleAnalyticsV3>();
+			GameObject analyticsObject = GameObject.FindGameObjectWithTag("GAv3");
+			googleAnalytics = analyticsObject.GetComponent<GoogleAnalyticsV3>();
 
 			switch(state)
 			{
@@ -176,8 +176,8 @@ namespace CodenamePanda.UI
 				// Level id becomes one leaderboard number: world times 10 plus level, e.g. "5-1"
 				// gives 51. Both parts must parse as integers or int.Parse throws; a level part of
 				// 10 or more would clash with the next world.
-				int xx = 10 * int.Parse(WorldLevelExtractor.getWorldLevel(0, GameWorldLevel.currentWorldLevel));
-				int yy = int.Parse(WorldLevelExtractor.getWorldLevel(1, GameWorldLevel.currentWorldLevel));
+				int worldPart = 10 * int.Parse(WorldLevelExtractor.getWorldLevel(0, GameWorldLevel.currentWorldLevel));
+				int levelPart = int.Parse(WorldLevelExtractor.getWorldLevel(1, GameWorldLevel.currentWorldLevel));
 				// Score is saved before it is posted to the leaderboard.
 				Score.saveScoreForLevel(GameWorldLevel.currentWorldLevel);
 				if(GameWorldLevel.currentWorldLevel == "0-0")
@@ -188,7 +188,7 @@ namespace CodenamePanda.UI
 				{
 					GamesServicesManager.Instance.UnlockAchievement("YOUR_ACHIEVEMENT_ID_WORLD_FIVE_COMPLETED");
 				}
-				GamesServicesManager.Instance.PostScore(Score.score, xx+yy);
+				GamesServicesManager.Instance.PostScore(Score.score, worldPart+levelPart);
 				
 				view.SetType(PopUpType.LEVEL_COMPLETED);
 				googleAnalytics.LogScreen ("Winning Window");
