@@ -10,10 +10,10 @@ public static class GUISizer
 	private static Matrix4x4 m = new Matrix4x4 ();
 	
 	/// <summary>
-	/// Fits a wid×heig layout to the screen, keeping its aspect ratio. Call EndGUI afterwards to
+	/// Fits a width×height layout to the screen, keeping its aspect ratio. Call EndGUI afterwards to
 	/// restore the previous matrix.
 	/// </summary>
-	public static void BeginGUI(float wid, float heig, bool withOffset)
+	public static void BeginGUI(float width, float height, bool withOffset)
 	{
 		curMat = GUI.matrix;		
 
@@ -31,19 +31,19 @@ public static class GUISizer
 			
 			// On a narrower screen, fit the width and centre vertically. For example, a 1024×768
 			// screen with a 1280×720 layout gives scale 0.8 and offset.y 96.
-			if(aspect<wid/heig)
+			if(aspect<width/height)
 			{
-				scale = Screen.width/wid;
+				scale = Screen.width/width;
 				if(withOffset)	
-					offset.y=(Screen.height-heig*scale)*.5f;
+					offset.y=(Screen.height-height*scale)*.5f;
 				else offset.y=0;
 			}
 			else
 			{
-				scale = Screen.height/heig;
+				scale = Screen.height/height;
 				if(withOffset)
-					offset.x=(Screen.width-wid*scale)*.5f;
-				else offset.x=0;;
+					offset.x=(Screen.width-width*scale)*.5f;
+				else offset.x=0;
 			}
 			
 			m.SetTRS(offset,Quaternion.identity,Vector3.one*scale);

@@ -20,11 +20,10 @@ public class MeshDeform : MonoBehaviour {
         Vector3 force= collision.collider.transform.InverseTransformDirection(-collision.contacts[0].normal);
         for (int i = 0; i < deformingVertices.Length; i++)
         {
-            float distance = Vector3.Distance(deformingVertices[i], collPos);
-            Vector3 workLoad = deformingVertices[i] - collPos;
-            if (workLoad.magnitude < radius)
+            Vector3 offset = deformingVertices[i] - collPos;
+            if (offset.magnitude < radius)
             {
-                float ForceFactor=1-(workLoad.magnitude/radius); //ForceFactor is in linear proportionality to closeness of vertex i to collPos
+                float ForceFactor=1-(offset.magnitude/radius); //ForceFactor is in linear proportionality to closeness of vertex i to collPos
                 // With radius 2, a vertex 0.5 away gets factor 0.75 and moves three quarters of
                 // the force.
                 Vector3 deflect = force * ForceFactor;

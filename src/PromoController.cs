@@ -83,35 +83,31 @@ public class PromoController : MonoBehaviour
 
     public void LinkToNewPanda()
     {
-        string e = "clickOnPromo";
-        Dictionary<string, object> p = new Dictionary<string, object>();
-        p.Add("game", "NewPanda");
-        Analytics.CustomEvent(e, p);
+        Dictionary<string, object> eventData = new Dictionary<string, object>();
+        eventData.Add("game", "NewPanda");
+        Analytics.CustomEvent("clickOnPromo", eventData);
         Application.OpenURL("market://details?id=com.dordario.PandaBomberDarkLands");
     }
 
     public void LinkToFriskyCat()
     {
-        string e = "clickOnPromo";
-        Dictionary<string, object> p = new Dictionary<string, object>();
-        p.Add("game", "FriskyCat");
-        Analytics.CustomEvent(e, p);
+        Dictionary<string, object> eventData = new Dictionary<string, object>();
+        eventData.Add("game", "FriskyCat");
+        Analytics.CustomEvent("clickOnPromo", eventData);
         Application.OpenURL("market://details?id=com.dordario.FriskyCat");
     }
     public void LinkToJungleCrush()
     {
-        string e = "clickOnPromo";
-        Dictionary<string, object> p = new Dictionary<string, object>();
-        p.Add("game", "JungleCrush");
-        Analytics.CustomEvent(e, p);
+        Dictionary<string, object> eventData = new Dictionary<string, object>();
+        eventData.Add("game", "JungleCrush");
+        Analytics.CustomEvent("clickOnPromo", eventData);
         Application.OpenURL("market://details?id=com.dordario.JungleCrush");
     }
     public void LinkToFloaties()
     {
-        string e = "clickOnPromo";
-        Dictionary<string, object> p = new Dictionary<string, object>();
-        p.Add("game", "Floaties");
-        Analytics.CustomEvent(e, p);
+        Dictionary<string, object> eventData = new Dictionary<string, object>();
+        eventData.Add("game", "Floaties");
+        Analytics.CustomEvent("clickOnPromo", eventData);
         Application.OpenURL("market://details?id=com.dordaRio.floaties");
     }
 
