@@ -10,18 +10,18 @@ using UnityEngine.UI;
 [RequireComponent(typeof(Button))]
 public class ClickOnFocus : MonoBehaviour
 {
-    private Button b;
+    private Button button;
 
     void Start()
     {
-        b = GetComponent<Button>();
+        button = GetComponent<Button>();
     }
 
     void Update()
     {
         if (EventSystem.current.currentSelectedGameObject == gameObject)
         {
-            b.onClick.Invoke();
+            button.onClick.Invoke();
         }
     }
 }

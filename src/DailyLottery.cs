@@ -122,15 +122,15 @@ public class DailyLottery : MonoBehaviour
     /// </summary>
     private void AddButtonComponent(int index)
     {
-        Button b = gifts[index].gameObject.AddComponent<Button>();
-        b.onClick.AddListener(() => { OpenGift(); });
-        b.transition = Selectable.Transition.SpriteSwap;
+        Button button = gifts[index].gameObject.AddComponent<Button>();
+        button.onClick.AddListener(() => { OpenGift(); });
+        button.transition = Selectable.Transition.SpriteSwap;
         SpriteState state = new SpriteState();
         state.highlightedSprite = giftFocusedImage;
-        b.spriteState = state;
+        button.spriteState = state;
         Navigation nav = new Navigation();
         nav.mode = Navigation.Mode.None;
-        b.navigation = nav;
+        button.navigation = nav;
 
         // Records the previous selection so Close can revert focus to it.
         EventSystemSelectedSwitch.Instance.SwitchTo(gifts[index].gameObject);

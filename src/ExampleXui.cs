@@ -157,13 +157,13 @@ public class ExampleXui : Xui_implementation
 				public override void OnSelfDrop (XDropEvent evt, int targetIndex)
 				{
 						// A negative target falls back to the last entry; an empty inventory makes
-						// tI -1, and the swap is skipped.
-						int tI = targetIndex >= 0 ? targetIndex : xui.GetInventory.Count - 1;
+						// target -1, and the swap is skipped.
+						int target = targetIndex >= 0 ? targetIndex : xui.GetInventory.Count - 1;
 
-						if (evt.Index >= 0 && tI >= 0) {
-								object s0 = xui.GetInventory [tI];
-								xui.GetInventory [tI] = xui.GetInventory [evt.Index];
-								xui.GetInventory [evt.Index] = s0;
+						if (evt.Index >= 0 && target >= 0) {
+								object swapped = xui.GetInventory [target];
+								xui.GetInventory [target] = xui.GetInventory [evt.Index];
+								xui.GetInventory [evt.Index] = swapped;
 								DynamicContainer.Repaint ();
 						}
 				}

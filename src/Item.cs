@@ -43,10 +43,10 @@ public class Item
 		public static ArrayList createRandomItems ()
 		{
 				ArrayList retVal = new ArrayList ();
-				for (int ii = 0; ii < 19; ii++) {
+				for (int i = 0; i < 19; i++) {
 						// Range(int, int) excludes its maximum, so amounts run 0 to 99 and names
 						// run "0" to "18".
-						retVal.Add (new Item ("" + ii, UnityEngine.Random.Range (0, 100)));
+						retVal.Add (new Item ("" + i, UnityEngine.Random.Range (0, 100)));
 				}
 				return retVal;
 		}

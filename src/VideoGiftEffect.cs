@@ -21,20 +21,20 @@ public class VideoGiftEffect : MonoBehaviour {
 	        GameWorldLevel.showVideoPrize = false;
 	        if (GameWorldLevel.videoPrizeCurrency == Currency.Diamond)
 	        {
-	            var g = Instantiate(diamondsPrefab);
+	            var gift = Instantiate(diamondsPrefab);
 	            // Placed 8 units along world Z from the camera, and destroyed after 8 seconds.
-	            g.transform.position = cam.transform.position + new Vector3(0, 0, 8);
-	            g.GetComponentInChildren<Canvas>().worldCamera = cam;
-	            g.GetComponentInChildren<Text>().text = "+" + GameWorldLevel.videoPrize;
-    	        Destroy(g, 8);
+	            gift.transform.position = cam.transform.position + new Vector3(0, 0, 8);
+	            gift.GetComponentInChildren<Canvas>().worldCamera = cam;
+	            gift.GetComponentInChildren<Text>().text = "+" + GameWorldLevel.videoPrize;
+    	        Destroy(gift, 8);
 	        }
 			if (GameWorldLevel.videoPrizeCurrency == Currency.Gold)
 	        {
-	            var g = Instantiate(goldPrefab);
-	            g.transform.position = cam.transform.position + new Vector3(0, 0, 8);
-	            g.GetComponentInChildren<Canvas>().worldCamera = cam;
-	            g.GetComponentInChildren<Text>().text = "+" + GameWorldLevel.videoPrize;
-	            Destroy(g, 8);
+	            var gift = Instantiate(goldPrefab);
+	            gift.transform.position = cam.transform.position + new Vector3(0, 0, 8);
+	            gift.GetComponentInChildren<Canvas>().worldCamera = cam;
+	            gift.GetComponentInChildren<Text>().text = "+" + GameWorldLevel.videoPrize;
+	            Destroy(gift, 8);
 	        }
 	    }
 	}

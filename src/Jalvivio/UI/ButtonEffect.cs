@@ -86,9 +86,9 @@ namespace Jalvivio.UI
                         move = !move;
                         
                         // Looks up the component by type name on this same GameObject.
-                        Component script1 = GetComponent(scriptName);
+                        Component script = GetComponent(scriptName);
 
-                        script1.SendMessage(methodToExecute, argument);
+                        script.SendMessage(methodToExecute, argument);
                         
                     }
                 }
@@ -99,9 +99,9 @@ namespace Jalvivio.UI
                 {
                     move = !move;
 
-                    Component script1 = GetComponent(scriptName);
+                    Component script = GetComponent(scriptName);
 
-                    script1.SendMessage(methodToExecute, argument);
+                    script.SendMessage(methodToExecute, argument);
                     
                 }
             }

@@ -37,9 +37,9 @@ namespace Jalvivio.UI
             Debug.Log("click " + levelName);
 
             // By default "Load" on the named component receives the level name.
-            Component script1 = GetComponent(scriptName);
+            Component script = GetComponent(scriptName);
 
-            script1.SendMessage(methodToExecute, levelName);
+            script.SendMessage(methodToExecute, levelName);
         }
 
         public void Load(string subScene)
