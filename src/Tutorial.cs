@@ -39,10 +39,10 @@ public class Tutorial : MonoBehaviour
 	private static Dictionary<string, int> ld;
 
     //GLOBAL LOGIC
-    public void Activate(string tut)
+    public void Activate(string tutorial)
 	{
 		// A key that matches none of the constants shows nothing.
-		switch (tut) {
+		switch (tutorial) {
 		case 	Tutorial.First:
 			// Only controller and mouse-keyboard swap the hint; for any other method, Movement and
 			// KeyBomb keep whatever state they already had.

@@ -12,7 +12,7 @@ namespace Jalvivio.UI
     [AddComponentMenu("Jalvivio/UI/ButtonEffect_Clickable")]
     public class ButtonEffect_clickable : MonoBehaviour
     {
-        private Vector3 oPos;
+        private Vector3 originalPosition;
         private bool move;
         public int speed = 10;
         public Color32 captionColor;
@@ -199,7 +199,7 @@ namespace Jalvivio.UI
             }
 
             // This is the rest position that the button eases back to whenever move is false.
-            oPos = transform.position;
+            originalPosition = transform.position;
         }
 
         /// <summary>
@@ -304,8 +304,8 @@ namespace Jalvivio.UI
             else
             {
                 // Each call covers a fraction of the remaining distance, so the button approaches
-                // oPos gradually rather than snapping to it.
-                transform.position = Vector3.Lerp(transform.position, oPos, Time.deltaTime * speed);
+                // originalPosition gradually rather than snapping to it.
+                transform.position = Vector3.Lerp(transform.position, originalPosition, Time.deltaTime * speed);
             }
             GUISizer.EndGUI();
         }
