@@ -73,8 +73,8 @@ namespace CodenamePanda.Game
                 aiMovementView.Speed = characterData.Speed;
 
                 // The health bar starts from the same HP as the AI view.
-                HealthBar hp = character.GetComponentInChildren<HealthBar>();
-                hp.HP = characterData.HP;
+                HealthBar healthBar = character.GetComponentInChildren<HealthBar>();
+                healthBar.HP = characterData.HP;
             }
         }
 
@@ -87,9 +87,7 @@ namespace CodenamePanda.Game
             {
                 throw new ArgumentNullException("character", "No character was found in Resources: " + characterData.characterName);
             }
-            GameObject returnObject = UnityEngine.Object.Instantiate(newCharacter, position, rotation) as GameObject;
-
-            return returnObject;
+            return UnityEngine.Object.Instantiate(newCharacter, position, rotation) as GameObject;
         }
 
         private string getCharacterLocation(AiType aiType)

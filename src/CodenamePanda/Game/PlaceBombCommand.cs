@@ -70,28 +70,23 @@ namespace CodenamePanda.Game
         {
             // Read before GetInstance. A value of 0 means the pool made a new object without a
             // BombView, so one is added below. Reused objects keep theirs.
-            int cnt = bombObjectPool.available;
+            int count = bombObjectPool.available;
             GameObject bomb = bombObjectPool.GetInstance();
-            BombView bombView = null;
+            BombView bombView;
 
             bomb.transform.position = bombPosition;
             bomb.transform.parent = bombsHolder.transform;
             bomb.SetActive(true);
 
-            BombView result;
-
-            if (cnt == 0)
+            if (count == 0)
             {
-                result = bomb.AddComponent<BombView>();
+                bombView = bomb.AddComponent<BombView>();
             }
             else
             {
-                result = bomb.GetComponent<BombView>();
-                bombView = result;
+                bombView = bomb.GetComponent<BombView>();
             }
 
-
-            bombView = result;
             // Arms the bomb with the player's current explosion range and detonator flag.
             bombView.ArmBomb(commonConfig.bombDetonationTime, playerModel.explosionRange, playerModel.hasDetonator, false);
             return bomb;

@@ -71,8 +71,8 @@ namespace CodenamePanda.Game
         public void DestroyCharacter()
         {
             anim.SetBool (Animator.StringToHash ("Dead"), true);
-            Collider[] cs = this.gameObject.GetComponentsInChildren<Collider>();
-            foreach(Collider c in cs){
+            Collider[] colliders = this.gameObject.GetComponentsInChildren<Collider>();
+            foreach(Collider c in colliders){
                 c.enabled = false;
             }
         }
@@ -80,8 +80,8 @@ namespace CodenamePanda.Game
         public void ReviveCharacter()
         {
             anim.SetBool (Animator.StringToHash ("Revived"), true);
-            Collider[] cs = this.gameObject.GetComponentsInChildren<Collider>();
-            foreach(Collider c in cs){
+            Collider[] colliders = this.gameObject.GetComponentsInChildren<Collider>();
+            foreach(Collider c in colliders){
                 c.enabled = true;
             }
             routineRunner.StartPausableCoroutine (showBlink(5f));
@@ -100,7 +100,7 @@ namespace CodenamePanda.Game
                 {
                     if (commonConfig.soundsOn)
                     {
-                        AudioSource audio = this.gameObject.GetComponent<AudioSource>() ?? (AudioSource)this.gameObject.AddComponent<AudioSource>();
+                        AudioSource audio = this.gameObject.GetComponent<AudioSource>() ?? this.gameObject.AddComponent<AudioSource>();
                         audio.clip = Resources.Load("sounds/cartoon-game-voice-wounded") as AudioClip;
                         audio.Play();
                     }
@@ -114,7 +114,7 @@ namespace CodenamePanda.Game
                 {
                     if (commonConfig.soundsOn)
                     {
-                        AudioSource audio = this.gameObject.GetComponent<AudioSource>() ?? (AudioSource)this.gameObject.AddComponent<AudioSource>();
+                        AudioSource audio = this.gameObject.GetComponent<AudioSource>() ?? this.gameObject.AddComponent<AudioSource>();
                         audio.clip = Resources.Load("sounds/punch-bone-break-and-male-groa") as AudioClip;
                         audio.Play();
                     }
