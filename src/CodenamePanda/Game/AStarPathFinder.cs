@@ -109,9 +109,9 @@ namespace CodenamePanda.Game
 			
 			// Random.Range with int arguments excludes the upper bound, so the index stays within
 			// the list.
-			Vector2i fromCoordinates = pathFindingGraph[UnityEngine.Random.Range(0, pathFindingGraph.Count)];
+			Vector2i randomCoordinates = pathFindingGraph[UnityEngine.Random.Range(0, pathFindingGraph.Count)];
 			
-			return new Vector3(fromCoordinates.x, 0.0f, fromCoordinates.y);
+			return new Vector3(randomCoordinates.x, 0.0f, randomCoordinates.y);
 		}
 
 

@@ -85,16 +85,16 @@ namespace CodenamePanda.Game
                 }
             }
 
-            AudioSource clip = GetComponent<AudioSource>();
-            clip.clip = Resources.Load("sounds/008873991-pop-vocal") as AudioClip;
-            clip.Play();
+            AudioSource audioSource = GetComponent<AudioSource>();
+            audioSource.clip = Resources.Load("sounds/008873991-pop-vocal") as AudioClip;
+            audioSource.Play();
             // Blocks stay silent even when sounds are on.
             if (soundsOnInt == 1 && !isBlock)
             {
-                clip.Play();
+                audioSource.Play();
             }
             else {
-                clip.Stop();
+                audioSource.Stop();
             }
 
             this.explosionRange = explosionRange;

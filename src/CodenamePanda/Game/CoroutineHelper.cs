@@ -48,8 +48,8 @@ namespace CodenamePanda.Game
 				playerModel.shieldActivated = true;
 				routineRunner.StartPausableCoroutine(invokeFlashTimer());
 				// Needs a scene object named ShieldCooldown with a CircularProgress component.
-				CircularProgress cp = GameObject.Find("ShieldCooldown").GetComponent<CircularProgress>();
-				routineRunner.StartPausableCoroutine(cp.RadialProgress());
+				CircularProgress shieldCooldown = GameObject.Find("ShieldCooldown").GetComponent<CircularProgress>();
+				routineRunner.StartPausableCoroutine(shieldCooldown.RadialProgress());
 				// Run by the pausable scheduler, a yielded float waits that many seconds of game time.
 				yield return duration;
 				playerModel.shieldActivated = false;

@@ -48,11 +48,11 @@ namespace CodenamePanda.Game
         /// True only if the position, rounded to whole x and z with y forced to 0, is one of the
         /// network points; e.g. (2.4, 0.7, 3.6) is checked as (2, 0, 4).
         /// </summary>
-        private bool CheckIfPositionIsAvailable(Vector3 newPosition,List<Vector3> wayointNetwork)
+        private bool CheckIfPositionIsAvailable(Vector3 newPosition,List<Vector3> waypointNetwork)
         {
             Vector3 roundedNewPosition = new Vector3(Mathf.RoundToInt(newPosition.x), 0, Mathf.RoundToInt(newPosition.z));
 
-            int index = wayointNetwork.FindIndex(w => w.Equals(roundedNewPosition));
+            int index = waypointNetwork.FindIndex(w => w.Equals(roundedNewPosition));
             if (index != -1)
             {
                 return true;

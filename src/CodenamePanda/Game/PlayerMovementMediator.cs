@@ -121,15 +121,14 @@ namespace CodenamePanda.Game
 
         private IEnumerator showBubble(float waitTime, string msg)
         {
-            SpeechBubble sb = gameObject.GetComponentInParent <SpeechBubble>();
-            sb.setCaption(msg);
-            sb.ShowBubble();
+            SpeechBubble speechBubble = gameObject.GetComponentInParent <SpeechBubble>();
+            speechBubble.setCaption(msg);
+            speechBubble.ShowBubble();
 
-            // The float is yielded as a value, not as a WaitForSeconds, so how long the bubble
-            // stays depends on how routineRunner treats a yielded number.
+            // The pausable runner reads a yielded float as game seconds.
             yield return waitTime;
 
-            sb.HideBubble();
+            speechBubble.HideBubble();
         }
 
         private IEnumerator showCompleted(float waitTime, string msg)
@@ -244,10 +243,10 @@ namespace CodenamePanda.Game
 
         private void saveStatus()
         {
-            AnoCrypt ac = new AnoCrypt();
+            AnoCrypt crypt = new AnoCrypt();
             // Rows are keyed by the encrypted device identifier, so the same device always maps to
             // the same row.
-            string guid = ac.Encrypt(SystemInfo.deviceUniqueIdentifier);
+            string guid = crypt.Encrypt(SystemInfo.deviceUniqueIdentifier);
             SqliteDatabase sqlDB = new SqliteDatabase("config.db");
             string query = "SELECT level_completed FROM `player` WHERE guid = \"" + QuoteValue(guid) + "\" LIMIT 1 ";
             DataTable dt = sqlDB.ExecuteQuery(query);
@@ -259,7 +258,7 @@ namespace CodenamePanda.Game
                 {
                     // With several rows the last one wins; with none, level stays empty and both
                     // parsed parts stay 0.
-                    level = ac.Decrypt((string)dr["level_completed"]);
+                    level = crypt.Decrypt((string)dr["level_completed"]);
                 }
             }
 
@@ -296,11 +295,11 @@ namespace CodenamePanda.Game
             if (nextWorld >= 3 && nextLevel >= 1)
             {
                 nextWorld = -1;
-                newLevel = ac.Encrypt("3-0");
+                newLevel = crypt.Encrypt("3-0");
             }
             else
             {
-                newLevel = ac.Encrypt(nextWorld.ToString() + "-" + nextLevel.ToString());
+                newLevel = crypt.Encrypt(nextWorld.ToString() + "-" + nextLevel.ToString());
             }
 
             // Collected gold is multiplied by 100 before it is added; diamonds are added one to
@@ -312,12 +311,12 @@ namespace CodenamePanda.Game
             // diamonds are always written.
             if (nextWorld > savedWorld || (nextWorld == savedWorld && nextLevel > savedLevel))
             {
-                query = "UPDATE `player` SET level_completed = \"" + QuoteValue(newLevel) + "\", diamond = \"" + QuoteValue(ac.Encrypt(commonConfig.playerDiamonds.ToString())) + "\", gold = \"" + QuoteValue(ac.Encrypt(commonConfig.playerGold.ToString())) + "\"  WHERE guid = \"" + QuoteValue(guid) + "\"";
+                query = "UPDATE `player` SET level_completed = \"" + QuoteValue(newLevel) + "\", diamond = \"" + QuoteValue(crypt.Encrypt(commonConfig.playerDiamonds.ToString())) + "\", gold = \"" + QuoteValue(crypt.Encrypt(commonConfig.playerGold.ToString())) + "\"  WHERE guid = \"" + QuoteValue(guid) + "\"";
                 sqlDB.ExecuteNonQuery(query);
             }
             else
             {
-                query = "UPDATE `player` SET diamond = \"" + QuoteValue(ac.Encrypt(commonConfig.playerDiamonds.ToString())) + "\", gold = \"" + QuoteValue(ac.Encrypt(commonConfig.playerGold.ToString())) + "\"  WHERE guid = \"" + QuoteValue(guid) + "\"";
+                query = "UPDATE `player` SET diamond = \"" + QuoteValue(crypt.Encrypt(commonConfig.playerDiamonds.ToString())) + "\", gold = \"" + QuoteValue(crypt.Encrypt(commonConfig.playerGold.ToString())) + "\"  WHERE guid = \"" + QuoteValue(guid) + "\"";
                 sqlDB.ExecuteNonQuery(query);
             }            
         }

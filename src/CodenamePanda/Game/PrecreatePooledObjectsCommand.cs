@@ -42,9 +42,9 @@ namespace CodenamePanda.Game
 				explosions.Add(CreateExplosion());
 			}
 			
-			foreach(GameObject bomb in explosions)
+			foreach(GameObject explosion in explosions)
 			{
-				bombExplosionObjectPool.ReturnInstance(bomb);
+				bombExplosionObjectPool.ReturnInstance(explosion);
 			}
 		}
 		
