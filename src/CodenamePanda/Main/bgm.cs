@@ -98,7 +98,6 @@ namespace CodenamePanda.Main {
 			if (Application.loadedLevelName.Equals ("GameScene")) {
 				try{
 					target = GameObject.FindGameObjectWithTag ("Player").transform;
-					Vector3 setback = new Vector3 (0, 0, -1f);
 					transform.position = target.position;
 				}catch(Exception e){
 					Debug.Log(e.Message);
