@@ -34,8 +34,8 @@ namespace CodenamePanda.Menu
         {
             base.Awake();
             string jsonString = inputFile.text;
-            JSONNode N = JSONNode.Parse(jsonString);
-            world = GetWorld(N);
+            JSONNode worldNode = JSONNode.Parse(jsonString);
+            world = GetWorld(worldNode);
 
             // The next uncompleted level is also unlocked, but the count is capped at currentMax,
             // so levelButtons needs at least currentMax + 1 entries.
@@ -98,11 +98,11 @@ namespace CodenamePanda.Menu
             w.levels = new List<Level>();
 
             JSONArray levels = jsonWorld["levels"].AsArray;
-            foreach (JSONNode jnL in levels)
+            foreach (JSONNode levelNode in levels)
             {
                 Level l = new Level();
-                l.name = (string)jnL["name"];
-                l.file = (string)jnL["file"];
+                l.name = (string)levelNode["name"];
+                l.file = (string)levelNode["file"];
 
                 TextAsset lvlfile = Resources.Load("worlds/" + w.folder + "/" + l.file) as TextAsset;
                 JSONNode lvlfileNode = JSONNode.Parse(lvlfile.text);

@@ -108,9 +108,9 @@ namespace CodenamePanda.Menu
                 .color = selectedColor;
 
             // The camera target is clamped to the same z range as mouse panning.
-            var sMouse = Object.FindObjectOfType<SmoothMousePan>();
-            minY = sMouse.minimumY;
-            maxY = sMouse.maximumY;
+            var mousePan = Object.FindObjectOfType<SmoothMousePan>();
+            minY = mousePan.minimumY;
+            maxY = mousePan.maximumY;
 
             // The camera jumps to the marker on load without animating.
             GetCameraPosition();

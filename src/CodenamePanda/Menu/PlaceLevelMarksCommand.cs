@@ -25,21 +25,21 @@ namespace CodenamePanda.Menu
 			
 			
 			for (int i = 0; i < segments; i++) {
-				GameObject o = MonoBehaviour.Instantiate(GetGameObjectFromResources (commonConfig.prefabsLocation + "LevelMark")) as GameObject;
+				GameObject levelMark = MonoBehaviour.Instantiate(GetGameObjectFromResources (commonConfig.prefabsLocation + "LevelMark")) as GameObject;
 				// Step is i/(segments-1), so with 10 segments the marks sit at 0, 1/9, through 1,
 				// covering both end points.
-				o.transform.position = Vector3.Lerp(start, end, i * 1.0f / (segments - 1));
-				o.transform.LookAt(end);
+				levelMark.transform.position = Vector3.Lerp(start, end, i * 1.0f / (segments - 1));
+				levelMark.transform.LookAt(end);
 			}
 		}
 
 		private GameObject GetGameObjectFromResources (string path){
-			GameObject icon = Resources.Load (path) as GameObject;
-			if (icon == null){
+			GameObject prefab = Resources.Load (path) as GameObject;
+			if (prefab == null){
 				// Failing loudly here avoids instantiating a null prefab later.
 				throw new System.ArgumentException("Object could not be loaded. Path: " + path, "path");
 			}
-			return icon;
+			return prefab;
 		}
 	}
 }

@@ -208,9 +208,9 @@ namespace CodenamePanda.Menu
             priceDiamonds.color = costDiamonds <= commonConfig.playerDiamonds ? Color.yellow : Color.red;
         }
 
-        public void UpdateHelper(LevelSelectorGUI hlp)
+        public void UpdateHelper(LevelSelectorGUI sidePanel)
         {
-            hlp.UpdateList(currentPower);
+            sidePanel.UpdateList(currentPower);
         }
         
         public void PlusPower()

@@ -31,28 +31,28 @@ namespace CodenamePanda.Menu {
 			if(WorldID == worldUnlocked){
 				List<Transform> _listLevelMarks = transform.FindChildrenByTag("LEVEL_MARK");
 				foreach(Transform levelMark in _listLevelMarks){
-					LevelSelectorView lSel = (LevelSelectorView)levelMark.GetComponent(typeof(LevelSelectorView));
-					if(lSel.levelID <= levelUnlocked){
+					LevelSelectorView levelSelector = (LevelSelectorView)levelMark.GetComponent(typeof(LevelSelectorView));
+					if(levelSelector.levelID <= levelUnlocked){
 						levelMark.gameObject.renderer.material = unlockedMaterial;
 						
-						lSel.enabled = true;
-						lSel.isUnlocked = true;
-						lSel.collider.enabled = true;
+						levelSelector.enabled = true;
+						levelSelector.isUnlocked = true;
+						levelSelector.collider.enabled = true;
 					}
 					
-					if(lSel.levelID == levelUnlocked){
+					if(levelSelector.levelID == levelUnlocked){
 					
 						Vector3 posRay = GetWorldPosAtViewportPoint(0.5f, 0.5f);
 						groundCamOffset = Camera.main.transform.position - posRay;
 
 						camTarget = Camera.main.transform.position;
-						Vector3 adjPosY = (lSel.transform.position + groundCamOffset);
-						camTarget.z = adjPosY.z;
+						Vector3 adjustedPosition = (levelSelector.transform.position + groundCamOffset);
+						camTarget.z = adjustedPosition.z;
 						Camera.main.transform.position = camTarget;
 						
 						GameObject arrow = GameObject.Find("Arrow");
 					
-						Vector3 arrowPosition = new Vector3(lSel.transform.position.x, arrow.transform.position.y , lSel.transform.position.z + 1f);
+						Vector3 arrowPosition = new Vector3(levelSelector.transform.position.x, arrow.transform.position.y , levelSelector.transform.position.z + 1f);
 						arrow.transform.position = arrowPosition;
 						
 						
@@ -62,13 +62,13 @@ namespace CodenamePanda.Menu {
 			}else if(WorldID < worldUnlocked){
 				List<Transform> _listLevelMarks = transform.FindChildrenByTag("LEVEL_MARK");
 				foreach(Transform levelMark in _listLevelMarks){
-					LevelSelectorView lSel = (LevelSelectorView)levelMark.GetComponent(typeof(LevelSelectorView));
+					LevelSelectorView levelSelector = (LevelSelectorView)levelMark.GetComponent(typeof(LevelSelectorView));
 					
 					levelMark.gameObject.renderer.material = unlockedMaterial;
 					
-					lSel.enabled = true;
-					lSel.isUnlocked = true;
-					lSel.collider.enabled = true;
+					levelSelector.enabled = true;
+					levelSelector.isUnlocked = true;
+					levelSelector.collider.enabled = true;
 					
 				}
 
@@ -78,12 +78,12 @@ namespace CodenamePanda.Menu {
 			if(WorldID == 5){
 				List<Transform> _listLevelMarks = transform.FindChildrenByTag("LEVEL_MARK");
 				foreach(Transform levelMark in _listLevelMarks){
-					LevelSelectorView lSel = (LevelSelectorView)levelMark.GetComponent(typeof(LevelSelectorView));
+					LevelSelectorView levelSelector = (LevelSelectorView)levelMark.GetComponent(typeof(LevelSelectorView));
 					levelMark.gameObject.renderer.material = unlockedMaterial;
 					
-					lSel.enabled = true;
-					lSel.isUnlocked = true;
-					lSel.collider.enabled = true;
+					levelSelector.enabled = true;
+					levelSelector.isUnlocked = true;
+					levelSelector.collider.enabled = true;
 				}
 			}
 
@@ -93,12 +93,12 @@ namespace CodenamePanda.Menu {
 
 			List<Transform> _listLevelMarks = transform.FindChildrenByTag("LEVEL_MARK");
 			foreach(Transform levelMark in _listLevelMarks){
-				LevelSelectorView lSel = (LevelSelectorView)levelMark.GetComponent(typeof(LevelSelectorView));
+				LevelSelectorView levelSelector = (LevelSelectorView)levelMark.GetComponent(typeof(LevelSelectorView));
 				
-				if(lSel.levelID == 0){
-					lSel.enabled = true;
-					lSel.isUnlocked = true;
-					lSel.collider.enabled = true;
+				if(levelSelector.levelID == 0){
+					levelSelector.enabled = true;
+					levelSelector.isUnlocked = true;
+					levelSelector.collider.enabled = true;
 					break;
 				}
 
