@@ -79,8 +79,7 @@ namespace CodenamePanda
 
 				foreach(DataRow row in dt.Rows)
 				{
-					var levelcompleted = encrypt.Decrypt((string)row["level_completed"]);
-					levelCompleted = levelcompleted;
+					levelCompleted = encrypt.Decrypt((string)row["level_completed"]);
 
 					var pGold = encrypt.Decrypt((string)row["gold"]);
 					var pDiamond = encrypt.Decrypt ((string)row["diamond"]);

@@ -13,7 +13,7 @@ namespace CodenamePanda
 		[Inject (ContextKeys.CONTEXT_VIEW)]
 		public GameObject contextView { get; set; }
 
-		private RoutineRunnerBehaviour mb;
+		private RoutineRunnerBehaviour runnerBehaviour;
 		private CoroutineScheduler scheduler;
 
 		[PostConstruct]
@@ -21,14 +21,14 @@ namespace CodenamePanda
 		{
 			// contextView must already be injected here, since the runner component is added to
 			// it.
-			mb = contextView.AddComponent<RoutineRunnerBehaviour>();
+			runnerBehaviour = contextView.AddComponent<RoutineRunnerBehaviour>();
 			scheduler = new CoroutineScheduler();
-			mb.StartCoroutine(UpdateAllCoroutines());
+			runnerBehaviour.StartCoroutine(UpdateAllCoroutines());
 		}
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			return mb.StartCoroutine(routine);
+			return runnerBehaviour.StartCoroutine(routine);
 		}
 
 		public CoroutineNode StartPausableCoroutine(IEnumerator routine)
