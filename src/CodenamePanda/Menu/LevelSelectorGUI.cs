@@ -362,14 +362,14 @@ namespace CodenamePanda.Menu
 						// Markers 1 and 3 also have a tutorial popup. Marker input is disabled
 						// only when that popup actually opened.
 						if (selectedMarkerIndex == 1) {
-							MenuTutorialView mtv = levelSelectorMarkers[selectedMarkerIndex].gameObject.GetComponent<MenuTutorialView>();
-					        if (mtv.Open()) {
+							MenuTutorialView tutorialView = levelSelectorMarkers[selectedMarkerIndex].gameObject.GetComponent<MenuTutorialView>();
+					        if (tutorialView.Open()) {
 						        levelSelectorMarkers[selectedMarkerIndex].disableInputForPopup();
 					        }
 						}
 						if (selectedMarkerIndex == 3) {
-							MenuTutorialView mtv = levelSelectorMarkers[selectedMarkerIndex].gameObject.GetComponent<MenuTutorialView>();
-					        if (mtv.Open()) {
+							MenuTutorialView tutorialView = levelSelectorMarkers[selectedMarkerIndex].gameObject.GetComponent<MenuTutorialView>();
+					        if (tutorialView.Open()) {
 						        levelSelectorMarkers[selectedMarkerIndex].disableInputForPopup();
 					        }
 						}
@@ -1103,13 +1103,13 @@ namespace CodenamePanda.Menu
 			TextAsset textAsset = Resources.Load(levelJson) as TextAsset;
 			
 			AnoCrypt crypt = new AnoCrypt();
-			string enc = textAsset.text;
-			string cfg = crypt.Decrypt(enc);
+			string encrypted = textAsset.text;
+			string decrypted = crypt.Decrypt(encrypted);
 
-            var N = JSONNode.Parse(cfg);
+            var levelNode = JSONNode.Parse(decrypted);
             String tempString = String.Empty;
 
-            foreach (JSONNode field in N["fields"].AsArray)
+            foreach (JSONNode field in levelNode["fields"].AsArray)
             {
                 foreach (JSONNode item in field["items"].AsArray)
                 {
@@ -1119,8 +1119,8 @@ namespace CodenamePanda.Menu
 
                         if (tempString.Contains("badGuy"))
                         {
-                            String[] test = tempString.Split('_');
-                            tempEnemies.Add(test[1]);
+                            String[] parts = tempString.Split('_');
+                            tempEnemies.Add(parts[1]);
                         }
                     }
                 }

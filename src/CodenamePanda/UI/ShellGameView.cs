@@ -75,9 +75,9 @@ namespace CodenamePanda.UI
             selectedPrizes[0] = prizesLow[UnityEngine.Random.Range(0, prizesLow.Count)];
             prizeObjects[0].GetComponentInChildren<Image>().sprite = selectedPrizes[0].image;
 
-            var dbc = new SqliteDatabase("config.db");
+            var database = new SqliteDatabase("config.db");
             var query = "SELECT * FROM `items` WHERE level = \"" + GameWorldLevel.currentWorldLevel + "\"";
-            DataTable result = dbc.ExecuteQuery(query);
+            DataTable result = database.ExecuteQuery(query);
             var except = new List<int>();
             foreach (DataRow row in result.Rows)
             {
@@ -116,9 +116,9 @@ namespace CodenamePanda.UI
             }
 
             commonConfig.playerDiamonds -= price;
-            var dbs = new SqliteDatabase("config.db");
-            var queryS = "UPDATE 'player' SET diamond='" + (new AnoCrypt().Encrypt(commonConfig.playerDiamonds.ToString()) ?? "").Replace("'", "''") + "' WHERE level_completed != \"\"";
-            dbs.ExecuteNonQuery(queryS);
+            var database = new SqliteDatabase("config.db");
+            var query = "UPDATE 'player' SET diamond='" + (new AnoCrypt().Encrypt(commonConfig.playerDiamonds.ToString()) ?? "").Replace("'", "''") + "' WHERE level_completed != \"\"";
+            database.ExecuteNonQuery(query);
 
             shuffleEvents = shuffles * 2 + 3;
             for (int i = 0; i < cups.Length; i++)

@@ -269,8 +269,8 @@ namespace CodenamePanda.UI
             OpenIABEventManager.restoreSucceededEvent += restoreSucceededEvent;
             OpenIABEventManager.transactionRestoredEvent += transactionRestoredEvent;
 
-			GameObject B = GameObject.FindGameObjectWithTag("BGM");
-			bgm = B.GetComponent<bgm>();
+			GameObject bgmObject = GameObject.FindGameObjectWithTag("BGM");
+			bgm = bgmObject.GetComponent<bgm>();
 
 		}
 		
@@ -646,8 +646,8 @@ namespace CodenamePanda.UI
       		break;
 			case PopUpType.EVERYPLAY:
 
-				GameObject EvPlObj = GameObject.FindGameObjectWithTag("EveryplayObj");
-				EveryplayView everyplay = EvPlObj.GetComponentInChildren<EveryplayView>();
+				GameObject everyplayObject = GameObject.FindGameObjectWithTag("EveryplayObj");
+				EveryplayView everyplay = everyplayObject.GetComponentInChildren<EveryplayView>();
 				everyplay.displayed = true;
 
       		break;
@@ -1145,9 +1145,9 @@ namespace CodenamePanda.UI
 				
 				//Timer
 				float progress = (Time.time-this.startTime) / this.ableToReviveDuration ; 
-				var rct = new Rect(0.49f*this.referenceWidth, 0.48f*this.referenceHeight, 0.38f*this.referenceHeight*progress, 0.18f*this.referenceHeight);
+				var timerRect = new Rect(0.49f*this.referenceWidth, 0.48f*this.referenceHeight, 0.38f*this.referenceHeight*progress, 0.18f*this.referenceHeight);
 				 
-				GUI.DrawTextureWithTexCoords(rct, this.timerImage, new Rect(0.0f, 0.0f, progress, 1.0f));
+				GUI.DrawTextureWithTexCoords(timerRect, this.timerImage, new Rect(0.0f, 0.0f, progress, 1.0f));
 				
 				
 				//Close button
@@ -1296,8 +1296,8 @@ namespace CodenamePanda.UI
 					this.commonConfig.soundsOn = true;
 				else
 					this.commonConfig.soundsOn = false;
-				GameObject B = GameObject.FindGameObjectWithTag("BGM");
-				this.bgm = B.GetComponent<bgm>();
+				GameObject bgmObject = GameObject.FindGameObjectWithTag("BGM");
+				this.bgm = bgmObject.GetComponent<bgm>();
 				
 				//Set manually so that level sound won't hang on the loop on previous level
 				this.bgm.audioBGM.clip = Resources.Load ("sounds/030682313-longsheng-china-2")as AudioClip;
@@ -1784,8 +1784,8 @@ namespace CodenamePanda.UI
 							this.commonConfig.soundsOn = true;
 						else
 							this.commonConfig.soundsOn = false;
-						GameObject B = GameObject.FindGameObjectWithTag("BGM");
-						this.bgm = B.GetComponent<bgm>();
+						GameObject bgmObject = GameObject.FindGameObjectWithTag("BGM");
+						this.bgm = bgmObject.GetComponent<bgm>();
 						
 						//Set manually so that level sound won't hang on the loop on previous level
 						this.bgm.audioBGM.clip = Resources.Load ("sounds/030682313-longsheng-china-2")as AudioClip;
