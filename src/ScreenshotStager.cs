@@ -50,12 +50,12 @@ public class ScreenshotStager : Singleton<ScreenshotStager>
 
             Destroy(screenshot);
             // Create truncates an existing file, so no bytes of a longer earlier image remain.
-            using (var fs = new FileStream(System.IO.Path.Combine(Application.persistentDataPath, saveToFileName), FileMode.Create))
+            using (var stream = new FileStream(System.IO.Path.Combine(Application.persistentDataPath, saveToFileName), FileMode.Create))
             {
 
-                using (var w = new BinaryWriter(fs))
+                using (var writer = new BinaryWriter(stream))
                 {
-                    w.Write(bytes);
+                    writer.Write(bytes);
                 }
             }
         }

@@ -144,22 +144,22 @@ public class Settings : View
     {
 	    if (!isOn)
 	    {
-	        foreach (var image in gameLights)
+	        foreach (var light in gameLights)
 	        {
-                image.shadows = LightShadows.None;
+                light.shadows = LightShadows.None;
 	        }
-	        foreach (var image in specials)
+	        foreach (var special in specials)
 	        {
-				image.SetActive(false);
+				special.SetActive(false);
 	        }
 	    } else {
-            foreach (var image in gameLights)
+            foreach (var light in gameLights)
             {
-                image.shadows = LightShadows.Soft;
+                light.shadows = LightShadows.Soft;
             }
-	        foreach (var image in specials)
+	        foreach (var special in specials)
 	        {
-				image.SetActive(true);
+				special.SetActive(true);
 			}
 	    }
 	    PlayerPrefs.SetInt("gfxOn", isOn ? 1 : 0);

@@ -30,8 +30,8 @@ public class TieBackButton : MonoBehaviour
             if ((Singleton<PadController>.Instance.isReleased(ControllerButtons.BUTB) && triggerOnUp) ||
                 (Singleton<PadController>.Instance.isPressed(ControllerButtons.BUTB) && !triggerOnUp))
             { //only trigger one
-                TieBackButton[] petapa = FindObjectsOfType<TieBackButton>();
-                foreach (var item in petapa)
+                TieBackButton[] buttons = FindObjectsOfType<TieBackButton>();
+                foreach (var item in buttons)
                 {
                     if (item != this)
                     {
@@ -51,8 +51,8 @@ public class TieBackButton : MonoBehaviour
         if ((Input.GetKeyUp(KeyCode.Escape) && triggerOnUp) ||
             (Input.GetKeyDown(KeyCode.Escape) && !triggerOnUp))
         {
-            TieBackButton[] petapa = FindObjectsOfType<TieBackButton>();
-            foreach (var item in petapa)
+            TieBackButton[] buttons = FindObjectsOfType<TieBackButton>();
+            foreach (var item in buttons)
             {
                 if (item != this)
                 {

@@ -16,10 +16,10 @@ public class VideoButtons : MonoBehaviour {
 	public GameObject videoDiamonds;
     public void Activate()
     {
-        AndroidTvDetection ATV = new AndroidTvDetection();
+        AndroidTvDetection tvDetection = new AndroidTvDetection();
         // The buttons are only ever shown here, never hidden, so they keep their earlier state
         // when no ad is ready.
-        if (Advertisement.IsReady("rewardedVideo") && !ATV.IsAndroidTv())
+        if (Advertisement.IsReady("rewardedVideo") && !tvDetection.IsAndroidTv())
         {
             videoGold.SetActive(true);
             videoDiamonds.SetActive(true);
