@@ -36,8 +36,6 @@ public class Tutorial : MonoBehaviour
 	public Image KeyShield;
 	public Image KeyDetonator;
 
-	private static Dictionary<string, int> ld;
-
     //GLOBAL LOGIC
     public void Activate(string tutorial)
 	{

@@ -99,9 +99,6 @@ namespace Jalvivio.UI
         public GUIStyle guiStyle;
 
 
-        private static Dictionary<string, int> fs;
-        private static Dictionary<string, int> ft;
-
         private int referenceWidth = 1280; // define here the width of the interface for which you made the gui
         private int referenceHeight = 800;
 
